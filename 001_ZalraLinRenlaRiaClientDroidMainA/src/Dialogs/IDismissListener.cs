@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
+{
+public interface IDismissListener
+{
+void DismissDialogEvent();
+void StopTimerEvent();
+}
+}

@@ -1,0 +1,80 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.Adapters;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
+using Android.Views;
+using Android.Widget;
+using AndroidX.Fragment.App;
+using AndroidX.Fragment;
+using Android.Content.Res;
+using System;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Exceptions;
+
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
+{
+    public class PeriodSelectorDialog : AndroidX.Fragment.App.DialogFragment
+    {
+        public const string DialogTag = "PeriodSelectorDialog";
+
+        Activity context;
+        string[] periodNames;
+        Action<int> onCompleted;
+        IDismissListener dismissListener;
+
+        public static PeriodSelectorDialog NewInstance(Activity context,
+            string[] periodNames,
+            Action<int> onCompleted)
+        {
+            var dialog = new PeriodSelectorDialog(context)
+            {
+                context = context,
+                periodNames = periodNames,
+                onCompleted = onCompleted
+            };
+
+            return dialog;
+        }
+
+        private PeriodSelectorDialog(Activity context)
+        {
+            this.context = context;
+        }
+
+        public override Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+            AlertDialog.Builder builder = new AlertDialog.Builder(context);
+
+            View customTitleView = LayoutInflater.From(Activity).Inflate(Resource.Layout.fragment_promotion_available_title, null);
+            customTitleView.FindViewById<TextView>(Resource.Id.tvTitle).SetText(Resource.String.period_selector_title);
+
+            builder
+                .SetCustomTitle(customTitleView)
+                .SetItems(periodNames, (senser, e) => onCompleted(e.Which));
+
+            return builder.Create();
+        }
+
+        public override void OnStop()
+        {
+            base.OnStop();
+            dismissListener?.DismissDialogEvent();
+        }
+
+        public override void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+        }
+
+        public void SetDismissListener(IDismissListener dismissListener)
+        {
+            this.dismissListener = dismissListener;
+            dismissListener?.StopTimerEvent();
+        }
+    }
+}

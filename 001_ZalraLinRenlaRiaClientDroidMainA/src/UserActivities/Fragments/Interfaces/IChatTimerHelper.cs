@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments.Interfaces
+{
+    public interface IChatTimerHelper
+    {
+        void StartTimer();
+    }
+}

@@ -1,0 +1,9 @@
+using ZalraLin.RenlaRia.Common.Models;
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Interfaces
+{
+public interface IRechargeConfigurationActivity
+{
+void SetCreditCard(CreditCardInfo creditCard);
+CreditCardInfo GetCreditCard();
+}
+}

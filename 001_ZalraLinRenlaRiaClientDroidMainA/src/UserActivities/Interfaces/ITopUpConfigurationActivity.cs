@@ -1,0 +1,10 @@
+using ZalraLin.RenlaRia.Shared.Common.Models;
+
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Interfaces
+{
+    public interface ITopUpConfigurationActivity
+    {
+        void SetCreditCard(CreditCardInfo creditCard);
+        CreditCardInfo GetCreditCard();
+    }
+}

@@ -1,0 +1,13 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Support.V4.Util;
+
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
+{
+    [Service]
+    public abstract class BaseCountersWidgetService : BaseWidgetService
+    {
+        public override IBinder OnBind(Intent intent) => null;
+    }
+}

@@ -1,0 +1,52 @@
+using Android.App;
+using Android.Content;
+using Android.Widget;
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using Android.Appwidget;
+
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
+{
+    public abstract class BaseWidgetService : Service
+    {
+        public abstract System.Type WidgetProviderType { get; }
+
+        public abstract override Android.OS.IBinder OnBind(Intent intent);
+
+        protected static IRenlaRiaServices RenlaRiaServices => InterfacesResolver.Resolve<IRenlaRiaServices>();
+        protected static IPreferencesHandler PreferencesHandler => InterfacesResolver.Resolve<IPreferencesHandler>();
+        protected static ICredentialsHandler CredentialsHandler => InterfacesResolver.Resolve<ICredentialsHandler>();
+        protected static string DefaultNumber => PreferencesHandler.GetString("default_number" + PreferencesHandler.GetString("user_last_cf"));
+
+        public static RemoteViews GetLoadingView(Context context) => new RemoteViews(context.PackageName, Resource.Layout.widget_loading);
+
+        public static RemoteViews GetNotLoggedView(Context context)
+        {
+            RemoteViews updateViews = new RemoteViews(context.PackageName, Resource.Layout.widget_not_logged);
+
+            Intent intent = new Intent(context, typeof(SplashActivity));
+            intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask | ActivityFlags.SingleTop);
+
+            var pendingIntent = PendingIntent.GetActivity(context, 0, intent, PendingIntentFlags.UpdateCurrent);
+            updateViews.SetOnClickPendingIntent(Resource.Id.fl_container, pendingIntent);
+
+            return updateViews;
+        }
+
+        public static RemoteViews GetLoadingErrorView(Context context, System.Type WidgetProviderType)
+        {
+            RemoteViews updateViews = new RemoteViews(context.PackageName, Resource.Layout.widget_loading_error);
+
+            int[] ids = AppWidgetManager.GetInstance(context).GetAppWidgetIds(new ComponentName(context, WidgetProviderType.Name));
+
+            var intentRefresh = new Intent(context, WidgetProviderType);
+            intentRefresh.SetAction(AppWidgetManager.ActionAppwidgetUpdate);
+            intentRefresh.PutExtra("mywidgetproviderwidgetids", ids);
+
+            PendingIntent widgetRetryPendingIntent = PendingIntent.GetBroadcast(context, 0, intentRefresh, PendingIntentFlags.UpdateCurrent);
+            updateViews.SetOnClickPendingIntent(Resource.Id.iv_retry, widgetRetryPendingIntent);
+            return updateViews;
+        }
+    }
+}

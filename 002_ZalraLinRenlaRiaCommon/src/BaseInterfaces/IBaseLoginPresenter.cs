@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace ZalraLin.RenlaRia.Common.BaseInterfaces
+{
+    public interface IBaseLoginPresenter : IBasePresenter
+    {
+        Task FlowLoginToDashboard();
+    }
+}

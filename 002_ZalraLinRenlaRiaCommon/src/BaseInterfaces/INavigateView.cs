@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Common.BaseInterfaces
+{
+    public interface INavigateView
+    {
+        void NavigateToDashboard();
+        void NavigateToLoginSection();
+    }
+}

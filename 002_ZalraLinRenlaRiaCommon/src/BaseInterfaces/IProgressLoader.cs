@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Common.BaseInterfaces
+{
+    public interface IProgressLoader
+    {
+        void ShowProgressLoader(bool isVisible, bool isBackgroundWhite = false);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum BannerInternalLinkEnum
+    {
+        SimEvolution
+    }
+}

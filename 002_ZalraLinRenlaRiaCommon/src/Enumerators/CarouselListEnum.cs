@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum CarouselListEnum
+    {
+        LIST_CAROUSEL_FULL,
+        LIST_CAROUSEL_EXCEPTION
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum ConfigurationEnum
+    {
+        STAGING,
+        PROD,
+        LOCAL_MACHINE,
+        DEVELOP
+    }
+}

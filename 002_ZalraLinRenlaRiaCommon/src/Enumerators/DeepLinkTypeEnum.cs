@@ -1,0 +1,10 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum DeepLinkTypeEnum
+    {
+        CHAT,
+        OFFERTE_ATTIVABILI,
+        ESIM,
+        NONE,
+    }
+}

@@ -1,0 +1,41 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum ESimErrorsEnum
+    {
+        OPERATION_SYSTEM                   =    1,
+        OPERATION_SIM_SLOT                 =    2,
+        OPERATION_EUICC_CARD               =    3,
+        OPERATION_SWITCH                   =    4,
+        OPERATION_DOWNLOAD                 =    5,
+        OPERATION_METADATA                 =    6,
+        OPERATION_EUICC_GSMA               =    7,
+        OPERATION_APDU                     =    8,
+        OPERATION_SMDX                     =    9,
+        OPERATION_SMDX_SUBJECT_REASON_CODE  =   10,
+        OPERATION_HTTP                     =   11,
+        CTCellularPlanProvisioningAddPlanResultFail      = 33,
+        CTCellularPlanProvisioningAddPlanResultUnknown   = 34,
+        CTCellularPlanProvisioningSupportsCellularPlan   = 35,
+        CTCellularPlanProvisioningNotAvailable           = 36,
+
+        BE_ShortLinkNotSolved                            = 37,
+        BE_GenericError                                  = 38,
+        API_NOT_SUPPORTED                                = 39,
+        ERROR_CARRIER_LOCKED                = 10000,
+        ERROR_INVALID_ACTIVATION_CODE       = 10001,
+        ERROR_INVALID_CONFIRMATION_CODE     = 10002,
+        ERROR_INCOMPATIBLE_CARRIER          = 10003,
+        ERROR_EUICC_INSUFFICIENT_MEMORY     = 10004,
+        ERROR_TIME_OUT                      = 10005,
+        ERROR_EUICC_MISSING                 = 10006,
+        ERROR_UNSUPPORTED_VERSION           = 10007,
+        ERROR_INSTALL_PROFILE               = 10009,
+        ERROR_DISALLOWED_BY_PPR             = 10010,
+        ERROR_ADDRESS_MISSING               = 10011,
+        ERROR_CERTIFICATE_ERROR             = 10012,
+        ERROR_NO_PROFILES_AVAILABLE         = 10013,
+        ERROR_CONNECTION_ERROR              = 10014,
+        ERROR_INVALID_RESPONSE              = 10015,
+        ERROR_OPERATION_BUSY                = 10016,
+    }
+}

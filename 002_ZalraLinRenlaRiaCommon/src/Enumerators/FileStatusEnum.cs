@@ -1,0 +1,9 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum  FileStatusEnum
+    {
+        Updated,
+        SyncFromRemote,
+        SyncToRemote
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum PasswordStrengthEnum
+    {
+        VeryWeak,
+        Weak,
+        Normal,
+        Strong,
+        VeryStrong
+    }
+}

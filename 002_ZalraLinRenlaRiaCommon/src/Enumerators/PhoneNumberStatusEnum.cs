@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum PhoneNumberStatusEnum
+    {
+        Registered = 1,
+        Unregistered
+    }
+}

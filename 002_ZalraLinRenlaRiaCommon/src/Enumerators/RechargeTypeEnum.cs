@@ -1,0 +1,11 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum RechargeTypeEnum
+    {
+        Online = 1,
+        Pin = 2,
+        CashDesk = 3,
+        Automatic = 4
+    }
+
+}

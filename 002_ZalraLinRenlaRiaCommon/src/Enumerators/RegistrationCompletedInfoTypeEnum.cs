@@ -1,0 +1,9 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum RegistrationCompletedInfoTypeEnum
+    {
+        StandardInfo,
+        SocialInfo,
+        None
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Common.Enumerators
+{
+    public enum SetPasswordFunctionEnum
+    {
+        Registration,
+        RetrieveCredentials,
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Common.Functionality.AppSemplified.MVP
+{
+    public interface IAppSemplifiedView
+    {
+        void ShowAlertAccessDenied();
+    }
+}

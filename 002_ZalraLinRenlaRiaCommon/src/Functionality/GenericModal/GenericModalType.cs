@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Common.Functionality.GenericModal
+{
+    public enum GenericModalType
+    {
+        ESIM,
+        DEFAULT,
+    }
+}

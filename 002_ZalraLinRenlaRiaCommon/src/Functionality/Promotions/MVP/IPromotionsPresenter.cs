@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Common.Functionality.Promotions.MVP
+{
+    public interface IPromotionsPresenter
+    {
+        void RequestActivePromotionAction(RequestActivePromotion requestActivePromotion);
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalraLin.RenlaRia.Common.Functionality.Recharge.Dashboard
+{
+    public class RechargeDashboardPresenter
+    {
+        public RechargeDashboardPresenter()
+        {
+        }
+    }
+}

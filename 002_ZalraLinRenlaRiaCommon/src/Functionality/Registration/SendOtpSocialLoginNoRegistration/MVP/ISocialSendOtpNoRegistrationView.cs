@@ -1,0 +1,17 @@
+using ZalraLin.RenlaRia.Common.BaseInterfaces;
+
+namespace ZalraLin.RenlaRia.Common.Functionality.Registration.SendOtpSocialLoginNoRegistration.MVP
+{
+    public interface ISocialSendOtpNoRegistrationView : IGeneralView
+    {
+        void ShowSocialAssociated();
+
+        void ShowViewToLinkSocial();
+
+        void EnableSendButton(bool enable);
+
+        void OpenAssistance();
+
+        void UpdateSocialInfo(string facebook, string google, string twitter);
+    }
+}

@@ -1,0 +1,13 @@
+namespace ZalraLin.RenlaRia.Common.Functionality.Registration.SendPhoneNumber.MVP
+{
+    public interface IRegistrationSocialManager
+    {
+        void DoSocialFacebookLogin(IRegistrationSocialManagerDelegate socialManagerDelegate);
+
+        void DoSocialAppleLogin(IRegistrationSocialManagerDelegate socialManagerDelegate);
+
+        void DoSocialGoogleLogin(IRegistrationSocialManagerDelegate socialManagerDelegate);
+
+        void DoSocialTwitterLogin(IRegistrationSocialManagerDelegate socialManagerDelegate);
+    }
+}

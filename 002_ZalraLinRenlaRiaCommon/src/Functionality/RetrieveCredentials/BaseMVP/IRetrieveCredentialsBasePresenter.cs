@@ -1,0 +1,9 @@
+namespace ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.BaseMVP
+{
+    public interface IRetrieveCredentialsBasePresenter
+    {
+        void ActionOpenAssistance();
+
+        void OnViewReady();
+    }
+}

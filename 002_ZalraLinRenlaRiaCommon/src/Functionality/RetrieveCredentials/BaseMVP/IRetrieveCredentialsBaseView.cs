@@ -1,0 +1,9 @@
+using ZalraLin.RenlaRia.Common.BaseInterfaces;
+
+namespace ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.BaseMVP
+{
+    public interface IRetrieveCredentialsBaseView : IGeneralView
+    {
+        void OpenAssistance();
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NotifySocial.MVP
+{
+    public interface IRetrieveCredentialsNotifySocialPresenter
+    {
+        void OnViewReady();
+
+        void OpenAssistance();
+    }
+}

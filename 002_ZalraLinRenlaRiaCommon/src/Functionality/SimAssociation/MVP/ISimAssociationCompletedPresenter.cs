@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace ZalraLin.RenlaRia.Common.Functionality.SimAssociation.MVP
+{
+    public interface ISimAssociationCompletedPresenter
+    {
+        Task UpdateDataSim();
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalraLin.RenlaRia.Common.Handlers
+{
+    public interface IInAppReviewHandler
+    {
+        void RequestShowInAppReview();
+
+        void RequestShowInAppReviewCustom();
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Common.Handlers
+{
+    public interface INavigationHandler
+    {
+        void GoToLogin();
+        void GoToSplash();
+    }
+}

@@ -1,0 +1,12 @@
+namespace ZalraLin.RenlaRia.Common.Handlers
+{
+    public interface IProxyHandler
+    {
+        string GetHost();
+
+        int GetPort();
+
+        bool HasProxyConfig();
+    }
+
+}

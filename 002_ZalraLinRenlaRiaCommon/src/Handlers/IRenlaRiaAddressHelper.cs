@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Common.Handlers
+{
+    public interface IRenlaRiaAddressHelper
+    {
+        string EnviromentAddress { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Common.Handlers
+{
+    public interface ISemaphoreHandler
+    {
+        void NotifySemaphore(bool isActive);
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalraLin.RenlaRia.Common.Managers
+{
+    public enum StatusServiceDictionary
+    {
+        START,
+        OK,
+        KO
+    }
+}

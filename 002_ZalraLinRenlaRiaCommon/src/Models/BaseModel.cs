@@ -1,0 +1,8 @@
+using ZalraLin.RenlaRia.Common.BaseInterfaces;
+namespace ZalraLin.RenlaRia.Common.Models
+{
+    public class BaseModel : IBaseModel
+    {
+        public virtual string Key { get; set; }
+    }
+}

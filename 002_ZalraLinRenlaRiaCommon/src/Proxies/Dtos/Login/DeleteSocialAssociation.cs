@@ -1,0 +1,23 @@
+using ZalraLin.RenlaRia.Common.Utils.Attributes;
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Login
+{
+    public class DeleteSocialAssociation
+    {
+        public class Request
+        {
+            [QueryStringParameter("key")]
+            public string Key { get; set; }
+
+            public static Request Create(string key)
+            {
+                return new Request { Key = key };
+            }
+        }
+
+        public class Response : EmptyResponse
+        {
+        }
+    }
+}

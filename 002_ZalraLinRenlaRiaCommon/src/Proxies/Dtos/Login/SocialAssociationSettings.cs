@@ -1,0 +1,31 @@
+using ZalraLin.RenlaRia.Common.Utils.Attributes;
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Login
+{
+    public class SocialAssociationSettings
+    {
+        public class Request
+        {
+
+            [JsonProperty("oauthToken")]
+            public string OauthToken { get; set; }
+
+            [JsonProperty("oauthVerifier")]
+            public string OauthVerifier { get; set; }
+
+            public static Request Create(string oauth_token, string oauth_verifier)
+            {
+                return new Request
+                {
+                    OauthToken = oauth_token,
+                    OauthVerifier = oauth_verifier
+                };
+            }
+        }
+
+        public class Response : EmptyResponse
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
+using ZalraLin.RenlaRia.Common.Utils.Attributes;
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges
+{
+    public static class GetOnlineRechargeInfo
+    {
+
+        public class Request
+        {
+            [QueryStringParameter("idPayment")]
+            public int PaymentId { get; set; }
+
+
+            public static Request Create(int paymentId)
+            {
+                return new Request
+                {
+                    PaymentId = paymentId
+                };
+            }
+        }
+
+        public class Response : RechargeResultDto
+        {
+
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials
+{
+    public class RetrieveCredentialsVerifyNumber
+    {
+        public class Request
+        {
+            public Request(string phoneNumber)
+            {
+                PhoneNumber = phoneNumber;
+            }
+
+            [JsonProperty(PropertyName = "phoneNumber")]
+            public string PhoneNumber { get; set; }
+        }
+
+        public class Response : EmptyResponse, IRenlaRiaResponse
+        {
+            [JsonProperty(PropertyName = "uidVerifyCode")]
+            public string UIDVerifyCode { get; set; }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared {
+    public class AmountInfoDto {
+        [JsonProperty("value")]
+        public string Value { get; set; }
+
+        [JsonProperty("currency")]
+        public string Currency { get; set; }
+
+        [JsonProperty("occurrence")]
+        public string Occurrence { get; set; }
+    }
+}

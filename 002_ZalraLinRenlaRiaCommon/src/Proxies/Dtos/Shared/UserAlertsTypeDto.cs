@@ -1,0 +1,25 @@
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared {
+    using Newtonsoft.Json;
+
+    public class UserAlertsTypeDto
+    {
+        [JsonProperty("key")]
+        public string Key { get; set; }
+
+        [JsonProperty("label")]
+        public string Label { get; set; }
+
+        [JsonProperty("enabled")]
+        public bool Enabled { get; set; }
+
+        public static UserAlertsTypeDto Create(string key, string label, bool enabled)
+        {
+            return new UserAlertsTypeDto
+            {
+                Key = key,
+                Label = label,
+                Enabled = enabled
+            };
+        }
+    }
+}

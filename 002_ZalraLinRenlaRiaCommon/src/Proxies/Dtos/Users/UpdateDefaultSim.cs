@@ -1,0 +1,20 @@
+using Newtonsoft.Json;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
+
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Users
+{
+    public static class UpdateDefaultSim
+    {
+        public class Request : BaseRequest
+        {
+            public static Request Create(string phoneNumber) => new Request
+            {
+                PhoneNumber = phoneNumber
+            };
+        }
+
+        public class Response : EmptyResponse, IRenlaRiaResponse
+        {
+        }
+    }
+}

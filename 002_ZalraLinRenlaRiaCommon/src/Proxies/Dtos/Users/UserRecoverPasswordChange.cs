@@ -1,0 +1,24 @@
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Users
+{
+    public static class UserRecoverPasswordChange
+    {
+        public class Request 
+        {
+            [JsonProperty(PropertyName = "password")]
+            public string Password { get; set; }
+
+            public static Request Create(string password) => new Request
+            {
+                Password = password
+            };
+        }
+
+        public class Response : EmptyResponse, IRenlaRiaResponse 
+        {
+            [JsonProperty(PropertyName = "tokenWidget")]
+            public string TokenWidget { get; set; }
+        }
+    }
+}

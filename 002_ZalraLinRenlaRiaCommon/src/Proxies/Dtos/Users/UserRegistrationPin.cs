@@ -1,0 +1,29 @@
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Users
+{
+    public static class UserRegistrationPin
+    {
+        public class Request
+        {
+            [JsonProperty(PropertyName = "token")]
+            public string Ticket { get; set; }
+
+            [JsonProperty(PropertyName = "codiceSms")]
+            public string Pin { get; set; }
+
+            public static Request Create(string ticket, string pin)
+            {
+                return new Request()
+                {
+                    Ticket = ticket,
+                    Pin = pin
+                };
+            }
+        }
+
+        public class Response : EmptyResponse, IRenlaRiaResponse
+        {
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
+using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
+using ZalraLin.RenlaRia.Shared.Common.Models;
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils;
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Notifications;
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+{
+    public class PushNotificationLogic : BaseLogic<PushNotification, IPushNotificationRepository, IRenlaRiaServices>
+    {
+        private static readonly Lazy<PushNotificationLogic> instance = new Lazy<PushNotificationLogic>(() => new PushNotificationLogic());
+
+        public static PushNotificationLogic Instance { get { return instance.Value; } }
+
+
+        private PushNotificationLogic()
+            : this(InterfacesResolver.Resolve<IRenlaRiaServices>(),
+                   new PushNotificationRepository())
+        { }
+
+        protected PushNotificationLogic(
+            IRenlaRiaServices remoteService,
+            IPushNotificationRepository localService) : base(remoteService, localService)
+        { }
+
+        public async Task<bool> RegisterToken(string token, string userId)
+        {
+            try
+            {
+                var request = RegisterNotificationToken.Request.Create(token, DeviceHandler.GetUniqueIdentifier(), userId);
+                var response = await RemoteDataService.RegisterNtfToken(request);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+
+        }
+
+        public override async Task<IEnumerable<PushNotification>> GetAsync()
+        {
+            var prefKey = "sync_notifications";
+            var currentDateTime = DateTime.Now;
+
+            var diffTime = DateTimeExt.ToSeconds(currentDateTime.AddMinutes(-5));
+            var prefTime = PreferencesHandler.GetInt(prefKey, -1);
+
+            bool syncRequired = diffTime > prefTime;
+            if (syncRequired)
+            {
+                var request = GetNotificationsHistory.Request.Create(prefTime != -1 ? DateTimeExt.CreateFromSeconds(prefTime) : (DateTime?)null);
+                var response = await RemoteDataService.GetNotificationsHistory(request);
+
+                await SyncLocalData(response);
+                PreferencesHandler.Set(prefKey, DateTimeExt.ToSeconds(currentDateTime));
+            }
+
+            return LocalDataService.Find();
+        }
+
+        public async Task<bool> UpdateStatus(PushNotification entity)
+        {
+            try
+            {
+                var requestUri = UpdateNotification.RequestUri.Create(entity.RemoteId);
+                var requestBody = UpdateNotification.RequestBody.Create(entity.IsRead);
+
+                await RemoteDataService.UpdateNotification(requestUri, requestBody);
+                await SaveAsync(entity);
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public async Task SyncLocalData(GetNotificationsHistory.Response dto)
+        {
+            var result = PushNotification.Create(dto.List.Where(e => !e.IsRemoved));
+            await AddAsync(result);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.ChatAlert
+{
+    public interface IChatAlertView
+    {
+        void OpenWebView(string url);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.ChatAlert
+{
+    public interface IChatViewDisplayer
+    {
+        void DisplayChatWebview(string url);
+    }
+}

@@ -1,0 +1,21 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login
+{
+    using ZalraLin.RenlaRia.Shared.Common.Functionality.Login.MVP;
+
+    public class LoginSocialNotAvailablePresenter : ILoginSocialNotAvailablePresenter
+    {
+        private ILoginSocialNotAvailableView view;
+
+        public LoginSocialNotAvailablePresenter(ILoginSocialNotAvailableView view)
+        {
+            this.view = view;
+        }
+
+
+        public void OnViewReady()
+        {
+            this.view.EnableButtonReturnToLogin(true);
+            this.view.EnableButtonGoToRegistration(true);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login.LoginPreferences;
+using System.Threading.Tasks;
+
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login.MVP
+{
+    public interface ILoginPreferencesModel
+    {
+        Task<Response> ChatStart();
+    }
+}

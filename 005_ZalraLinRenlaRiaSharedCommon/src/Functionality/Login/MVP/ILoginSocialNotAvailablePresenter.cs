@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login.MVP
+{
+    public interface ILoginSocialNotAvailablePresenter
+    {
+        void OnViewReady();
+    }
+}

@@ -1,0 +1,24 @@
+using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.LinkAccountSocialLoginNoRegistration.MVP;
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.SocialLoginNoRegistration.SocialLinkAccountNoRegistration;
+using System;
+using System.Threading.Tasks;
+
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.LinkAccountSocialLoginNoRegistration
+{
+    public class DummySocialLinkAccountNoRegistrationModel : ISocialLinkAccountNoRegistrationModel
+    {
+        public async Task<Response> LinkAccount(Request request)
+        {
+            try
+            {
+                await Task.Delay(1000);
+                return new Response();
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.NotifySocialAlreadyRegistered.MVP
+{
+    public interface INotifySocialAlreadyRegisteredView
+    {
+        void GoToLoginView();
+    }
+}

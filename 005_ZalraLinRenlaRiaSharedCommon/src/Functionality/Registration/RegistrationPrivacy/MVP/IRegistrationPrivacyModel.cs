@@ -1,0 +1,13 @@
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationSendOtp;
+using System.Threading.Tasks;
+
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.RegistrationPrivacy.MVP
+{
+    public interface IRegistrationPrivacyModel
+    {
+        Task<Response> RegistrationStandardSendOtp(Request request);
+        Task<Response> RegistrationFacebookSendOtp(Request request);
+        Task<Response> RegistrationGoogleSendOtp(Request request);
+        Task<Response> RegistrationTwitterSendOtp(Request request);
+    }
+}

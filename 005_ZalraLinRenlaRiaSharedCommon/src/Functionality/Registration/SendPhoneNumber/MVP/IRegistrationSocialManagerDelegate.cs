@@ -1,0 +1,15 @@
+using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.Standard.MVP;
+
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SendPhoneNumber.MVP
+{
+    public interface IRegistrationSocialManagerDelegate
+    {
+        IRegistrationSendPhoneNumberView GetCurrentView();
+
+        void OnFacebookLoginCompleted(string OAuthToken);
+        void OnGoogleLoginCompleted(string OAuthToken);
+        void OnTwitterLoginCompleted(string OAuthToken, string OAuthVerifier);
+        void RegistrationSocialError(string error);
+        void LoaderOnView(bool show);
+    }
+}

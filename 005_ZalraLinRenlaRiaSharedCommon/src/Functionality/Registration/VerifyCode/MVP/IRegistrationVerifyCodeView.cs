@@ -1,0 +1,12 @@
+using ZalraLin.RenlaRia.Shared.Common.BaseInterfaces;
+
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.VerifyCode.MVP
+{
+    public interface IRegistrationVerifyCodeView : IGeneralView
+    {
+        void CodeVerified(string tokenOTP, string registeredEmail);
+        void EnabledButtonVerifyCode(bool enabled);
+        void UpdateToken(string token);
+        void OpenAssistance();
+    }
+}

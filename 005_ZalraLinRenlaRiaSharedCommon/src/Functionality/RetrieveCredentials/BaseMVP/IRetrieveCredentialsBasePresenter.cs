@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.BaseMVP
+{
+    public interface IRetrieveCredentialsBasePresenter
+    {
+        void ActionOpenAssistance();
+        void OnViewReady();
+    }
+}

@@ -1,0 +1,9 @@
+using ZalraLin.RenlaRia.Shared.Common.BaseInterfaces;
+
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.BaseMVP
+{
+    public interface IRetrieveCredentialsBaseView : IGeneralView
+    {
+        void OpenAssistance();
+    }
+}

@@ -1,0 +1,11 @@
+using ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.BaseMVP;
+using System.Threading.Tasks;
+
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.MVP
+{
+    public interface IRetrieveCredentialsInsertUserPresenter : IRetrieveCredentialsBasePresenter
+    {
+        Task ActionSendButton(string phoneNumber);
+        void OnChangedPhoneNumber(string phoneNumber);
+    }
+}

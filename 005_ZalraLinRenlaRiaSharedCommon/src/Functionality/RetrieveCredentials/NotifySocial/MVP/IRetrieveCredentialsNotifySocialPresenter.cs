@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.NotifySocial.MVP
+{
+    public interface IRetrieveCredentialsNotifySocialPresenter
+    {
+        void OnViewReady();
+        void OpenAssistance();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Models
+{
+    public interface IChatIconView
+    {
+        void TimeIsUp();
+    }
+}

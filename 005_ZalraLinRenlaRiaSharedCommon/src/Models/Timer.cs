@@ -1,0 +1,4 @@
+namespace ZalraLin.RenlaRia.Shared.Common.Models
+{
+    internal delegate void TimerCallback(object state);
+}

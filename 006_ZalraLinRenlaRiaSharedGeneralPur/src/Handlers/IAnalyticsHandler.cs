@@ -1,0 +1,71 @@
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers
+{
+	public interface IAnalyticsHandler
+	{
+		void LogTopUpExecution(string topUpType, string topUpSize = null);
+		void LogPromotionActivation(string promotionId, string promotionName);
+		void LogPromotionDeactivation(string promotionId, string promotionName, string deactivationMode);
+		void LogAddonActivation(string addonId, string channelType);
+		void LogAddonDeactivation(string promotionId, string channelType);
+		void LogUserRegistration(string method);
+		void LogUserLogin();
+        void RicOnlineStep1();
+        void RicOnlineStep2();
+        void RicPinStep1();
+        void RicPinStep2();
+        void RicFacStep1();
+        void RicFacStep2();
+        void AttPromoMenu();
+        void AttPromoHome();
+        void AttPromo(string promotionId);
+        void AttPromoConferma(string promotionId);
+        void AttAddOn();
+        void AttAddOn1();
+        void AttAddOn2();
+        void AttAddOnFine(string promotionId);
+        void AttAddOnFine();
+        void RegStandardStep1();
+        void RegStandardStep2();
+        void RegStandardStep3();
+        void RegStandardStep4();
+        void RegStandardStep5();
+        void RegStandardStep6();
+        void RegFBStep1();
+        void RegFBStep2();
+        void RegFBStep3();
+        void RegFBStep4();
+        void RegFBStep5();
+        void RegTWStep1();
+        void RegTWStep2();
+        void RegTWStep3();
+        void RegTWStep4();
+        void RegTWStep5();
+        void RegGoogleStep1();
+        void RegGoogleStep2();
+        void RegGoogleStep3();
+        void RegGoogleStep4();
+        void RegGoogleStep5();
+        void LogFBStep1();
+        void LogFBStep2();
+        void LogFBStep3();
+        void LogFBStep4();
+        void LogFBStep5();
+        void LogFBStep6();
+        void LogTWStep1();
+        void LogTWStep2();
+        void LogTWStep3();
+        void LogTWStep4();
+        void LogTWStep5();
+        void LogTWStep6();
+        void LogGoogleStep1();
+        void LogGoogleStep2();
+        void LogGoogleStep3();
+        void LogGoogleStep4();
+        void LogGoogleStep5();
+        void LogGoogleStep6();
+        void RecCredStep1();
+        void RecCredStep2();
+        void RecCredStandardStep3();
+        void RecCredSocialStep3();
+	}
+}

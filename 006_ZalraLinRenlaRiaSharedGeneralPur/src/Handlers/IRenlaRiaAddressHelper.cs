@@ -1,0 +1,7 @@
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers
+{
+	public interface IRenlaRiaAddressHelper
+	{
+		string EnviromentAddress { get; }
+	}
+}

@@ -1,0 +1,22 @@
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Attributes;
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Promotions
+{
+    public static class AddOnDeactivation
+    {
+        public class Request : BaseRequest
+        {
+            [QueryStringParameter("promoId")]
+            public string PromotionId { get; set; }
+
+            [QueryStringParameter("channelType")]
+            public string ChannelType { get; set; }
+
+            public static Request Create(string promoId, string channelType,string phoneNumber)
+            {
+                return new Request { PromotionId = promoId, ChannelType = channelType,PhoneNumber = phoneNumber };
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Promotions
+{
+    public static class GetActivePromotions
+    {
+        public class Request : BaseRequest
+        {
+            public static Request Create(string phoneNumber)
+            {
+                return new Request
+                {
+                    PhoneNumber = phoneNumber
+                };
+            }
+        }
+
+        public class Response : EmptyResponse
+        {
+            [JsonProperty(PropertyName = "list")]
+            public ActivePromotionDto[] List { get; set; }
+
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Attributes;
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Recharges
+{
+    public static class UpdateAutomaticRecharge
+    {
+        public class QueryStringRequest:BaseRequest
+        {
+            public static QueryStringRequest Create(string phoneNumber)
+            {
+                return new QueryStringRequest
+                {
+                    PhoneNumber = phoneNumber
+                };
+            }
+
+            
+        }
+
+        public class BodyRequest:BaseRequest
+        {
+            [JsonProperty("contractId")]
+            public string ContractId { get; set; }
+
+            [JsonProperty("taglio")]
+            public string TopUpAmount { get; set; }
+
+            [JsonProperty("soglia")]
+            public string Threshold { get; set; }
+
+            public static BodyRequest Create(string phoneNumber, string contractId, string topUpAmount,
+                string threshold)
+            {
+                return new BodyRequest
+                {
+                    PhoneNumber = phoneNumber, ContractId = contractId, TopUpAmount = topUpAmount, Threshold = threshold
+                };
+            }
+        }
+    }
+}

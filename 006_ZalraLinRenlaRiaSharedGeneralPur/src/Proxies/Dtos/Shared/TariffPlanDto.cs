@@ -1,0 +1,28 @@
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared
+{
+    public class TariffPlanDto
+    {
+        [JsonProperty("id")]
+        public string Id { get; set; }
+
+        [JsonProperty("name")]
+        public string Name { get; set; }
+
+        [JsonProperty(PropertyName = "imgInfo")]
+        public ImageInfo ImageInfo { get; set; }
+
+        [JsonProperty(PropertyName = "description")]
+        public string Description { get; set; }
+
+        [JsonProperty(PropertyName = "cost")]
+        public AmountInfoDto Cost { get; set; }
+
+        [JsonProperty(PropertyName = "sharingInfo")]
+        public SharingInfoDto SharingInfo { get; set; }
+
+        [JsonProperty(PropertyName = "tariffs")]
+        public LabelValueItemDto[] Tariffs { get; set; }
+    }
+}

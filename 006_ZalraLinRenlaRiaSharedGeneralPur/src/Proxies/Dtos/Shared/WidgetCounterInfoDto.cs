@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared
+{
+    public class WidgetCounterInfoDto
+    {
+        [JsonProperty(PropertyName = "labelDx")]
+        public string RightLabel { get; set; }
+        [JsonProperty(PropertyName = "labelSx")]
+        public string LeftLabel { get; set; }
+        [JsonProperty(PropertyName = "value")]
+        public int Value { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Store
+{
+    public static class GetApps
+    {
+        public class Response : EmptyResponse
+        {
+            [JsonProperty(PropertyName = "list")]
+            public IEnumerable<StoreAppCategory> List { get; set; }
+        }
+    }
+}

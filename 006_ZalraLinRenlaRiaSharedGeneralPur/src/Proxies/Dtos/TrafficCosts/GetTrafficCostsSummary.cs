@@ -1,0 +1,25 @@
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
+using Newtonsoft.Json;
+using System;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.TrafficCosts
+{
+    public static class GetTrafficCostsSummary
+    {
+        public class Request : IntervalDateRequest
+        {
+            public static Request Create(string phoneNumber, DateTime startDate, DateTime endDate) => new Request
+            {
+                PhoneNumber = phoneNumber,
+                EndDate = endDate,
+                StartDate = startDate
+            };
+        }
+
+        public class Response : TrafficCostsSummary, IRenlaRiaResponse
+        {
+            [JsonProperty(PropertyName = "semaforoRosso")]
+            public bool? InvalidData { get; set; }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users
+{
+    public static class UserSimAssocCompleteProcess
+    {
+        public class Request : BaseRequest
+        {
+            [JsonProperty(PropertyName = "codiceSms")]
+            public string Pin { get; set; }
+
+            public static Request Create(string phoneNumber, string pin) => new Request { PhoneNumber = phoneNumber, Pin = pin };
+        }
+
+        public class Response : EmptyResponse, IRenlaRiaResponse
+        {
+            [JsonProperty(PropertyName = "newSim")]
+            public UserSimDto NewSim { get; set; }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Newtonsoft.Json;
+
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users
+{
+    public static class UserSimAssocSendSms
+    {
+        public class Request : BaseRequest
+        {
+
+            public static Request Create(string phoneNumber) => new Request { PhoneNumber = phoneNumber };
+        }
+
+        public class Response : EmptyResponse, IRenlaRiaResponse { }
+    }
+}

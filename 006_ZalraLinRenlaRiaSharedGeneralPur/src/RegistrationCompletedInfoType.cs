@@ -1,0 +1,8 @@
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils
+{
+	public enum RegistrationCompletedInfoType
+	{
+		StandardInfo,
+		SocialInfo
+	}
+}

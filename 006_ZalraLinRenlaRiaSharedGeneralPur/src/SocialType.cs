@@ -1,0 +1,10 @@
+namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils
+{
+	public enum SocialType
+	{
+		Facebook,
+		Google,
+		Twitter,
+		Undefined
+	}
+}
