@@ -1,6 +1,6 @@
 using System;
 
-namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils
+namespace ZalraLin.RenlaRia.Common.Utils.Exstensions
 {
     public static class DateTimeExt
     {

@@ -2,7 +2,7 @@ namespace ZalraLin.RenlaRia.Common.Enumerators
 {
     public static class RegistrationTypeEnumExtensions
     {
-        public static SocialTypeEnum GetTypeSocial(RegistrationTypeEnum registrationType)
+        public static SocialTypeEnum GetTypeSocial(this RegistrationTypeEnum registrationType)
         {
             switch (registrationType)
             {

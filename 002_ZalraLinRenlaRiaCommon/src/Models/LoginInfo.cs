@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.UserLogin;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.UserLogin;
 using SocialLoginResponse = ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.SocialLogin.Response;
 
 namespace ZalraLin.RenlaRia.Common.Models

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Models.Interfaces;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges.GetAutomaticRechargeAvailable;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges.GetAutomaticRechargeAvailable;
 
 namespace ZalraLin.RenlaRia.Common.Models
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ZalraLin.RenlaRia.Common.Latte;
 using ZalraLin.RenlaRia.Common.Models.Interfaces;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 

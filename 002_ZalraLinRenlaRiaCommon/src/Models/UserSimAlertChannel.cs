@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ZalraLin.RenlaRia.Common.Latte;
 using ZalraLin.RenlaRia.Common.Enumerators;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 

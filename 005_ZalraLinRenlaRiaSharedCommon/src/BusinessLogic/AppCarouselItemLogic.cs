@@ -2,20 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Help.GetAppCarousel;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Help.GetAppCarousel;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Utils;
 
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
+using ZalraLin.RenlaRia.Common.Models;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
 	/// <summary>
 	/// Business logic layer for app carousel.
 	/// </summary>
-	public class AppCarouselItemLogic : BaseLogic<AppCarouselItem, IAppCarouselItemRepository, IRenlaRiaServices>
+	public class AppCarouselItemLogic : BaseLogic<AppCarouselItem>
 	{
 		/// <summary>
 		/// The instance of this class.
@@ -33,10 +31,9 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 			}
 		}
 
-		private AppCarouselItemLogic() : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), (IAppCarouselItemRepository)new AppCarouselItemRepository()) { }
+		private AppCarouselItemLogic() { }
 
-		protected AppCarouselItemLogic(IRenlaRiaServices remoteService, IAppCarouselItemRepository localService) : base(remoteService, localService) { }
-
+		
 		public async Task<List<AppCarouselItem>> GetCarouselItems()
 		{
 			try
@@ -46,12 +43,12 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 			}
 			catch (Exception) {}
 
-			return await LocalDataService.FindAsync();
+			return objList;
 		}
 
 		public async Task SyncLocalData(Response entities)
 		{
-			Task<bool> taskResult = RemoveAllAsync();
+			RemoveAll();
 
 			List<AppCarouselItem> dbItems = new List<AppCarouselItem>();
 			foreach (ResponseListElement item in entities.List)
@@ -59,8 +56,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 				dbItems.Add(AppCarouselItem.Create(item));
 			}
 
-			await taskResult;
-			await AddAsync(dbItems);
+			Add(dbItems);
 		}
 	}
 }

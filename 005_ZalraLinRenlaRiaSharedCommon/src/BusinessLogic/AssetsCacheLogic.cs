@@ -1,18 +1,17 @@
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Utils;
 using System;
+using System.Linq;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
     /// <summary>
     /// Implements a layer to support business logic in the proper use of <seealso cref="AssetsCache"/> entity.
     /// </summary>
-    /// <seealso cref="BaseLogic{AssetsCache, IAssetsCacheRepository, IRenlaRiaServices}" />
-    public class AssetsCacheLogic : BaseLogic<AssetsCache, IAssetsCacheRepository, IRenlaRiaServices>
+    /// <seealso cref="BaseLogic{AssetsCache}" />
+    public class AssetsCacheLogic : BaseLogic<AssetsCache>
     {
         #region Singleton
         private static readonly Lazy<AssetsCacheLogic> instance = new Lazy<AssetsCacheLogic>(() => { return new AssetsCacheLogic(); });
@@ -24,29 +23,19 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
         /// Initializes a new instance of the <see cref="AssetsCacheLogic" /> class.
         /// This constructor used by singleton instantiation or by derived class instances.
         /// </summary>
-        private AssetsCacheLogic() : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), new AssetsCacheRepository()) { }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="AssetsCacheLogic" /> class.
-        /// This constructor is useful for derived classes.
-        /// </summary>
-        /// <param name="remoteService">The remote data service.</param>
-        /// <param name="localService">The local service.</param>
-        protected AssetsCacheLogic(IRenlaRiaServices remoteService, IAssetsCacheRepository localService)
-            : base(remoteService, localService) { }
-
+        private AssetsCacheLogic() { }
         #endregion
 
         #region Methods
 
         public AssetsCache GetByReference(string reference)
         {
-            return LocalDataService.FindByReference(reference);
+            return objList.FirstOrDefault(x => x.FileReference == reference);
         }
 
         public bool RemoveByReference(string reference)
         {
-            return LocalDataService.RemoveByReference(reference);
+            return objList.RemoveAll(x => x.FileReference == reference) > 0;
         }
 
         #endregion

@@ -1,20 +1,19 @@
 using System.Linq;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.ContractsDefinition;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Login;
+using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Net.Http;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users;
 using System.Reflection;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Extensions;
+using ZalraLin.RenlaRia.Common.Utils.Extensions;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
 
     public class AuthLogic : AnalyticsLogic
@@ -157,7 +156,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
             }
             catch (Exception e)
             {
-                ExceptionProvider.Instance.ProcessServerExpection(e, true);
+                ExceptionProvider.Instance.ProcessServerExpection(e, null, true);
                 return false;
             }
         }
@@ -175,7 +174,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
                 { "access_type", "offline" }
             };
 
-            HttpContent content = new FormUrlEncodedContent(parameters);
+            var content = new FormUrlEncodedContent(parameters);
 
             string googleRefreshToken = string.Empty;
             try
@@ -184,7 +183,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
             } 
             catch(Exception)
             {
-                ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.InterfacesResolver.Resolve<ICredentialsHandler>().ResetTokenApp();
+                ZalraLin.RenlaRia.Common.Utils.InterfacesResolver.Resolve<ICredentialsHandler>().ResetTokenApp();
             }
   
             return googleRefreshToken;
@@ -200,7 +199,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
             var backup_user_last_cf = PreferencesHandler.GetString("user_last_cf", null);
             var backup_user_last_default_number = PreferencesHandler.GetString("default_number"+ PreferencesHandler.GetString("user_last_cf",null), null);
 
-            UsaOfferLogic.BackupFlags();
+            WelcomeCountryOfferLogic.BackupFlags();
 
             PreferencesHandler.Clear();
 
@@ -210,7 +209,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
             PreferencesHandler.Set("skip_app_tour_guide", backup_skip_tour_guide);
             PreferencesHandler.Set("skill_app_terms_and_privacy", backup_skip_term_privacy);
 
-            UsaOfferLogic.SetUSAPreferences();
+            WelcomeCountryOfferLogic.SetCountriesPreferences();
         }
 
         public void SafeResetDevices()
@@ -226,7 +225,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 
         private void SafeResetDb()
         {
-            Type typeToCheck = typeof(BaseLogic<,,>);
+            Type typeToCheck = typeof(BaseLogic<>);
 
             var typesRelatedToBaseLogic = typeToCheck.GetTypeInfo().Assembly.DefinedTypes.Where(myType => myType.BaseType != null && (!myType.IsAbstract)).ToList().Where(myType => myType.IsSubclassOfRawGeneric(typeToCheck.GetTypeInfo()));
 

@@ -1,16 +1,15 @@
 using System;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Promotions.PromotionActivation;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.PromotionActivation;
+using ZalraLin.RenlaRia.Common.Utils;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
-    public class AvailablePromotionLogic : BaseLogic<AvailablePromotion, IAvailablePromotionRepository, IRenlaRiaServices>
+    public class AvailablePromotionLogic : BaseLogic<AvailablePromotion>
     {
         public static AvailablePromotionLogic Instance
         {
@@ -21,12 +20,6 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
         }
 
         private AvailablePromotionLogic()
-            : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), new AvailablePromotionRepository())
-        {
-        }
-
-        protected AvailablePromotionLogic(IRenlaRiaServices remoteService, IAvailablePromotionRepository localService)
-            : base(remoteService, localService)
         {
         }
 
@@ -35,7 +28,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
             return new AvailablePromotionLogic();
         });
 
-        public async Task ExecPromotionActivation(string phoneNumber, string promotionId, string promotionName)
+        public async Task<bool> ExecPromotionActivation(string phoneNumber, string promotionId, string promotionName)
         {
             var promotionActivation = Request.Create(phoneNumber, promotionId);
 
@@ -50,6 +43,13 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
             {
                 AnalyticsHandler.AttPromoConferma(promotionId);
             });
+
+            return true;
+        }
+
+        public async Task<GetAvailablePromotions.Response> GetAvailablePromotionsPage(GetAvailablePromotions.Request request)
+        {
+            return await RemoteDataService.GetAvailablePromotions(request);
         }
     }
 }

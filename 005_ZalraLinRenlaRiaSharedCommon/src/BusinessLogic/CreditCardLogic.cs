@@ -1,18 +1,17 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
-using DeleteCreditCardRequest = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.DeleteCreditCard.Request;
-using GetCreditCardsResponse = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.GetCreditCards.Response;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
+using ZalraLin.RenlaRia.Common.Utils;
+using DeleteCreditCardRequest = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.DeleteCreditCard.Request;
+using GetCreditCardsResponse = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.GetCreditCards.Response;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
-    public class CreditCardLogic : BaseLogic<CreditCardInfo, ICreditCardRepository, IRenlaRiaServices>
+    public class CreditCardLogic : BaseLogic<CreditCardInfo>
     {
         #region Singleton
         private static readonly Lazy<CreditCardLogic> instance = new Lazy<CreditCardLogic>(() => { return new CreditCardLogic(); });
@@ -21,30 +20,28 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 
         #region Constructors
 
-        private CreditCardLogic() : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), new CreditCardRepository()) { }
-        protected CreditCardLogic(IRenlaRiaServices remoteService, ICreditCardRepository localService)
-            : base(remoteService, localService) { }
+        private CreditCardLogic() { }
 
         #endregion
 
         #region Methods
 
-        public override async Task<bool> RemoveAsync(CreditCardInfo entity)
+        public async Task<bool> RemoveAsync(CreditCardInfo entity)
         {
             try
             {
-                if (entity.HasRechargeFastConfigs || entity.HasRechargeAutomaticConfigs)
+                if (entity.HasRechargeAutomaticConfigs)
                 {
                     throw new InvalidOperationException("Cannot delete a credit card with associated services.");
                 }
 
                 await RemoteDataService.DeleteCreditCard(DeleteCreditCardRequest.Create(entity.ContractId));
-                await LocalDataService.DeleteAsync(entity);
+                objList.Remove(entity);
                 return true;
             }
             catch (Exception ex)
             {
-                ExceptionProvider.Instance.ProcessServerExpection(ex, true);
+                ExceptionProvider.Instance.ProcessServerExpection(ex, null, true);
                 return false;
             }
         }
@@ -58,7 +55,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
             }
             catch (Exception ex)
             {
-                ExceptionProvider.Instance.ProcessServerExpection(ex, true);
+                ExceptionProvider.Instance.ProcessServerExpection(ex, null, true);
 
                 return false;
             }
@@ -76,7 +73,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 
         public CreditCardInfo GetByContract(string contractId)
         {
-            return LocalDataService.FindByContract(contractId);
+            return objList.FirstOrDefault(x => x.ContractId == contractId);
         }
         #endregion
     }

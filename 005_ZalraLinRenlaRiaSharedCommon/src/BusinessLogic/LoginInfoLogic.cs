@@ -1,21 +1,19 @@
 using System;
 using System.Linq;
 
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login.UserLogin;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.UserLogin;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Utils;
 
 using ZalraLin.RenlaRia.Shared.Common.Constants;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
-using ZalraLin.RenlaRia.Shared.Common.Models;
+using ZalraLin.RenlaRia.Common.Models;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
 	/// <summary>
 	/// Business logic layer for login information.
 	/// </summary>
-	public class LoginInfoLogic : BaseLogic<LoginInfo, ILoginInfoRepository, IRenlaRiaServices>
+	public class LoginInfoLogic : BaseLogic<LoginInfo>
 	{
 
 		/// <summary>
@@ -37,28 +35,16 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 		/// <summary>
 		/// Constructor.
 		/// </summary>
-		private LoginInfoLogic() : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), (ILoginInfoRepository)new LoginInfoRepository()) { }
+		private LoginInfoLogic() { }
 
-		/// <summary>
-		/// Constructor.
-		/// </summary>
-		/// <param name="remoteService">Remote service.</param>
-		/// <param name="localService">Local service.</param>
-		protected LoginInfoLogic(IRenlaRiaServices remoteService, ILoginInfoRepository localService) : base(remoteService, localService) { }
-
-		public override bool Add(LoginInfo entity)
+		public override void Add(LoginInfo entity)
 		{
-			bool success = base.Add(entity);
+			base.Add(entity);
 			LoginInfoNumberLogic.Instance.RemoveAll();
-			if (success && entity.PhoneNumbers.Count() > 0)
+			if (entity.PhoneNumbers.Count() > 0)
 			{
-				success = LoginInfoNumberLogic.Instance.Add(entity.PhoneNumbers);
-				if (!success)
-				{
-					base.RemoveAll();
-				}
+				LoginInfoNumberLogic.Instance.Add(entity.PhoneNumbers);
 			}
-			return success;
 		}
 
 		/// <summary>

@@ -1,17 +1,15 @@
 using System;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Utils;
 
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
-using ZalraLin.RenlaRia.Shared.Common.Models;
+using ZalraLin.RenlaRia.Common.Models;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
 	/// <summary>
 	/// Business logic layer for login information phone numbers.
 	/// </summary>
-	public class LoginInfoNumberLogic : BaseLogic<LoginInfoNumber, ILoginInfoNumberRepository, IRenlaRiaServices>
+	public class LoginInfoNumberLogic : BaseLogic<LoginInfoNumber>
 	{
 
 		/// <summary>
@@ -33,13 +31,12 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 		/// <summary>
 		/// Constructor.
 		/// </summary>
-		private LoginInfoNumberLogic() : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), (ILoginInfoNumberRepository)new LoginInfoNumberRepository()) { }
+		private LoginInfoNumberLogic() { }
 
 		/// <summary>
 		/// Constructor.
 		/// </summary>
 		/// <param name="remoteService">Remote service.</param>
 		/// <param name="localService">Local service.</param>
-		protected LoginInfoNumberLogic(IRenlaRiaServices remoteService, ILoginInfoNumberRepository localService) : base(remoteService, localService) { }
-	}
+			}
 }

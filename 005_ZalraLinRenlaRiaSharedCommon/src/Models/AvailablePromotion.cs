@@ -1,15 +1,10 @@
-using SQLite.Net.Attributes;
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
 
-namespace ZalraLin.RenlaRia.Shared.Common.Models
+namespace ZalraLin.RenlaRia.Common.Models
 {
-    [Table("AvailablePromotion")]
-    public class AvailablePromotion : ISqliteObj
+    public class AvailablePromotion
     {
-        [Column("Id"), PrimaryKey, AutoIncrement]
         public int Id { get; set; }
 
-        [Column("Name")]
         public string Name { get; set; }
     }
 }

@@ -1,5 +1,5 @@
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Extensions;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
+using ZalraLin.RenlaRia.Common.Utils.Extensions;
 using System.Threading.Tasks;
 using System.IO;
 using System.Xml.Serialization;
@@ -8,7 +8,7 @@ using System.Text;
 using System.Collections.Generic;
 using System.Net.Http;
 
-namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils
+namespace ZalraLin.RenlaRia.Common.Utils
 {
     public static class CommonUtils
     {

@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Common.Base;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
-using ZalraLin.RenlaRia.Common.Interfaces;
 using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.GigaRegalo;
 using ZalraLin.RenlaRia.Common.Utils;

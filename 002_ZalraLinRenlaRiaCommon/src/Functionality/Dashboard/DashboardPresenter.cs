@@ -145,7 +145,7 @@ namespace ZalraLin.RenlaRia.Common.Functionality.Dashboard
             {
                 InAppReviewProvider.Instance.RegistrationService("v2/home");
                 result = await UserInfoLogic.Instance.V2Home(selectedSimNumber);
-                InAppReviewProvider.Instance.Update("v2/home", result != null ? StatusServiceDictionary.SUCCESSFUL : StatusServiceDictionary.FAILED);
+                InAppReviewProvider.Instance.Update("v2/home", result != null ? StatusServiceDictionary.OK : StatusServiceDictionary.KO);
             }
             else
             {

@@ -6,7 +6,7 @@ using ZalraLin.RenlaRia.Common.Functionality.GigaRegalo.Interfaces;
 using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.GigaRegalo.GigaRegaloRegalaGiga;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.GigaRegalo.GigaRegaloRegalaGiga;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.GigaRegalo
 {

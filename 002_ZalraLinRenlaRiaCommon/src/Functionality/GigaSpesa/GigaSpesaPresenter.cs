@@ -9,7 +9,7 @@ using ZalraLin.RenlaRia.Common.Functionality.GigaSpesa.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.GenericPopUp.MVP;
 using ZalraLin.RenlaRia.Common.Managers;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.GigaSpesa;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.GigaSpesa.GigaSpesaListaCooperativeDto;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.GigaSpesa.GigaSpesaListaCooperativeDto;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.GigaSpesa
 {

@@ -15,6 +15,11 @@ namespace ZalraLin.RenlaRia.Common.Functionality.Login
         {
         }
 
+        public void OnViewReady()
+        {
+            _ = OnReady();
+        }
+
         public override async Task OnReady()
         {
             cnl.EnableButtonReturnToLogin(true);

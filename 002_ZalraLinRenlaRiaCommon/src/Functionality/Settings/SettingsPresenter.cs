@@ -5,7 +5,6 @@ using ZalraLin.RenlaRia.Common.Functionality.Base;
 using ZalraLin.RenlaRia.Common.Functionality.Settings.MVP;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.RemoveAccount;
 using ZalraLin.RenlaRia.Common.Utils;
-using ZalraLin.RenlaRia.Common.Utils.Constants;
 using ExceptionProvider = ZalraLin.RenlaRia.Common.Exceptions.ExceptionProvider;
 using System.Threading.Tasks;
 using ZalraLin.RenlaRia.Common.Functionality.GenericPopUp.MVP;

@@ -1,11 +1,9 @@
 using System;
 using ZalraLin.RenlaRia.Common.Functionality.Base;
 using ZalraLin.RenlaRia.Common.Functionality.SimAssociation.MVP;
-using Essential.LoggerManager;
 using System.Threading.Tasks;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Handlers;
-using ZalraLin.RenlaRia.Common.ModelLocator;
 using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Utils;
 

@@ -2,16 +2,12 @@ using System;
 using System.Linq;
 using ZalraLin.RenlaRia.Common.Functionality.Base;
 using ZalraLin.RenlaRia.Common.Functionality.SimAssociation.MVP;
-using Essential.LoggerManager;
 using System.Threading.Tasks;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Handlers;
-using ZalraLin.RenlaRia.Common.ModelLocator;
 using ZalraLin.RenlaRia.Common.Proxies;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared.Base;
 using ZalraLin.RenlaRia.Common.Utils;
-using ZalraLin.RenlaRia.Common.Utils.Constants;
 using ExceptionProvider = ZalraLin.RenlaRia.Common.Exceptions.ExceptionProvider;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.SimAssociation

@@ -1,13 +1,10 @@
 using ZalraLin.RenlaRia.Common.Functionality.Base;
 using ZalraLin.RenlaRia.Common.Functionality.SimAssociation.MVP;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.GetUserSimNotAssociated;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.GetUserSimNotAssociated;
 using System;
 using System.Threading.Tasks;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
-using ZalraLin.RenlaRia.Common.Globalization;
-using ZalraLin.RenlaRia.Common.ModelLocator;
-using Essential.LoggerManager;
 using ExceptionProvider = ZalraLin.RenlaRia.Common.Exceptions.ExceptionProvider;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.SimAssociation

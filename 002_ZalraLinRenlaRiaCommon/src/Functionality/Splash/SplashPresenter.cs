@@ -1,18 +1,13 @@
 using ZalraLin.RenlaRia.Common.Functionality.Autologin;
 using ZalraLin.RenlaRia.Common.Functionality.Splash.MVP;
 using ZalraLin.RenlaRia.Common.Handlers;
-using ZalraLin.RenlaRia.Common.ModelLocator;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.AppSemplified;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.GetPopupUpdate;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common.Utils.Cryptography;
-using Essential.LoggerManager;
 using System;
 using System.Threading.Tasks;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Common.Globalization;
 using ZalraLin.RenlaRia.Common.Managers;
-using ZalraLin.RenlaRia.Common.Utils.Constants;
 using Newtonsoft.Json;
 using ExceptionProvider = ZalraLin.RenlaRia.Common.Exceptions.ExceptionProvider;
 

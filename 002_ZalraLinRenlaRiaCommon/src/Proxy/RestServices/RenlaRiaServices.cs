@@ -1,7 +1,7 @@
 using ZalraLin.RenlaRia.Common.Enumerators;
 using ZalraLin.RenlaRia.Common.Handlers;
 using ZalraLin.RenlaRia.Common.Proxies;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.UserLogin;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Login;
 using System;
 
 namespace ZalraLin.RenlaRia.Common.Proxy.RestServices
@@ -18,7 +18,7 @@ namespace ZalraLin.RenlaRia.Common.Proxy.RestServices
 
         #region Configuration
 
-        public static ConfigurationEnum Configuration => ConfigurationEnum.PROD;
+        public static ConfigurationEnum Configuration => Enum.TryParse(Environment.GetEnvironmentVariable("RENLARIA_CONFIGURATION"), out ConfigurationEnum configuration) ? configuration : ConfigurationEnum.PROD;
 
         #endregion
 

@@ -1,9 +1,8 @@
 using System.Linq;
 using System.Text;
 using Org.BouncyCastle.Crypto.Digests;
-using PCLCrypto;
 
-namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Cryptography
+namespace ZalraLin.RenlaRia.Common.Utils.Cryptography
 {
     public static class HashHelper
     {
@@ -20,11 +19,9 @@ namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Cryptography
 
         public static string Sha1(string text)
         {
-            var algorithmProvider = WinRTCrypto.HashAlgorithmProvider.OpenAlgorithm(HashAlgorithm.Sha1);
-
             var msgBuffer = Encoding.UTF8.GetBytes(text);
 
-            byte[] msgHash = algorithmProvider.HashData(msgBuffer);
+            byte[] msgHash = System.Security.Cryptography.SHA1.HashData(msgBuffer);
 
             var sb = new StringBuilder();
             for (var i = 0; i < msgHash.Length; i++)

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Vivocha
+namespace ZalraLin.RenlaRia.Common.Utils.Vivocha
 {
     public class VivochaTemplateChat
     {

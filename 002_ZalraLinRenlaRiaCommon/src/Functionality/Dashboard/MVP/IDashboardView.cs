@@ -1,5 +1,5 @@
 using ZalraLin.RenlaRia.Common.BaseInterfaces;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Home.GetHomeInfo;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Home.GetHomeInfo;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.Dashboard.MVP
 {

@@ -1,6 +1,6 @@
 using ZalraLin.RenlaRia.Common.Functionality.Registration.LinkAccountSocialLoginNoRegistration.MVP;
 using ZalraLin.RenlaRia.Common.Proxies;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialLinkAccountNoRegistration;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialLinkAccountNoRegistration;
 using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.Threading.Tasks;

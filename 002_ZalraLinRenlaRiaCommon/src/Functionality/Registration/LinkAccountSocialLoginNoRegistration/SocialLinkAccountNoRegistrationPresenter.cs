@@ -1,13 +1,10 @@
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Functionality.Base;
-using ZalraLin.RenlaRia.Common.Functionality.LoginIcon.SocialNoRegistration.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.LinkAccountSocialLoginNoRegistration.MVP;
 using ZalraLin.RenlaRia.Common.Handlers;
 using ZalraLin.RenlaRia.Common.Managers;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialLinkAccountNoRegistration;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialLogin;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialRegistration;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialLinkAccountNoRegistration;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common.Utils.Cryptography;
 using System;

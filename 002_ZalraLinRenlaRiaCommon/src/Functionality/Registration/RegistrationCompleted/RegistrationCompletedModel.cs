@@ -1,6 +1,6 @@
 using ZalraLin.RenlaRia.Common.Functionality.Registration.RegistrationCompleted.MVP;
 using ZalraLin.RenlaRia.Common.Proxies;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.DoRegistrationAutologin;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.DoRegistrationAutologin;
 using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.Threading.Tasks;

@@ -2,16 +2,12 @@ using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Enumerators;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Functionality.Base;
-using ZalraLin.RenlaRia.Common.Functionality.LoginIcon.SocialNoRegistration.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.RegistrationCompleted.MVP;
 using ZalraLin.RenlaRia.Common.Handlers;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.DoRegistrationAutologin;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialLink;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialRegistration;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.DoRegistrationAutologin;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common.Utils.Cryptography;
-using Essential.Interfaces.FingerprintRequest;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;
@@ -38,7 +34,7 @@ namespace ZalraLin.RenlaRia.Common.Functionality.Registration.RegistrationComple
             try
             {
                 var signature = GetSignatureAutologin(token, tokenOtp, tokenAutologin);
-                var request = new Request(token, tokenOtp, tokenAutologin, signature);
+                var request = new Proxies.Dtos.Registration.DoRegistrationAutologin.Request(token, tokenOtp, tokenAutologin, signature);
                 var response = await model.DoAutologin(request);
                 LoginInfoLogic.Instance.SyncLocalData(response);
 

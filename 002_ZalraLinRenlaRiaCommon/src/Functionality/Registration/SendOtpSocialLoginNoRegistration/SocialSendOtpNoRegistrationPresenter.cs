@@ -3,7 +3,7 @@ using ZalraLin.RenlaRia.Common.Functionality.Registration.Standard.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.SendOtpSocialLoginNoRegistration.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.SendPhoneNumberSocialLoginNoRegistration;
 using ZalraLin.RenlaRia.Common.Functionality.SendOtpSocialLoginNoRegistration.MVP;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendOtpNoRegistration;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendOtpNoRegistration;
 using System.Threading.Tasks;
 
 

@@ -2,7 +2,7 @@ using ZalraLin.RenlaRia.Common.Functionality.Registration.Standard.MVP;
 using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Utils;
 using System;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber;
 using System.Threading.Tasks;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.Registration.SendPhoneNumber

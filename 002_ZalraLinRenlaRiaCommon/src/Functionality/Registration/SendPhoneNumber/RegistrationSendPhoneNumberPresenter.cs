@@ -1,8 +1,8 @@
 using System;
 using ZalraLin.RenlaRia.Common.Enumerators;
 using ZalraLin.RenlaRia.Common.Proxies;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationGetPrivacy;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationGetPrivacy;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.Standard.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.SendPhoneNumber.MVP;

@@ -3,7 +3,7 @@ using ZalraLin.RenlaRia.Common.Functionality.Registration.SendOtpSocialLoginNoRe
 using ZalraLin.RenlaRia.Common.Functionality.Registration.SendPhoneNumberSocialLoginNoRegistration.MVP;
 
 using ZalraLin.RenlaRia.Common.Proxies;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendOtpNoRegistration;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendOtpNoRegistration;
 using ZalraLin.RenlaRia.Common.Utils;
 using System.Threading.Tasks;
 

@@ -3,7 +3,7 @@ using ZalraLin.RenlaRia.Common.Enumerators;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.InsertEmail.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.SetPassword;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.SetPassword.MVP;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
 using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.Registration.SetEmail

@@ -7,7 +7,7 @@ using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.SetPassword.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NewPassword;
 using RegistrationDoRegistrationRequest = ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration.Request;

@@ -7,10 +7,11 @@ using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration;
 using ZalraLin.RenlaRia.Common.Functionality.Registration.SetPassword.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NewPassword;
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NewPassword.MVP;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
 using RegistrationDoRegistrationRequest = ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration.Request;
 using RegistrationDoRegistrationResponse = ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration.Response;
 

@@ -1,12 +1,11 @@
 using Newtonsoft.Json;
 using ZalraLin.RenlaRia.Common.Enumerators;
 using ZalraLin.RenlaRia.Common.Handlers;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP.Response;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP.Response;
 using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsCheckOTP.Response;
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.BaseMVP;
 using ZalraLin.RenlaRia.Common.Functionality.Base;
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NotifySocial.MVP;

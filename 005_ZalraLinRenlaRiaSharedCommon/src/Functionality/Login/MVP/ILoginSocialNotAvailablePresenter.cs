@@ -1,4 +1,4 @@
-namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login.MVP
+namespace ZalraLin.RenlaRia.Common.Functionality.Login.MVP
 {
     public interface ILoginSocialNotAvailablePresenter
     {

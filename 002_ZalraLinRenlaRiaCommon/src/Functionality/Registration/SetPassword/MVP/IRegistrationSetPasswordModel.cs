@@ -1,6 +1,6 @@
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NewPassword.MVP;
 using ZalraLin.RenlaRia.Common.Proxies;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
 using System.Threading.Tasks;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.Registration.SetPassword.MVP

@@ -1,4 +1,4 @@
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NotifySocial.MVP
 {

@@ -1,5 +1,5 @@
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.BaseMVP;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP;
 
 namespace ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.OTPView.MVP
 {

@@ -1,0 +1,8 @@
+using ZalraLin.RenlaRia.Common.BaseInterfaces;
+
+namespace ZalraLin.RenlaRia.Common.Functionality.VideoTutorial.MVP
+{
+    public interface IVideoTutorialPresenter : IBasePresenter
+    {
+    }
+}
