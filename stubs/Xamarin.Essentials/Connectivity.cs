@@ -27,9 +27,8 @@ namespace Xamarin.Essentials.Implementation
         private static IEnumerable<NetworkInterface> Up =>
             NetworkInterface.GetAllNetworkInterfaces().Where(n => n.OperationalStatus == OperationalStatus.Up || n.NetworkInterfaceType == NetworkInterfaceType.Loopback);
 
-        public NetworkAccess NetworkAccess =>
-            Up.Any(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback) ? NetworkAccess.Internet
-            : Up.Any() ? NetworkAccess.Local : NetworkAccess.None;
+        // The backend stand-in is on this machine, so an interface that is up (loopback too) reaches it.
+        public NetworkAccess NetworkAccess => Up.Any() ? NetworkAccess.Internet : NetworkAccess.None;
 
         public IEnumerable<ConnectionProfile> ConnectionProfiles =>
             Up.Select(n => n.NetworkInterfaceType switch

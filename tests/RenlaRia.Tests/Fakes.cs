@@ -4,7 +4,11 @@ using System.Reflection;
 using Ninject.Modules;
 using Xamarin.Essentials.Implementation;
 using Xamarin.Essentials.Interfaces;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Login;
+using ZalraLin.RenlaRia.Common.Proxy.RestServices;
 using ZalraLin.RenlaRia.Common.Utils;
 
 namespace RenlaRia.Tests
@@ -55,6 +59,9 @@ namespace RenlaRia.Tests
             Bind<IDeviceHandler>().ToConstant(Fake<IDeviceHandler>.Create());
             Bind<IInAppReviewHandler>().ToConstant(Fake<IInAppReviewHandler>.Create());
             Bind<IConnectivity>().To<ConnectivityImplementation>();
+            Bind<IRenlaRiaServices>().To<RenlaRiaServices>().InSingletonScope()
+                .WithConstructorArgument("username", Backend.Username).WithConstructorArgument("password", Backend.Password)
+                .WithConstructorArgument("saveAction", (Action<UserLogin.Response>)(r => LoginInfoLogic.Instance.SyncLocalData(r)));
         }
 
         public static void Initialize()
