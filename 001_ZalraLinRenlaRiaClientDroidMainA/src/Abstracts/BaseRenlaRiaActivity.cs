@@ -233,7 +233,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
                 var deeplinkResult = DeepLinkUtility.GetDeepLinkSection(deepLink);
                 if ((isFromLogin && deeplinkResult == DeepLinkTypeEnum.APP_SIMPLIFIED) || !isFromLogin)
                 {
-                    InterfacesResolver.Resolve<IPreferencesHandler>().Set<string>("SHARED_PREF_DEEPLINK", null);
+                    InterfacesResolver.Resolve<IPreferencesHandler>().Set("SHARED_PREF_DEEPLINK", null);
                 }
                 return deeplinkResult;
             }

@@ -5,6 +5,7 @@ namespace ZalraLin.RenlaRia.Common.Enumerators
         CHAT,
         OFFERTE_ATTIVABILI,
         ESIM,
+        APP_SIMPLIFIED,
         NONE,
     }
 }

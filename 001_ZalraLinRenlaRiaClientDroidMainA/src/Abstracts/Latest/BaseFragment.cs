@@ -2,7 +2,6 @@ using System;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Activities;
 using ZalraLin.RenlaRia.Common;
 using ZalraLin.RenlaRia.Common.BaseInterfaces;
 using Plugin.CurrentActivity;

@@ -5,7 +5,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Extensions;
 
 public static class HtmlExtensions
 {
-    public static ISpanned FromHtmlCompat(string htmlString)
+    public static ISpanned FromHtmlCompat(this string htmlString)
     {
         if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
         {

@@ -35,7 +35,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers
         {
             bool isGmsAvailable = Utility.IsGmsAvailable(context);
 
-            return isGmsAvailable ? DevicePlatformEnum.Android : DevicePlatformEnum.Huawei;
+            return isGmsAvailable ? DevicePlatformEnum.android_gms : DevicePlatformEnum.android_hms;
         }
 
         public string GetAppVersion()

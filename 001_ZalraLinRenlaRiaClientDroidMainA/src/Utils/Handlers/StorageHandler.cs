@@ -13,7 +13,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers
 
         public PreferencesHandler()
         {
-            this.preferences = Context.GetSharedPreferences("RenlaRia", FileCreationMode.Private);
+            this.preferences = Android.App.Application.Context.GetSharedPreferences("RenlaRia", FileCreationMode.Private);
         }
 
         public bool GetBoolean(string key, bool defValue = false)

@@ -1,0 +1,11 @@
+using Android.Content;
+
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
+{
+    public static class DisplayHelper
+    {
+        public static int GetDisplayWidth(Context context) => context.Resources.DisplayMetrics.WidthPixels;
+
+        public static int GetDisplayHeight(Context context) => context.Resources.DisplayMetrics.HeightPixels;
+    }
+}

@@ -1,0 +1,79 @@
+using System.Threading.Tasks;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Autologin;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers;
+using ZalraLin.RenlaRia.Common.Functionality.Login;
+using ZalraLin.RenlaRia.Common.Functionality.Login.MVP;
+using ZalraLin.RenlaRia.Common.Models;
+
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login
+{
+    public class LoginFragment : AutologinFragment<ILoginPresenter>, ILoginView
+    {
+        private EditText etUsername;
+        private EditText etPassword;
+        private CheckBox cbRememberMe;
+        private Button btLogin;
+        private TextView tvLiteLogin;
+
+        protected override string FRAGMENT_TAG => nameof(LoginFragment);
+        protected override bool isMainChildFragment => true;
+        protected override int Layout => Resource.Layout.fragment_login;
+
+        public static LoginFragment NewInstance() => new LoginFragment();
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            _context = Activity;
+            Presenter = new LoginPresenter(this);
+        }
+
+        protected override void InitUiRefs(View view)
+        {
+            etUsername = view.FindViewById<EditText>(Resource.Id.etUsername);
+            etPassword = view.FindViewById<EditText>(Resource.Id.etPassword);
+            cbRememberMe = view.FindViewById<CheckBox>(Resource.Id.cbRememberMe);
+            btLogin = view.FindViewById<Button>(Resource.Id.btLogin);
+            tvLiteLogin = view.FindViewById<TextView>(Resource.Id.tvLiteLogin);
+        }
+
+        protected override void SetupComponents()
+        {
+            etUsername.Text = CredentialHandler.GetUsername();
+            cbRememberMe.Checked = PreferencesHandler.GetBoolean("login_remember_me");
+            btLogin.Click += async (sender, e) => await Presenter.OnLoginButtonClicked();
+            SetupBiometric(() => SuccessBiometricLogin(), ContinueLogin, ContinueLogin, ContinueLogin);
+        }
+
+        public bool visibilityLabelAppSemplified
+        {
+            get => tvLiteLogin.Visibility == ViewStates.Visible;
+            set => tvLiteLogin.Visibility = value ? ViewStates.Visible : ViewStates.Gone;
+        }
+
+        public string usernameForm { get => etUsername.Text; set => etUsername.Text = value; }
+        public string passwordForm { get => etPassword.Text; set => etPassword.Text = value; }
+        public string errorUsernameMandatory => GetString(Resource.String.login_error_username_mandatory);
+        public string errorPasswordMandatory => GetString(Resource.String.login_error_password_mandatory);
+
+        public void CallSaveForm(LoginInfo response) => SaveForm(response, usernameForm, passwordForm, cbRememberMe.Checked);
+
+        public void GoToPasswordRecoveryView() => ToastHandler.ShowToast(Resource.String.login_change_password_required, ToastLength.Long);
+
+        public Task ShowBiometricsDialog() => Presenter.GoToDashboard();
+
+        // Deep links are kept for the dashboard by GoToDashboard.
+        public void HandleDeeplink()
+        {
+        }
+
+        public override void ContinueLogin() => ShowProgressLoader(false);
+
+        public override void NavigateToLoginSection() => ShowProgressLoader(false);
+
+        protected override Task SuccessBiometricLogin() => Presenter.GoToDashboard();
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace RenlaRia.Tests
+{
+    /// <summary>
+    /// The app on the host stand-in, on a freshly installed device, against the backend stand-in.
+    /// </summary>
+    public class App
+    {
+        public readonly AndroidHost.Host Host = new AndroidHost.Host();
+        public string Screen;
+
+        public App()
+        {
+            _ = Backend.State;
+            StandIn.Device.DataDir = Path.Combine(Path.GetTempPath(), "renlaria-test-" + Guid.NewGuid().ToString("N"));
+            Screen = Host.Start();
+        }
+
+        public string Run(params string[] commands)
+        {
+            foreach (var command in commands)
+                Screen = Host.Run(command);
+            return Screen;
+        }
+
+        /// <summary>Accepts the terms, privacy and chat consent of the first start: the login screen.</summary>
+        public App ToLogin()
+        {
+            Run("tap cbPrivacyAccept", "tap btPrivacyAccept", "tap cbPrivacyAccept", "tap btPrivacyAccept", "tap cbPrivacyConsent", "tap btPrivacyAccept");
+            Assert.Contains("== LoginActivity", Screen);
+            return this;
+        }
+
+        /// <summary>Signs in the seeded user: the dashboard.</summary>
+        public App SignedIn(bool rememberMe = false)
+        {
+            ToLogin().Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password);
+            if (rememberMe) Run("tap cbRememberMe");
+            Run("tap btLogin");
+            Assert.Contains("== MainActivity", Screen);
+            return this;
+        }
+    }
+}

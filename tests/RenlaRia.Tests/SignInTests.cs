@@ -1,0 +1,33 @@
+using Xunit;
+
+namespace RenlaRia.Tests
+{
+    /// <summary>J1: sign in, sign out and autologin, through the app in the host.</summary>
+    [Collection("App")]
+    public class SignInTests
+    {
+        [Fact]
+        public void Sign_In_Reaches_The_Dashboard_Logout_Returns_To_Login_And_Remember_Me_Autologs_In()
+        {
+            var app = new App().SignedIn(rememberMe: true);
+
+            app.Screen = app.Host.Start();
+            if (app.Screen.Contains("btTutorialSkip")) app.Run("tap btTutorialSkip");
+            Assert.Contains("== MainActivity", app.Screen);
+
+            Assert.Contains("== LoginActivity", app.Run("tap btLogout"));
+        }
+
+        [Fact]
+        public void Sign_In_Checks_Empty_Fields_And_Shows_The_Backend_Error_For_A_Wrong_Password()
+        {
+            var app = new App().ToLogin();
+            Assert.Contains("Inserisci lo username", app.Run("tap btLogin"));
+            Assert.Contains("Inserisci la password", app.Run("type etUsername " + Backend.Username, "tap btLogin"));
+
+            var screen = app.Run("type etPassword wrong", "tap btLogin");
+            Assert.Contains("Username o password non corretti", screen);
+            Assert.Contains("== LoginActivity", screen);
+        }
+    }
+}
