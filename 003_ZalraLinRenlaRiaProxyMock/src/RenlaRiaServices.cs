@@ -4,22 +4,21 @@ using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using ZalraLin.RenlaRia.Proxy.Mock.Properties;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Home;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Promotions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Purchases;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Recharges;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Store;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.TrafficCosts;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Widgets;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Handlers;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Wrappers;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxy.RestServices;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Home;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Login;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Purchases;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Store;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Widgets;
 using static System.String;
 
 namespace ZalraLin.RenlaRia.Proxy.Mock
@@ -75,7 +74,7 @@ namespace ZalraLin.RenlaRia.Proxy.Mock
 			if (ris.List.Count() > 0)
 			{
 				var cat0 = ris.List.First();
-				var isAndroid = Compare(this.DeviceHandler.GetPlatformName(), "android", StringComparison.CurrentCultureIgnoreCase) == 0;
+				var isAndroid = Compare(this.DeviceHandler.GetPlatformName().ToString(), "android", StringComparison.CurrentCultureIgnoreCase) == 0;
 
 				if (cat0.Apps.Count() > 0)
 				{
@@ -193,13 +192,6 @@ namespace ZalraLin.RenlaRia.Proxy.Mock
 			return obj;
 		}
 
-		public override async Task<DoFastRecharge.Response> DoFastRecharge(DoFastRecharge.Request req)
-		{
-			await Task.Delay(600);
-			var obj = await base.DoFastRecharge(req);
-			return obj;
-		}
-
 		public override async Task<UserRegistrationData.Response> RegistrationInsertYourData(UserRegistrationData.Request req)
 		{
             using (var handler = this.CreateHandler(false))
@@ -262,7 +254,7 @@ namespace ZalraLin.RenlaRia.Proxy.Mock
             }
 		}
 
-		public override async Task<DoOnlineRecharge.Response> StartOnlineRecharge(DoOnlineRecharge.Request req)
+		public override async Task<DoOnlineRecharge.Response> StartOnlineRechargeStandard(DoOnlineRecharge.Request req)
 		{
             using (var handler = this.CreateHandler(false))
             {
@@ -287,9 +279,9 @@ namespace ZalraLin.RenlaRia.Proxy.Mock
 
         }
 
-		public override async Task<GetWidgetCounters.Response> GetWidgetCounters(GetWidgetCounters.UnsecureRequest req)
+		public override async Task<GetWidgetCounters.Response> GetWidgetCounters(GetWidgetCounters.UnsecureRequest req, bool isTimeout = false)
 		{
-			var o = await base.GetWidgetCounters(req);
+			var o = await base.GetWidgetCounters(req, isTimeout);
 
 			var r = new Random();
 			var rr = r.Next(100);
