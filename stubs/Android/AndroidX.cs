@@ -16,8 +16,8 @@ namespace AndroidX.Fragment.App
     public class Fragment : Java.Lang.Object
     {
         internal int ContainerId;
-        internal bool Resumed;
-        FragmentManager childManager;
+        internal bool Resumed, Pending;
+        internal FragmentManager childManager;
 
         public FragmentActivity Activity { get; internal set; }
         public Context Context => Activity;
@@ -31,6 +31,7 @@ namespace AndroidX.Fragment.App
         public LayoutInflater LayoutInflater => LayoutInflater.From(Activity);
         public Android.Content.Res.Resources Resources => Activity.Resources;
 
+        public FragmentActivity RequireActivity() => Activity ?? throw new InvalidOperationException("fragment not attached");
         public string GetString(int resId) => Activity.GetString(resId);
         public string GetString(int resId, params object[] formatArgs) => Activity.GetString(resId, formatArgs);
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
@@ -49,6 +50,7 @@ namespace AndroidX.Fragment.App
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
         public virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        public virtual void OnSaveInstanceState(Bundle outState) { }
 
         internal void Resume() { if (Resumed) return; Resumed = true; OnStart(); OnResume(); childManager?.Resume(); }
         internal void Destroy()
@@ -82,19 +84,25 @@ namespace AndroidX.Fragment.App
             f.Activity = host; f.FragmentManager = this; f.Tag = tag; f.ContainerId = containerId;
             f.OnAttach(host);
             f.OnCreate(f.Arguments);
-            Attach(f, container);
+            if (root() == null) f.Pending = true; // a child added before its parent's view: attached with that view
+            else Attach(f, container);
+        }
+
+        internal void AttachPending()
+        {
+            foreach (var f in fragments.Where(f => f.Pending).ToList()) { f.Pending = false; Attach(f, root()?.FindViewById(f.ContainerId) as ViewGroup); }
         }
 
         internal void Attach(Fragment f, ViewGroup container)
         {
             f.View = f.OnCreateView(LayoutInflater.From(host), container, null);
-            if (f.View != null) { container?.AddView(f.View); f.OnViewCreated(f.View, null); }
+            if (f.View != null) { container?.AddView(f.View); f.OnViewCreated(f.View, null); f.childManager?.AttachPending(); }
             f.OnActivityCreated(null);
             if (host.IsResumed) f.Resume();
         }
 
         internal void Remove(Fragment f) { fragments.Remove(f); f.Destroy(); }
-        internal void Resume() { foreach (var f in fragments.ToList()) f.Resume(); }
+        internal void Resume() { foreach (var f in fragments.Where(f => !f.Pending).ToList()) f.Resume(); }
         internal void Destroy() { foreach (var f in fragments.ToList()) Remove(f); }
     }
 
@@ -114,7 +122,10 @@ namespace AndroidX.Fragment.App
     {
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
+        public const int StyleNoTitle = 1;
+        public void SetStyle(int style, int theme) { }
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
+        public virtual void OnCancel(IDialogInterface dialog) { }
 
         public void Show(FragmentManager manager, string tag)
         {
@@ -124,8 +135,9 @@ namespace AndroidX.Fragment.App
             Dialog = OnCreateDialog(null);
             Dialog.Cancelable = Cancelable;
             View = OnCreateView(LayoutInflater, null, null);
-            if (View != null) { Dialog.SetContentView(View); OnViewCreated(View, null); }
+            if (View != null) { Dialog.SetContentView(View); OnViewCreated(View, null); childManager?.AttachPending(); }
             Dialog.DismissEvent += (s, e) => { if (Activity != null) Destroy(); };
+            Dialog.CancelEvent += (s, e) => OnCancel(Dialog);
             Dialog.Show();
             Resume();
         }
@@ -193,6 +205,7 @@ namespace AndroidX.Core.Content
     public static class ContextCompat
     {
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => new Android.Graphics.Drawables.Drawable();
         // The host grants no runtime permission.
         public static Permission CheckSelfPermission(Context context, string permission) => Permission.Denied;
     }
@@ -232,5 +245,6 @@ namespace AndroidX.DrawerLayout.Widget
     {
         public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public bool IsDrawerOpen(int gravity) => false;
+        public void CloseDrawers() { }
     }
 }

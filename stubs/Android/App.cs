@@ -212,6 +212,9 @@ namespace Android.App
         public B SetView(View value) { view = value; return Me; }
         public B SetView(int layoutResId) => SetView(LayoutInflater.From(context).Inflate(layoutResId, null));
         public B SetCancelable(bool value) { cancelable = value; return Me; }
+        public B SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { this.items = items; itemsHandler = handler; return Me; }
+        string[] items;
+        EventHandler<DialogClickEventArgs> itemsHandler;
         public B SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-1, text, handler)); return Me; }
         public B SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(resId), handler);
         public B SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-2, text, handler)); return Me; }
@@ -227,6 +230,13 @@ namespace Android.App
             else if (title != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Title, Text = title });
             if (message != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Message, Text = message });
             if (view != null) dialog.AddContent(view);
+            for (int i = 0; items != null && i < items.Length; i++)
+            {
+                var which = i;
+                var item = new TextView(context) { Id = Android.Resource.Id.Text1, Text = items[i] };
+                item.Click += (s, e) => { itemsHandler?.Invoke(dialog, new DialogClickEventArgs(which)); dialog.Dismiss(); };
+                dialog.AddContent(item);
+            }
             foreach (var (which, text, handler) in buttons)
             {
                 var button = new Button(context) { Id = Android.Resource.Id.Button1 - 1 - which, Text = text };

@@ -30,11 +30,14 @@ namespace Android.Content
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public virtual void StartActivity(Intent intent) => Device.Launch(this, intent, -1);
-        public void SendBroadcast(Intent intent) { }
+        public void SendBroadcast(Intent intent) => Broadcasts.Send(this, intent);
+        public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Broadcasts.Register(receiver, filter); return null; }
+        public void UnregisterReceiver(BroadcastReceiver receiver) => Broadcasts.Unregister(receiver);
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
     }
 
-    public class ContentResolver { }
+    // No content provider answers here.
+    public class ContentResolver { public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => null; }
 
     public class ComponentName
     {

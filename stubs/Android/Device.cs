@@ -193,6 +193,9 @@ namespace StandIn
             return ids.TryGetValue(type + "/" + name, out var id) ? id : 0;
         }
 
+        // The target name of a values alias (<item type="layout" name="A">@layout/a</item>).
+        public static string Alias(string kind, int id) => values.TryGetValue("item/" + Name(id), out var e) && (string)e.Attribute("type") == kind ? e.Value.Split('/').Last() : null;
+
         public static XElement Value(string kind, int id) => values.TryGetValue(kind + "/" + Name(id), out var e) ? e : null;
 
         // Text of an attribute value: a literal, or a @string reference.

@@ -15,6 +15,9 @@ namespace Android.Views
 {
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
     [Flags] public enum WindowManagerFlags { TranslucentStatus = 0x4000000, DrawsSystemBarBackgrounds = unchecked((int)0x80000000), KeepScreenOn = 0x80 }
+    [Flags] public enum GravityFlags { Left = 3, Right = 5, Top = 48, Bottom = 80, CenterVertical = 16, CenterHorizontal = 1, Center = 17, Start = 0x800003, End = 0x800005 }
+    public enum TextAlignment { Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4 }
+    public enum WindowFeatures { NoTitle = 1 }
     [Flags] public enum SoftInput { AdjustResize = 0x10, AdjustPan = 0x20, StateHidden = 2, StateAlwaysHidden = 3 }
 
     public interface IViewParent { }
@@ -31,6 +34,8 @@ namespace Android.Views
         public ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public bool Clickable { get; set; }
+        public bool Focusable { get; set; }
+        public float Alpha { get; set; } = 1;
         public Java.Lang.Object Tag { get; set; }
         public IViewParent Parent { get; internal set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
@@ -90,6 +95,11 @@ namespace Android.Views
         public class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
+            public int LeftMargin { get; set; }
+            public int TopMargin { get; set; }
+            public int RightMargin { get; set; }
+            public int BottomMargin { get; set; }
+            public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
     }
 
@@ -102,6 +112,8 @@ namespace Android.Views
         public void SetStatusBarColor(Color color) { }
         public void SetBackgroundDrawable(Drawable drawable) { }
         public void SetSoftInputMode(SoftInput mode) { }
+        public void SetDimAmount(float amount) { }
+        public bool RequestFeature(WindowFeatures featureId) => true;
     }
 
     public class MotionEvent : Java.Lang.Object { }
@@ -135,7 +147,7 @@ namespace Android.Views
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            var doc = Device.Xml("layout/" + AppResources.Name(resource) + ".xml") ?? throw new InvalidOperationException("no layout " + AppResources.Name(resource));
+            var doc = Device.Xml("layout/" + AppResources.Name(resource) + ".xml") ?? Device.Xml("layout/" + AppResources.Alias("layout", resource) + ".xml") ?? throw new InvalidOperationException("no layout " + AppResources.Name(resource));
             var view = Build(doc.Root, root != null && attachToRoot ? root : null);
             return attachToRoot && root != null ? root : view;
         }

@@ -26,6 +26,9 @@ namespace Android.Widget
         public ISpanned TextFormatted { get => new SpannedString(Text); set => Text = value?.ToString(); }
         public string Hint { get; set; }
         public float TextSize { get; set; }
+        public GravityFlags Gravity { get; set; }
+        public PaintFlags PaintFlags { get; set; }
+        public void SetTypeface(Typeface tf, TypefaceStyle style) { }
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public void SetText(string value, BufferType type) => Text = value;
@@ -63,6 +66,10 @@ namespace Android.Widget
             set { if (isChecked == value) return; isChecked = value; CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value)); }
         }
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+        IOnCheckedChangeListener checkedListener;
+        public void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) { if (checkedListener != null) CheckedChange -= OnListener; checkedListener = listener; if (listener != null) CheckedChange += OnListener; }
+        void OnListener(object sender, CheckedChangeEventArgs e) => checkedListener?.OnCheckedChanged(this, e.IsChecked);
+        public interface IOnCheckedChangeListener { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
         public override bool PerformClick() { if (!Enabled) return false; Checked = !Checked; base.PerformClick(); return true; }
 
         public class CheckedChangeEventArgs : EventArgs
@@ -83,6 +90,7 @@ namespace Android.Widget
         public ImageView(Context context) : base(context) { }
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void SetImageResource(int resId) { }
+        public void SetImageBitmap(Bitmap bm) { }
     }
 
     public class ImageButton : ImageView
@@ -114,10 +122,19 @@ namespace Android.Widget
         }
     }
 
+    public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterHorizontal = 14, CenterVertical = 15 }
+
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public void AddRule(LayoutRules verb) { }
+            public void AddRule(LayoutRules verb, int subject) { }
+        }
     }
 
     public class ProgressBar : View
@@ -137,8 +154,21 @@ namespace Android.Widget
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public IListAdapter Adapter { get; set; }
+        IListAdapter adapter;
+        public IListAdapter Adapter
+        {
+            get => adapter;
+            set
+            {
+                if (adapter is BaseAdapter old) old.Changed -= Fill;
+                adapter = value;
+                if (adapter is BaseAdapter b) b.Changed += Fill;
+                Fill();
+            }
+        }
         public int DividerHeight { get; set; }
+        public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
+        void Fill() => Lists.Fill(this, adapter, (child, i) => child.Click += (s, e) => ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(child, i)));
     }
 
     public enum ToastLength { Short = 0, Long = 1 }
@@ -167,8 +197,13 @@ namespace Android.Webkit
 
 namespace Android.Graphics
 {
+    [Flags] public enum PaintFlags { UnderlineText = 8 }
+    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2 }
+    public class Typeface : Java.Lang.Object { }
+
     public struct Color
     {
+        public static readonly Color Transparent = new Color(0);
         public Color(int argb) { ToArgb = argb; }
         public int ToArgb { get; }
         public static Color ParseColor(string colorString) => new Color(AppResources.Color(colorString));
@@ -194,6 +229,7 @@ namespace Android.Graphics
     public static class BitmapFactory
     {
         public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
     }
 
     public class Canvas : Java.Lang.Object
@@ -223,6 +259,8 @@ namespace Android.Graphics.Drawables
         public Drawable Mutate() => this;
         public void SetColorFilter(ColorFilter colorFilter) { }
     }
+
+    public class ColorDrawable : Drawable { public ColorDrawable(Color color) { } }
 
     public class BitmapDrawable : Drawable
     {

@@ -13,7 +13,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
     using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.Adapters;
     using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
     using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
-    using ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
+    using static ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
     using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
     using ZalraLin.RenlaRia.Common.BusinessLogic;
 

@@ -131,16 +131,16 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                         btnWalletShared.Click += ButtonWalletSharedAction;
                         switch (response.Type)
                         {
-                            case WalletTypeEnum.ShowActivateButton:
+                            case WalletTypeEnum.ATTIVA_WALLET:
                                 HandleAttivaWallet();
                                 break;
-                            case WalletTypeEnum.ShowConfigurationButton:
+                            case WalletTypeEnum.CONFIGURA_WALLET:
                                 HandleConfiguraWallet();
                                 break;
-                            case WalletTypeEnum.NoShowButton:
+                            case WalletTypeEnum.NO_SHOW_BUTTON:
                                 HandleNoShowButton();
                                 break;
-                            case WalletTypeEnum.ShowOnlyInfoButton:
+                            case WalletTypeEnum.SHOW_ONLY_INFO_BUTTON:
                                 HandleShowOnlyInfoButton();
                                 break;
                             default:

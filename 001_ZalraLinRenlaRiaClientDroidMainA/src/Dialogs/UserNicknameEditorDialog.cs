@@ -5,9 +5,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Models;
-using ZalraLin.RenlaRia.Common.Models.Cms;
 using ZalraLin.RenlaRia.Common.Utils;
-using Square.Picasso;
 using System;
 
 using Android.OS;

@@ -4,14 +4,29 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.SimEvolution.Fragments;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
+    // The signed-in user's home: shows one main section at a time (the dashboard first).
     [Activity(Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
     public class MainActivity : BaseUserActivity
     {
+        public const string CHANNEL_ID = "renlaria_notifications";
+        public const string EXTRA_KEY_START_FRAGMENT_ID = "EXTRA_KEY_START_FRAGMENT_ID";
+
+        // Main sections, as the widgets, the FAQ and the banners number them.
+        public const int FRAGMENT_DASHBOARD = 0, FRAGMENT_SIM_EVOLUTION = 8;
+
+        public int lastFragmentId;
+        public int dashboardStartPage;
+
         protected override string ToolbarTitle => GetString(Resource.String.home_menu_item);
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -25,12 +40,71 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 StartActivity(new Intent(this, typeof(LoginActivity)));
                 FinishAffinity();
             };
-            GoToDashboard();
+            new Synchronizer(this).Start();
+            SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
         }
 
         public void GoToDashboard()
         {
             SetToolbarTitle(Resource.String.home_menu_item);
+            var pushIntent = Intent?.GetStringExtra(Utility.PUSH_NOTIFICATION_EXTRA_ID_MESSAGE) != null ? Intent : null;
+            ShowFragment(FRAGMENT_DASHBOARD, DashboardFragment.NewInstance(this, dashboardStartPage, pushIntent));
+            dashboardStartPage = 0;
+        }
+
+        public void SetFragmentBy(int fragmentId)
+        {
+            switch (fragmentId)
+            {
+                case FRAGMENT_SIM_EVOLUTION:
+                    ShowFragment(fragmentId, SimStateFragment.NewInstance());
+                    break;
+                default:
+                    GoToDashboard();
+                    break;
+            }
+        }
+
+        // The actions of push notifications, banners and expired-promotion dialogs.
+        public void OpenSectionWithAction(string action)
+        {
+            switch (action)
+            {
+                case "dashboard_active_promotions":
+                    dashboardStartPage = DashboardFragment.PAGE_INDEX_ACTIVE_PROMOTIONS;
+                    GoToDashboard();
+                    break;
+                case "top_up": GoToRecharge(); break;
+                case "active_promotions": GoToActivePromotions(); break;
+                case "available_promotions": GoToAvailablePromotions(); break;
+                case "traffic_costs": GoToTrafficAndCosts(); break;
+            }
+        }
+
+        public void OpenSectionFromInternalAction(string action) => OpenSectionWithAction(action);
+
+        public void GoToRecharge() => SetFragmentBy(1);
+
+        public void GoToActivePromotions() => SetFragmentBy(2);
+
+        public void GoToAvailablePromotions() => SetFragmentBy(3);
+
+        public void GoToTrafficAndCosts() => SetFragmentBy(5);
+
+        public void GigaRegaloClicked() => (fragment as DashboardFragment)?.GigaRegaloClicked();
+
+        public void RefreshDataAfterChangeSim() => fragment?.RefreshBySelectedSimChange();
+
+        // The header shows the selected line in the toolbar's title.
+        public void RefreshHeader() => SetToolbarTitle(UserSimLogic.Instance.SelectedSim?.NickName ?? GetString(Resource.String.home_menu_item));
+
+        public void CloseDrawers() => mDrawerLayout?.CloseDrawers();
+
+        private void ShowFragment(int fragmentId, MainChildFragment child)
+        {
+            lastFragmentId = fragmentId;
+            fragment = child;
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, child).Commit();
         }
     }
 }

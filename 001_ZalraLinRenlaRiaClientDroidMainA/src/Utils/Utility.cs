@@ -24,6 +24,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils
 {
     public class Utility
     {
+		public const string PUSH_NOTIFICATION_EXTRA_ACTION = "push_notification_extra_action", PUSH_NOTIFICATION_EXTRA_ID_MESSAGE = "push_notification_extra_id_message";
 		private const string TAG = "Utilty";
 		private static Dialog loader;
 

@@ -5,7 +5,8 @@ namespace ZalraLin.RenlaRia.Common.Enumerators
         Online = 1,
         Pin = 2,
         CashDesk = 3,
-        Automatic = 4
+        Automatic = 4,
+        CreditoCardSim = 5
     }
 
 }

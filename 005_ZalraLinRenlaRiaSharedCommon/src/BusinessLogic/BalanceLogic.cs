@@ -1,17 +1,11 @@
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
 using System;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.TrafficCosts.GetBalance;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using System.Collections.Generic;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
+using ZalraLin.RenlaRia.Common.Models;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
-using System.Runtime.CompilerServices;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
-	public class BalanceLogic : BaseLogic<Balance, IBalanceRepository, IRenlaRiaServices>
+	public class BalanceLogic : BaseLogic<Response>
 	{
 		private static readonly Lazy<BalanceLogic> instance =
 			new Lazy<BalanceLogic>(() => new BalanceLogic(), true);
@@ -23,19 +17,11 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 			}
 		}
 
-		private BalanceLogic() : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), new BalanceRepository()) { }
+		private BalanceLogic() { }
 
-		/// <summary>
-		/// Initializes a new instance of the <see cref="T:ZalraLin.RenlaRia.Shared.Common.BusinessLogic.BalanceLogic"/> class.
-		/// Most relevant constructor.
-		/// </summary>
-		/// <param name="remoteService">Remote service to use.</param>
-		/// <param name="localService">Local service to use.</param>
-		protected BalanceLogic(IRenlaRiaServices remoteService, IBalanceRepository localService) : base(remoteService, localService)	{}
+		public async Task<Response> GetBalanceAsync(UserSim sim) => await GetBalanceAsync(sim.PhoneNumber);
 
-		public async Task<IEnumerable<Balance>> GetBalanceAsync(UserSim sim) => await GetBalanceAsync(sim.PhoneNumber);
-
-		public async Task<IEnumerable<Balance>> GetBalanceAsync(string phoneNumber)
+		public async Task<Response> GetBalanceAsync(string phoneNumber)
 		{
 			try
 			{
@@ -46,16 +32,17 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 			return GetLocalBalance(phoneNumber);
 		}
 
-		public IEnumerable<Balance> GetLocalBalance(UserSim sim) => GetLocalBalance(sim.PhoneNumber);
+		public Response GetLocalBalance(UserSim sim) => GetLocalBalance(sim.PhoneNumber);
 
-		public IEnumerable<Balance> GetLocalBalance(string phoneNumber) => LocalDataService.FindByPhoneNumber(phoneNumber);
+		public Response GetLocalBalance(string phoneNumber) => objList.Find(r => r.Sim == phoneNumber);
 
-		public bool RemoveBy(string phoneNumber) => LocalDataService.DeleteByPhoneNumber(phoneNumber);
+		public bool RemoveBy(string phoneNumber) => objList.RemoveAll(r => r.Sim == phoneNumber) > 0;
 
 		public void SyncLocalData(Response response, string phoneNumber)
 		{
 			RemoveBy(phoneNumber);
-			Add(Balance.Create(response, phoneNumber));
+			response.Sim = phoneNumber;
+			objList.Add(response);
 		}
 	}
 }

@@ -52,7 +52,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest
         {
             base.OnViewCreated(view, savedInstanceState);
             var isBasePresenter = Presenter as IBasePresenter;
-            Firebase.Crashlytics.FirebaseCrashlytics.Instance.SetCustomKey("Frgament tag name:",FRAGMENT_TAG);
+            global::Firebase.Crashlytics.FirebaseCrashlytics.Instance.SetCustomKey("Frgament tag name:",FRAGMENT_TAG);
             try
             {
                 InitUiRefs(view);

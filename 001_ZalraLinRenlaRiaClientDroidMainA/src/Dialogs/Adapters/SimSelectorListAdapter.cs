@@ -8,7 +8,6 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Models;
-using Essential.Interfaces.Configurations.Services.HelpersServices;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -57,7 +57,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
         public void PerformAddFragment(int resourceId, BaseRenlaRiaFragment fragmentToAdd)
         {
-            var crashlytics = Firebase.Crashlytics.FirebaseCrashlytics.Instance;
+            var crashlytics = global::Firebase.Crashlytics.FirebaseCrashlytics.Instance;
             crashlytics.SetCustomKey("Is Context null", Context == null);
             crashlytics.SetCustomKey("Is Fragment attached", !IsDetached);
             if (Context == null || IsDetached)

@@ -9,13 +9,12 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Class;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Models;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
 using Exception = System.Exception;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments

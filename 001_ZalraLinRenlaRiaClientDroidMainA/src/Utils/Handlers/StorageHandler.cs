@@ -9,6 +9,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers
 {
     public class PreferencesHandler : IPreferencesHandler
     {
+        public const string KEY_USER_LAST_CF = "user_last_cf", KEY_SKIP_APP_TOUR_GUIDE = "skip_app_tour_guide";
         private readonly ISharedPreferences preferences;
 
         public PreferencesHandler()

@@ -13,7 +13,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
 
     using RenlaRia.Common.Utils;
     using RenlaRia.Common.Handlers;
-    using RenlaRia.Common.Proxies.Dtos.Home.GetHomeInfo;
+    using static RenlaRia.Common.Proxies.Dtos.Home.GetHomeInfo;
     using RenlaRia.Common.Proxies.Dtos.Shared;
     using RenlaRia.Common.BusinessLogic;
     using RenlaRia.Common.Enumerators;
@@ -39,7 +39,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
 		private bool mWelcomeUsaDefined => mWelcomeUsaData != null;
 		private bool mWelcomeSwissDefined => mWelcomeSwissData != null;
 
-		private bool IsWelcomeUsaActive => WelcomeCountryOfferLogic.GetFlagForSelectedNumber(WelcomeCountryTypeEnum.USA);
+		private bool IsWelcomeUsaActive => WelcomeCountryOfferLogic.GetFlagForSelectedNumber(WelcomeCountryTypeEnum.Usa);
 		private bool IsWelcomeSwissActive => WelcomeCountryOfferLogic.GetFlagForSelectedNumber(WelcomeCountryTypeEnum.Swiss);
 
         private DashboardCountersAdapter countersAdapter;
@@ -145,12 +145,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
 
 			btnShowItalyCounters.Click += (sender, e) =>
 			{
-				ShowWelcomeContriesCounters(WelcomeCountryTypeEnum.Italy);
+				ShowWelcomeContriesCounters(WelcomeCountryTypeEnum.Default);
 			};
 
 			btnShowUSACounters.Click += (sender, e) =>
 			{
-				ShowWelcomeContriesCounters(WelcomeCountryTypeEnum.USA);
+				ShowWelcomeContriesCounters(WelcomeCountryTypeEnum.Usa);
 			};
 
 			btnShowSwissCounters.Click += (sender, e) =>
@@ -163,19 +163,19 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
 		{
 			switch(type)
 			{
-				case WelcomeCountryTypeEnum.USA:
-					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.USA, true);
+				case WelcomeCountryTypeEnum.Usa:
+					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.Usa, true);
 					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.Swiss, false);
 					mData = mWelcomeUsaData;
 					break;
 				case WelcomeCountryTypeEnum.Swiss:
 					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.Swiss, true);
-					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.USA, false);
+					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.Usa, false);
 					mData = mWelcomeSwissData;
 					break;
-				case WelcomeCountryTypeEnum.Italy:
+				case WelcomeCountryTypeEnum.Default:
 					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.Swiss, false);
-					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.USA, false);
+					WelcomeCountryOfferLogic.SetFlagForSelectedNumber(WelcomeCountryTypeEnum.Usa, false);
 					mData = mItalyData;
 					break;
 			}

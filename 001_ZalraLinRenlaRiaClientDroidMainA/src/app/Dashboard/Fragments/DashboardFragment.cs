@@ -16,15 +16,15 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers.DownloaderHelper;
+using static ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers.DownloaderHelper;
 using ZalraLin.RenlaRia.Common.BaseInterfaces;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Functionality.Dashboard;
 using ZalraLin.RenlaRia.Common.Functionality.Dashboard.MVP;
 using ZalraLin.RenlaRia.Common.Models;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Home.GetHomeInfo;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Home.GetHomeInfo;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
 using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.IO;
@@ -163,15 +163,15 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
 
             switch (GetWalletResponse?.DashboardWalletType)
             {
-                case DashboardWalletTypeEnum.StandardSim:
+                case DashboardWalletTypeEnum.STANDARD:
                     SetupDashboardWalletStandardSim();
                     break;
 
-                case DashboardWalletTypeEnum.MainSim:
+                case DashboardWalletTypeEnum.MAIN_SIM:
                     SetupDashboardWalletMainSim();
                     break;
 
-                case DashboardWalletTypeEnum.Secondary:
+                case DashboardWalletTypeEnum.SECONDARY_SIM:
                     SetupDashboardWalletSecondarySim();
                     break;
                 default:

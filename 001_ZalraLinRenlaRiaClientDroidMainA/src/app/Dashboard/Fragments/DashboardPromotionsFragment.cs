@@ -2,7 +2,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.ItemDecorators;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Home.GetHomeInfo;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Home.GetHomeInfo;
 using System.Linq;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
