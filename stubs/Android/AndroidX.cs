@@ -53,6 +53,7 @@ namespace AndroidX.Fragment.App
         public virtual void OnSaveInstanceState(Bundle outState) { }
 
         internal void Resume() { if (Resumed) return; Resumed = true; OnStart(); OnResume(); childManager?.Resume(); }
+        internal void Pause() { if (!Resumed) return; childManager?.Pause(); Resumed = false; OnPause(); OnStop(); }
         internal void Destroy()
         {
             childManager?.Destroy();
@@ -103,6 +104,7 @@ namespace AndroidX.Fragment.App
 
         internal void Remove(Fragment f) { fragments.Remove(f); f.Destroy(); }
         internal void Resume() { foreach (var f in fragments.Where(f => !f.Pending).ToList()) f.Resume(); }
+        internal void Pause() { foreach (var f in fragments.ToList()) f.Pause(); }
         internal void Destroy() { foreach (var f in fragments.ToList()) Remove(f); }
     }
 
@@ -150,6 +152,7 @@ namespace AndroidX.Fragment.App
         FragmentManager manager;
         public FragmentManager SupportFragmentManager => manager ??= new FragmentManager(this, () => ContentView);
         internal override void PerformResume() { base.PerformResume(); manager?.Resume(); }
+        internal override void PerformPause() { manager?.Pause(); base.PerformPause(); }
         internal override void PerformDestroy() { manager?.Destroy(); base.PerformDestroy(); }
     }
 }

@@ -77,7 +77,9 @@ namespace Android.Views
         public int ChildCount => children.Count;
         public IEnumerable<View> Children => children;
         public View GetChildAt(int index) => index < children.Count ? children[index] : null;
-        public virtual void AddView(View child) { children.Add(child); child.Parent = new Holder(this); }
+        public virtual void AddView(View child) { children.Add(child); child.Parent = new Holder(this); child.LayoutParameters ??= GenerateLayoutParams(); }
+        // The layout params that a child of this group gets when it has none.
+        public virtual LayoutParams GenerateLayoutParams() => new MarginLayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
         public void RemoveView(View child) => children.Remove(child);
         public void RemoveAllViews() => children.Clear();
         public override View FindViewById(int id) => base.FindViewById(id) ?? children.Select(c => c.FindViewById(id)).FirstOrDefault(v => v != null);
@@ -149,6 +151,7 @@ namespace Android.Views
         {
             var doc = Device.Xml("layout/" + AppResources.Name(resource) + ".xml") ?? Device.Xml("layout/" + AppResources.Alias("layout", resource) + ".xml") ?? throw new InvalidOperationException("no layout " + AppResources.Name(resource));
             var view = Build(doc.Root, root != null && attachToRoot ? root : null);
+            if (root != null && !attachToRoot) view.LayoutParameters ??= root.GenerateLayoutParams();
             return attachToRoot && root != null ? root : view;
         }
 

@@ -115,6 +115,7 @@ namespace Android.Widget
     {
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public override ViewGroup.LayoutParams GenerateLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
 
         public new class LayoutParams : MarginLayoutParams
         {
@@ -128,6 +129,8 @@ namespace Android.Widget
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public override ViewGroup.LayoutParams GenerateLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
 
         public new class LayoutParams : MarginLayoutParams
         {

@@ -1,4 +1,4 @@
-// The device's part for the app: starts it on the Android stand-in, takes typed commands (tap ID, type ID TEXT,
+// The device's part for the app: starts it on the Android stand-in, takes typed commands (tap ID, tap ID#N, type ID TEXT,
 // back, screen, quit) and prints the screen after each. Tests can drive it in-process through Host.
 using System;
 using System.IO;
@@ -45,19 +45,22 @@ namespace AndroidHost
             return (error == null ? "" : error + "\n") + Screen();
         }
 
+        // "ID" is the first visible view with that id, "ID#N" the N-th (the rows of a list).
         static View Find(string id)
         {
-            var roots = Device.Dialogs.Select(d => d.ContentView).Reverse().ToList();
+            var roots = Device.Dialogs.Where(d => d.Context == Device.Top).Select(d => d.ContentView).Reverse().ToList();
             if (Device.Top != null) roots.Add(Device.Top.ContentView);
-            return roots.Select(r => Find(r, id)).FirstOrDefault(v => v != null);
+            var parts = id.Split('#');
+            int n = parts.Length > 1 && int.TryParse(parts[1], out var k) ? k : 1;
+            return roots.Select(r => Find(r, parts[0]).Skip(n - 1).FirstOrDefault()).FirstOrDefault(v => v != null);
         }
 
-        static View Find(View view, string id)
+        static System.Collections.Generic.IEnumerable<View> Find(View view, string id)
         {
-            if (view.Visibility != ViewStates.Visible) return null;
+            if (view.Visibility != ViewStates.Visible) return Enumerable.Empty<View>();
             var name = AppResources.Name(view.Id);
-            if (name == id || name == "android:" + id) return view;
-            return (view as ViewGroup)?.Children.Select(c => Find(c, id)).FirstOrDefault(v => v != null);
+            if (name == id || name == "android:" + id) return new[] { view };
+            return (view as ViewGroup)?.Children.ToList().SelectMany(c => Find(c, id)) ?? Enumerable.Empty<View>();
         }
 
         public string Screen()
@@ -66,7 +69,7 @@ namespace AndroidHost
             var top = Device.Top;
             s.AppendLine(top == null ? "== (the app is closed)" : "== " + top);
             if (top != null) Print(top.ContentView, s);
-            foreach (var dialog in Device.Dialogs.ToList())
+            foreach (var dialog in Device.Dialogs.Where(d => d.Context == top).ToList()) // the dialogs of the activity in front
             {
                 s.AppendLine("-- dialog");
                 Print(dialog.ContentView, s);

@@ -306,6 +306,8 @@ namespace RenlaRia.Backend
             {
                 ["sim"] = Str(c.Sim["phone"]),
                 ["linkInformativo"] = List(c.User, "sims").Count > 1 ? new JsonObject { ["testoButton"] = List(c.Sim, "walletSecondaries").Count > 0 ? "Gestisci credito condiviso" : "Condividi il credito", ["urlLink"] = $"{c.BaseUrl}/info/wallet" } : null,
+                ["walletType"] = List(c.User, "sims").Count < 2 ? "walletType_noShowButton" : List(c.Sim, "walletSecondaries").Count > 0 ? "walletType_configuraWallet"
+                    : c.State.AllSims.Any(s => List(s, "walletSecondaries").Any(p => Str(p) == Str(c.Sim["phone"]))) ? "walletType_showOnlyInfoButton" : "walletType_attivaWallet",
             });
             Get(app, "walletSharing/detail", Auth.Bearer, c =>
             {

@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace RenlaRia.Tests
@@ -18,6 +21,59 @@ namespace RenlaRia.Tests
             Assert.Contains("tvPromotionTitle TextView \"Smart 50\"", screen);
 
             Assert.Contains("tvTitle TextView \"Dettaglio credito\"", app.Run("tap llSimCredit"));
+        }
+
+        [Fact]
+        public void J5_Sim_Selector_Switches_The_Line_Renames_It_And_Sets_The_Default()
+        {
+            var nickname = Backend.State.FindSim(Backend.Sim2)["nickName"].ToString();
+            var app = new App().SignedIn();
+            app.Run("tap ivDropDown");
+            Assert.Contains($"tvNickname TextView \"{nickname}\"", app.Run("tap contact_layout#2"));
+            Assert.Contains("tv_title TextView \"Giga 100\"", app.Run("tap btnClose"));
+
+            app.Run("tap ivDropDown", "tap btnEditNickname", "type editTextNickname  ");
+            Assert.Contains("toast: Inserisci un nome per la SIM", app.Run("tap button_confirm"));
+            Assert.Contains("sim_selector_name TextView \"Lavoro\"", app.Run("type editTextNickname Lavoro", "tap button_confirm"));
+            Assert.Equal("Lavoro", Backend.State.FindSim(Backend.Sim2)["nickName"].ToString());
+
+            Assert.Matches("\"Lavoro\"\\s+sim_selector_number TextView \"3337654321\"\\s+image_sim_select_selector ImageView\\s+filter_checkbox CheckBox \"Preferita\" \\[x\\]",
+                app.Run("tap filter_checkbox#2"));
+            Assert.Equal(Backend.Sim2, Backend.State.Users.First()["defaultNumber"].ToString());
+
+            app.Run("tap btnEditNickname", "type editTextNickname " + nickname, "tap button_confirm", "tap filter_checkbox#1", "tap contact_layout#1", "tap btnClose");
+            Assert.Equal(Backend.Sim1, Backend.State.Users.First()["defaultNumber"].ToString());
+        }
+
+        [Fact]
+        public void J15_Wallet_Sharing_From_The_Sim_Selector_Makes_The_Other_Line_Use_The_Credit()
+        {
+            var app = new App().SignedIn();
+            app.Run("tap ivDropDown");
+            var screen = app.Run("tap btnWalletShared");
+            Assert.Contains("== WalletSharingActivity", screen);
+            Assert.Contains("btWalletConfirm Button \"Conferma\" (disabled)", screen);
+
+            app.Run("tap cbWalletSim", "tap btWalletConfirm");
+            Assert.Contains("== MainActivity", app.Run("tap confirmation_dialog_btn_continue"));
+            var secondaries = Backend.State.FindSim(Backend.Sim1)["walletSecondaries"].AsArray();
+            Assert.Equal(Backend.Sim2, Assert.Single(secondaries).ToString());
+            Backend.State.FindSim(Backend.Sim1)["walletSecondaries"] = new JsonArray();
+        }
+
+        [Fact]
+        public void J16_GigaRegalo_Refuses_An_Invalid_Number_And_The_Gift_Lowers_The_Counter()
+        {
+            var app = new App().SignedIn();
+            int left = int.Parse(Regex.Match(app.Screen, "tvCounterLeft TextView \"(\\d+) GB di 50 GB\"").Groups[1].Value);
+            app.Run("tap btn_regala_giga");
+            Assert.Contains("btGigaRegaloCheck Button \"Verifica numero\" (disabled)", app.Run("type etGigaRegaloNumber 12345"));
+            Assert.Contains("toast: Il numero non può ricevere Giga", app.Run("type etGigaRegaloNumber 3339999999", "tap btGigaRegaloCheck"));
+
+            var screen = app.Run("type etGigaRegaloNumber " + Backend.Sim2, "tap btGigaRegaloCheck", "tap confirmation_dialog_btn_continue");
+            Assert.Contains("Hai regalato 1 GB al numero " + Backend.Sim2, screen);
+            Assert.Contains($"tvCounterLeft TextView \"{left - 1} GB di 50 GB\"", screen);
+            Assert.DoesNotContain("btn_regala_giga", app.Run("tap button1"));
         }
     }
 }
