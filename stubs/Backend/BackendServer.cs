@@ -89,6 +89,7 @@ namespace RenlaRia.Backend
                         try
                         {
                             var call = new Call { State = state, User = user, Request = http.Request, Body = string.IsNullOrWhiteSpace(text) ? null : JsonNode.Parse(text) as JsonObject };
+                            if (BackendState.Str(state.Data["upgradeRequired"]) is string upgrade) throw new ApiException(426, upgrade);
                             envelope = Envelope("SUCCESS", "OK", null, null, handler(call) ?? new JsonObject { ["sim"] = call.Arg("phoneNumber") });
                         }
                         catch (ApiException e)

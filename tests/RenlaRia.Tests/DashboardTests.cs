@@ -75,5 +75,22 @@ namespace RenlaRia.Tests
             Assert.Contains($"tvCounterLeft TextView \"{left - 1} GB di 50 GB\"", screen);
             Assert.DoesNotContain("btn_regala_giga", app.Run("tap button1"));
         }
+    
+        [Fact]
+        public void J31_Upgrade_Required_Shows_The_Upgrade_Dialog_Whose_Button_Opens_The_Store()
+        {
+            var app = new App().ToLogin();
+            lock (Backend.State.Lock) Backend.State.Data["upgradeRequired"] = "Questa versione dell'app non è più supportata";
+            try
+            {
+                var screen = app.Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password, "tap btLogin");
+                Assert.Contains("Questa versione dell'app non è più supportata", screen);
+                Assert.Contains("intent: android.intent.action.VIEW market://details", app.Run("tap button1"));
+            }
+            finally
+            {
+                lock (Backend.State.Lock) Backend.State.Data["upgradeRequired"] = null;
+            }
+        }
     }
 }
