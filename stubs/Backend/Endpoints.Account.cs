@@ -45,7 +45,7 @@ namespace RenlaRia.Backend
             {
                 ["entriesSim"] = Array(List(c.User, "sims").Select(s => new JsonObject
                 {
-                    ["sim"] = Str(s["phone"]), ["nickname"] = Str(s["nickName"]), ["statoMigrazione"] = Bool(s["toMigrate"]) ? "DA_MIGRARE" : "MIGRATA",
+                    ["sim"] = Str(s["phone"]), ["nickname"] = Str(s["nickName"]), ["statoMigrazione"] = Bool(s["toMigrate"]) ? "STATO_SIM_DA_MIGRARE" : "STATO_SIM_MIGRATA",
                     ["descrizione"] = Bool(s["toMigrate"]) ? "Passa alla nuova SIM in negozio" : "La SIM è già sulla nuova rete",
                 })),
                 ["entriesFaq"] = new JsonArray(),
@@ -346,7 +346,7 @@ namespace RenlaRia.Backend
             }
             return new JsonObject
             {
-                ["sim"] = Str(sim["phone"]), ["dataAggiornamento"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm"), ["showBannerInternalLink"] = false,
+                ["sim"] = Str(sim["phone"]), ["dataAggiornamento"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm"), ["showBannerInternalLink"] = MigrationBanner(c) != null, ["bannerInternalLink"] = MigrationBanner(c),
                 ["swipeUno"] = new JsonObject { ["list"] = Array(promos.Count == 0 ? new[] { Item(null) } : promos.Select(Item)), ["welcomeUsaDefined"] = false, ["welcomeSwissDefined"] = false },
                 ["swipeDue"] = new JsonObject
                 {

@@ -77,6 +77,16 @@ namespace RenlaRia.Tests
         }
     
         [Fact]
+        public void J28_The_Migration_Banner_Opens_The_Sim_Evolution_State_Of_Each_Line()
+        {
+            var app = new App().SignedIn();
+            var screen = app.Run("tap IV_BannerImage");
+            Assert.Contains("toolbarTitle TextView \"Evoluzione SIM\"", screen);
+            Assert.Matches("\"[^\"]* 3337654321\"\\s+tvSimStateValue TextView \"DA MIGRARE\"", screen);
+            Assert.DoesNotContain("tv_title", screen);
+        }
+
+        [Fact]
         public void J31_Upgrade_Required_Shows_The_Upgrade_Dialog_Whose_Button_Opens_The_Store()
         {
             var app = new App().ToLogin();
