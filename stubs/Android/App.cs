@@ -114,6 +114,7 @@ namespace Android.App
         internal bool IsResumed => resumed;
         internal virtual void PerformDestroy() { PerformPause(); if (!stopped) OnStop(); OnDestroy(); }
         internal void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+        internal void DeliverNewIntent(Intent intent) { PerformPause(); OnNewIntent(intent); PerformResume(); }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -123,6 +124,7 @@ namespace Android.App
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        protected virtual void OnNewIntent(Intent intent) { }
         public virtual void OnBackPressed() => Finish();
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;

@@ -104,6 +104,14 @@ namespace StandIn
             Post(() =>
             {
                 if ((intent.Flags & ActivityFlags.ClearTask) != 0) foreach (var old in Activities.ToList()) old.Finish();
+                var existing = (intent.Flags & ActivityFlags.ClearTop) != 0 ? Activities.LastOrDefault(a => !a.IsFinishing && a.GetType() == intent.ComponentType) : null;
+                if (existing != null)
+                {
+                    // Clear top: the activities above it go; with single top it takes the intent itself, else it is made anew.
+                    foreach (var above in Activities.Skip(Activities.IndexOf(existing) + 1).ToList()) above.Finish();
+                    if ((intent.Flags & ActivityFlags.SingleTop) != 0) { Run(() => existing.DeliverNewIntent(intent)); return; }
+                    existing.Finish();
+                }
                 var previous = Top;
                 var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
                 activity.Intent = intent;

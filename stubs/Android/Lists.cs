@@ -234,7 +234,7 @@ namespace AndroidX.RecyclerView.Widget
 
 namespace AndroidX.Core.App
 {
-    public class NotificationManagerCompat
+    public partial class NotificationManagerCompat
     {
         public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat();
         public bool AreNotificationsEnabled() => true;
@@ -332,11 +332,10 @@ namespace Android.Gms.Tasks
 
 namespace Firebase.Messaging
 {
-    // The device's push token is made from its data folder, so it stays the same across starts of one device.
+    // The device's push token stays the same across starts of one device.
     public class FirebaseMessaging
     {
         public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
-        public Android.Gms.Tasks.Task GetToken() => new Android.Gms.Tasks.Task("fcm-" + Convert.ToHexString(
-            System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(StandIn.Device.DataDir))).Substring(0, 16).ToLowerInvariant());
+        public Android.Gms.Tasks.Task GetToken() => new Android.Gms.Tasks.Task(StandIn.Notifications.Token());
     }
 }

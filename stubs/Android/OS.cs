@@ -24,7 +24,7 @@ namespace Android.OS
         public override string ToString() => string.Join(" ", map.Select(kv => kv.Key + "=" + kv.Value));
     }
 
-    public enum BuildVersionCodes { Lollipop = 21, M = 23, N = 24, O = 26, P = 28, Q = 29, R = 30, Tiramisu = 33 }
+    public enum BuildVersionCodes { Lollipop = 21, M = 23, N = 24, O = 26, P = 28, Q = 29, R = 30, S = 31, Tiramisu = 33 }
 
     public static class Build
     {

@@ -38,8 +38,16 @@ namespace AndroidHost
                     else error = "no text view " + parts.ElementAtOrDefault(1);
                     break;
                 case "back": Device.Post(Device.Back); break;
+                case "push": // push ID ACTION TEXT: a push message arrives
+                    var push = command.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+                    if (push.Length < 4) error = "push ID ACTION TEXT";
+                    else Notifications.Push(push[1], push[2], push[3]);
+                    break;
+                case "open": // opens the latest notification
+                    if (!Notifications.OpenLatest()) error = "no notification";
+                    break;
                 case "screen": break;
-                default: error = "commands: tap ID, type ID TEXT, back, screen, quit"; break;
+                default: error = "commands: tap ID, type ID TEXT, back, push ID ACTION TEXT, open, screen, quit"; break;
             }
             Device.RunPending();
             return (error == null ? "" : error + "\n") + Screen();
@@ -76,6 +84,7 @@ namespace AndroidHost
             }
             Drain("toast", Device.Toasts, s);
             Drain("intent", Device.Sent, s);
+            Drain("notification", Notifications.Posted, s);
             Drain("crash", Device.Crashes, s);
             return s.ToString();
         }

@@ -87,6 +87,19 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void J27_Dashboard_Registers_The_Push_Token_And_An_Opened_Notification_Is_Confirmed_Read()
+        {
+            var notification = Backend.State.Users.First()["notifications"].AsArray().First(n => n["id"].ToString() == "N-1");
+            notification["read"] = false;
+            var app = new App().SignedIn();
+            Assert.NotEmpty(Backend.State.Users.First()["pushTokens"].AsArray());
+
+            Assert.Contains("notification: Promo rinnovata", app.Run("push N-1 active_promotions Promo rinnovata"));
+            Assert.Contains("== MainActivity", app.Run("open"));
+            Assert.Equal("true", notification["read"].ToString());
+        }
+
+        [Fact]
         public void J31_Upgrade_Required_Shows_The_Upgrade_Dialog_Whose_Button_Opens_The_Store()
         {
             var app = new App().ToLogin();

@@ -26,6 +26,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
         public int lastFragmentId;
         public int dashboardStartPage;
+        private Intent pushIntent;
 
         protected override string ToolbarTitle => GetString(Resource.String.home_menu_item);
 
@@ -41,14 +42,24 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 FinishAffinity();
             };
             new Synchronizer(this).Start();
+            pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
+        }
+
+        // A notification opened while the app runs: the dashboard confirms its reading and opens its section.
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            pushIntent = intent;
+            GoToDashboard();
         }
 
         public void GoToDashboard()
         {
             SetToolbarTitle(Resource.String.home_menu_item);
-            var pushIntent = Intent?.GetStringExtra(Utility.PUSH_NOTIFICATION_EXTRA_ID_MESSAGE) != null ? Intent : null;
-            ShowFragment(FRAGMENT_DASHBOARD, DashboardFragment.NewInstance(this, dashboardStartPage, pushIntent));
+            var opened = pushIntent?.GetStringExtra(Utility.PUSH_NOTIFICATION_EXTRA_ID_MESSAGE) != null ? pushIntent : null;
+            pushIntent = null;
+            ShowFragment(FRAGMENT_DASHBOARD, DashboardFragment.NewInstance(this, dashboardStartPage, opened));
             dashboardStartPage = 0;
         }
 

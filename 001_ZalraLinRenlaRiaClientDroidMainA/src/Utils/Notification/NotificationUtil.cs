@@ -124,7 +124,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Notification
                 var intent = new Intent();
                 intent.SetAction("coop.voce3.PUSH_NOTIFICATION");
                 intent.PutExtra("push_notification_last_counter", badgeNumber);
-                messagingServices.SendMessagingBroadcast(intent, messageId: badgeNumber);
+                messagingServices.SendMessagingBroadcast(intent, badgeNumber);
             }
             catch (Exception ex)
             {

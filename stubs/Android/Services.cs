@@ -1,0 +1,143 @@
+// Stand-in for Android services, notifications and push messages (Android.App.Service, PendingIntent, NotificationCompat,
+// Firebase Cloud Messaging, ShortcutBadger): notifications are kept for the host to print and open; a push message
+// goes to the app's FirebaseMessagingService; the first token of a device is announced to it through OnNewToken.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Android.Content;
+using StandIn;
+
+namespace Android.App
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class ServiceAttribute : Attribute
+    {
+        public bool Exported { get; set; }
+        public bool Enabled { get; set; } = true;
+        public string Permission { get; set; }
+        public string Label { get; set; }
+    }
+
+    public class Service : Context
+    {
+        public virtual void OnCreate() { }
+        public virtual void OnDestroy() { }
+        public void StopSelf() { }
+    }
+
+    [Flags] public enum PendingIntentFlags { UpdateCurrent = 0x8000000, Immutable = 0x4000000, CancelCurrent = 0x10000000 }
+
+    // An intent to start later: opening a notification, or a widget's button.
+    public class PendingIntent : Java.Lang.Object
+    {
+        internal Intent Intent { get; private set; }
+        internal Context Context { get; private set; }
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent { Intent = intent, Context = context };
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent { Intent = intent, Context = context };
+        public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent { Intent = intent, Context = context };
+        internal void Send() => Context.StartActivity(Intent);
+    }
+
+    public class Notification : Java.Lang.Object
+    {
+        internal string Title, Text;
+        internal PendingIntent ContentIntent;
+        public override string ToString() => Title + " - " + Text;
+    }
+}
+
+namespace AndroidX.Core.App
+{
+    public static class NotificationCompat
+    {
+        public class Builder
+        {
+            readonly Android.App.Notification n = new Android.App.Notification();
+            public Builder(Context context, string channelId) { }
+            public Builder SetSmallIcon(int icon) => this;
+            public Builder SetContentTitle(string title) { n.Title = title; return this; }
+            public Builder SetContentText(string text) { n.Text = text; return this; }
+            public Builder SetNumber(int number) => this;
+            public Builder SetStyle(Style style) => this;
+            public Builder SetAutoCancel(bool autoCancel) => this;
+            public Builder SetContentIntent(Android.App.PendingIntent intent) { n.ContentIntent = intent; return this; }
+            public Android.App.Notification Build() => n;
+        }
+
+        public abstract class Style : Java.Lang.Object { }
+        public class BigTextStyle : Style { public BigTextStyle BigText(string text) => this; }
+    }
+
+    public partial class NotificationManagerCompat
+    {
+        public void Notify(int id, Android.App.Notification notification) => Notifications.Post(notification);
+    }
+}
+
+namespace Firebase.Messaging
+{
+    public class RemoteMessage : Java.Lang.Object
+    {
+        public RemoteMessage(string messageId, IDictionary<string, string> data) { MessageId = messageId; Data = data; }
+        public string MessageId { get; }
+        public IDictionary<string, string> Data { get; }
+    }
+
+    public class FirebaseMessagingService : Android.App.Service
+    {
+        public virtual void OnMessageReceived(RemoteMessage message) { }
+        public virtual void OnNewToken(string token) { }
+    }
+}
+
+namespace XamarinShortcutBadger
+{
+    // The host's launcher shows no badge.
+    public static class ShortcutBadger
+    {
+        public static bool ApplyCount(Context context, int badgeCount) => false;
+    }
+}
+
+namespace StandIn
+{
+    public static class Notifications
+    {
+        public static readonly List<string> Posted = new List<string>();
+        static readonly List<Android.App.Notification> shown = new List<Android.App.Notification>();
+
+        internal static void Post(Android.App.Notification n) { lock (Posted) { Posted.Add(n.ToString()); shown.Add(n); } }
+
+        // Opens the latest notification: its intent starts, and it goes away.
+        public static bool OpenLatest()
+        {
+            Android.App.Notification n;
+            lock (Posted) { n = shown.LastOrDefault(); if (n != null) shown.Remove(n); }
+            n?.ContentIntent?.Send();
+            return n != null;
+        }
+
+        // A push message from Firebase: title, body and click_action, for the app's messaging service.
+        public static void Push(string messageId, string clickAction, string text) => Device.Post(() =>
+        {
+            var data = new Dictionary<string, string> { ["title"] = text, ["body"] = text, ["click_action"] = clickAction };
+            foreach (var service in Services<Firebase.Messaging.FirebaseMessagingService>()) service.OnMessageReceived(new Firebase.Messaging.RemoteMessage(messageId, data));
+        });
+
+        internal static IEnumerable<T> Services<T>() where T : Android.App.Service =>
+            Device.App.GetTypes().Where(t => t.IsSubclassOf(typeof(T)) && !t.IsAbstract).Select(t => { var s = (T)Activator.CreateInstance(t); s.OnCreate(); return s; }).ToList();
+
+        // The device's token is made once; the app's messaging service hears of it then.
+        internal static string Token()
+        {
+            var file = Path.Combine(Device.DataDir, "fcm-token");
+            if (File.Exists(file)) return File.ReadAllText(file);
+            var token = "fcm-" + Guid.NewGuid().ToString("N").Substring(0, 16);
+            Directory.CreateDirectory(Device.DataDir);
+            File.WriteAllText(file, token);
+            Device.Post(() => { foreach (var service in Services<Firebase.Messaging.FirebaseMessagingService>()) service.OnNewToken(token); });
+            return token;
+        }
+    }
+}
