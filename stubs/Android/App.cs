@@ -101,7 +101,7 @@ namespace Android.App
         public string Title { get; set; }
 
         internal void PerformCreate() => OnCreate(null);
-        internal void PerformPause() { if (!resumed) return; resumed = false; OnPause(); }
+        internal virtual void PerformPause() { if (!resumed) return; resumed = false; OnPause(); }
         internal void PerformStop() { if (stopped || IsFinishing) return; stopped = true; OnStop(); }
         internal virtual void PerformResume()
         {
@@ -114,6 +114,7 @@ namespace Android.App
         internal bool IsResumed => resumed;
         internal virtual void PerformDestroy() { PerformPause(); if (!stopped) OnStop(); OnDestroy(); }
         internal void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+        internal void DeliverNewIntent(Intent intent) { PerformPause(); OnNewIntent(intent); PerformResume(); }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -123,6 +124,7 @@ namespace Android.App
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        protected virtual void OnNewIntent(Intent intent) { }
         public virtual void OnBackPressed() => Finish();
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
@@ -212,6 +214,9 @@ namespace Android.App
         public B SetView(View value) { view = value; return Me; }
         public B SetView(int layoutResId) => SetView(LayoutInflater.From(context).Inflate(layoutResId, null));
         public B SetCancelable(bool value) { cancelable = value; return Me; }
+        public B SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { this.items = items; itemsHandler = handler; return Me; }
+        string[] items;
+        EventHandler<DialogClickEventArgs> itemsHandler;
         public B SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-1, text, handler)); return Me; }
         public B SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(resId), handler);
         public B SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-2, text, handler)); return Me; }
@@ -227,6 +232,13 @@ namespace Android.App
             else if (title != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Title, Text = title });
             if (message != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Message, Text = message });
             if (view != null) dialog.AddContent(view);
+            for (int i = 0; items != null && i < items.Length; i++)
+            {
+                var which = i;
+                var item = new TextView(context) { Id = Android.Resource.Id.Text1, Text = items[i] };
+                item.Click += (s, e) => { itemsHandler?.Invoke(dialog, new DialogClickEventArgs(which)); dialog.Dismiss(); };
+                dialog.AddContent(item);
+            }
             foreach (var (which, text, handler) in buttons)
             {
                 var button = new Button(context) { Id = Android.Resource.Id.Button1 - 1 - which, Text = text };

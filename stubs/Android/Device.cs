@@ -104,6 +104,14 @@ namespace StandIn
             Post(() =>
             {
                 if ((intent.Flags & ActivityFlags.ClearTask) != 0) foreach (var old in Activities.ToList()) old.Finish();
+                var existing = (intent.Flags & ActivityFlags.ClearTop) != 0 ? Activities.LastOrDefault(a => !a.IsFinishing && a.GetType() == intent.ComponentType) : null;
+                if (existing != null)
+                {
+                    // Clear top: the activities above it go; with single top it takes the intent itself, else it is made anew.
+                    foreach (var above in Activities.Skip(Activities.IndexOf(existing) + 1).ToList()) above.Finish();
+                    if ((intent.Flags & ActivityFlags.SingleTop) != 0) { Run(() => existing.DeliverNewIntent(intent)); return; }
+                    existing.Finish();
+                }
                 var previous = Top;
                 var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
                 activity.Intent = intent;
@@ -192,6 +200,9 @@ namespace StandIn
             type = type switch { "id" => "Id", "string" => "String", "layout" => "Layout", "color" => "Color", "drawable" => "Drawable", "style" => "Style", "array" => "Array", "dimen" => "Dimension", "mipmap" => "Mipmap", "menu" => "Menu", _ => type };
             return ids.TryGetValue(type + "/" + name, out var id) ? id : 0;
         }
+
+        // The target name of a values alias (<item type="layout" name="A">@layout/a</item>).
+        public static string Alias(string kind, int id) => values.TryGetValue("item/" + Name(id), out var e) && (string)e.Attribute("type") == kind ? e.Value.Split('/').Last() : null;
 
         public static XElement Value(string kind, int id) => values.TryGetValue(kind + "/" + Name(id), out var e) ? e : null;
 
