@@ -32,6 +32,7 @@ namespace AndroidX.Fragment.App
         public Android.Content.Res.Resources Resources => Activity.Resources;
 
         public string GetString(int resId) => Activity.GetString(resId);
+        public FragmentActivity RequireActivity() => Activity ?? throw new InvalidOperationException("Fragment not attached to an activity");
         public string GetString(int resId, params object[] formatArgs) => Activity.GetString(resId, formatArgs);
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
         public void StartActivityForResult(Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
@@ -49,6 +50,7 @@ namespace AndroidX.Fragment.App
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
         public virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        public virtual void OnSaveInstanceState(Bundle outState) { }
 
         internal void Resume() { if (Resumed) return; Resumed = true; OnStart(); OnResume(); childManager?.Resume(); }
         internal void Destroy()
@@ -114,6 +116,8 @@ namespace AndroidX.Fragment.App
     {
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
+        public const int StyleNoTitle = 1;
+        public void SetStyle(int style, int theme) { }
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
         public void Show(FragmentManager manager, string tag)

@@ -18,7 +18,7 @@ namespace Java.Lang
         public static implicit operator Object(string s) => new String(s);
     }
 
-    public class String : Object
+    public class String : Object, ICharSequence
     {
         readonly string value;
         public String(string value) { this.value = value; }
@@ -212,6 +212,10 @@ namespace Android.App
         public B SetView(View value) { view = value; return Me; }
         public B SetView(int layoutResId) => SetView(LayoutInflater.From(context).Inflate(layoutResId, null));
         public B SetCancelable(bool value) { cancelable = value; return Me; }
+        // The items are shown as text rows (android:id/text1); tapping one calls the handler with its index and closes the dialog.
+        public B SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { this.items = items; itemHandler = handler; return Me; }
+        string[] items;
+        EventHandler<DialogClickEventArgs> itemHandler;
         public B SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-1, text, handler)); return Me; }
         public B SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(resId), handler);
         public B SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-2, text, handler)); return Me; }
@@ -227,6 +231,13 @@ namespace Android.App
             else if (title != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Title, Text = title });
             if (message != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Message, Text = message });
             if (view != null) dialog.AddContent(view);
+            for (int i = 0; i < (items?.Length ?? 0); i++)
+            {
+                int which = i;
+                var row = new TextView(context) { Id = Android.Resource.Id.Text1, Text = items[i] };
+                row.Click += (s, e) => { itemHandler?.Invoke(dialog, new DialogClickEventArgs(which)); dialog.Dismiss(); };
+                dialog.AddContent(row);
+            }
             foreach (var (which, text, handler) in buttons)
             {
                 var button = new Button(context) { Id = Android.Resource.Id.Button1 - 1 - which, Text = text };

@@ -53,7 +53,7 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW", ActionPick = "android.intent.action.PICK", ActionDial = "android.intent.action.DIAL",
             ActionSend = "android.intent.action.SEND", ActionChooser = "android.intent.action.CHOOSER", ExtraInitialIntents = "android.intent.extra.INITIAL_INTENTS",
-            ExtraText = "android.intent.extra.TEXT", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE";
+            ExtraText = "android.intent.extra.TEXT", ExtraSubject = "android.intent.extra.SUBJECT", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE";
 
         internal Type ComponentType;
         Bundle extras;
@@ -73,6 +73,8 @@ namespace Android.Content
         Bundle E => extras ??= new Bundle();
 
         public Intent SetAction(string action) { Action = action; return this; }
+        public Intent SetType(string type) { Type = type; return this; }
+        public string Type { get; private set; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }

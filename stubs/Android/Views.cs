@@ -18,6 +18,7 @@ namespace Android.Views
     [Flags] public enum SoftInput { AdjustResize = 0x10, AdjustPan = 0x20, StateHidden = 2, StateAlwaysHidden = 3 }
 
     public interface IViewParent { }
+    [Flags] public enum GravityFlags { Left = 3, Right = 5, CenterHorizontal = 1, CenterVertical = 16, Center = 17 }
 
     public class View : Java.Lang.Object
     {
@@ -38,6 +39,7 @@ namespace Android.Views
         public int Height => 0;
         public int MeasuredHeight => 0;
         public Drawable Background { get; set; }
+        public float Alpha { get; set; } = 1;
         public event EventHandler Click;
 
         public static int GenerateViewId() => nextId++;
@@ -90,6 +92,10 @@ namespace Android.Views
         public class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
+            public int LeftMargin { get; set; }
+            public int TopMargin { get; set; }
+            public int RightMargin { get; set; }
+            public int BottomMargin { get; set; }
         }
     }
 
@@ -130,12 +136,13 @@ namespace Android.Views
         readonly Context context;
         LayoutInflater(Context context) { this.context = context; }
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
+        public static LayoutInflater FromContext(Context context) => From(context);
 
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            var doc = Device.Xml("layout/" + AppResources.Name(resource) + ".xml") ?? throw new InvalidOperationException("no layout " + AppResources.Name(resource));
+            var doc = Device.Xml("layout/" + AppResources.Name(resource)?.ToLowerInvariant() + ".xml") ?? throw new InvalidOperationException("no layout " + AppResources.Name(resource));
             var view = Build(doc.Root, root != null && attachToRoot ? root : null);
             return attachToRoot && root != null ? root : view;
         }
@@ -155,6 +162,9 @@ namespace Android.Views
             }
             var view = Create(tag);
             Apply(view, e);
+            // Layout params of the parent's kind, as Android gives them.
+            view.LayoutParameters = parent is Android.Widget.RelativeLayout ? new Android.Widget.RelativeLayout.LayoutParams(-1, -2)
+                : parent is Android.Widget.LinearLayout ? new Android.Widget.LinearLayout.LayoutParams(-1, -2) : new ViewGroup.MarginLayoutParams(-1, -2);
             parent?.AddView(view);
             if (view is ViewGroup group) foreach (var c in e.Elements()) Build(c, group);
             return view;

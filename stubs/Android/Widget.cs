@@ -26,6 +26,10 @@ namespace Android.Widget
         public ISpanned TextFormatted { get => new SpannedString(Text); set => Text = value?.ToString(); }
         public string Hint { get; set; }
         public float TextSize { get; set; }
+        public GravityFlags Gravity { get; set; }
+        public PaintFlags PaintFlags { get; set; }
+        public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
+        public void SetTypeface(Typeface tf, TypefaceStyle style) { }
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public void SetText(string value, BufferType type) => Text = value;
@@ -83,6 +87,9 @@ namespace Android.Widget
         public ImageView(Context context) : base(context) { }
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void SetImageResource(int resId) { }
+        public void SetImageBitmap(Bitmap bm) { }
+        public void SetScaleType(ScaleType scaleType) { }
+        public sealed class ScaleType { public static readonly ScaleType FitCenter = new ScaleType(), CenterCrop = new ScaleType(); }
     }
 
     public class ImageButton : ImageView
@@ -103,14 +110,21 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
+    public enum Orientation { Horizontal = 0, Vertical = 1 }
+    public enum LayoutRules { AlignParentTop = 10, AlignParentBottom = 12, CenterHorizontal = 14, CenterVertical = 15, Below = 3 }
+
     public class LinearLayout : ViewGroup
     {
+        public float WeightSum { get; set; }
+        public Orientation Orientation { get; set; }
+        public void SetGravity(GravityFlags gravity) { }
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
+            public float Weight { get; set; }
         }
     }
 
@@ -118,6 +132,13 @@ namespace Android.Widget
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public void AddRule(LayoutRules verb) { }
+            public void AddRule(LayoutRules verb, int subject) { }
+        }
     }
 
     public class ProgressBar : View
@@ -133,11 +154,10 @@ namespace Android.Widget
         View GetView(int position, View convertView, ViewGroup parent);
     }
 
-    public class ListView : ViewGroup
+    public class ListView : AdapterView
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public IListAdapter Adapter { get; set; }
         public int DividerHeight { get; set; }
     }
 
@@ -182,6 +202,7 @@ namespace Android.Graphics
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) => new Bitmap { Width = width, Height = height };
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap { Width = dstWidth, Height = dstHeight };
+        public void Recycle() { }
     }
 
     public static class ImageDecoder
@@ -191,14 +212,23 @@ namespace Android.Graphics
         public static Bitmap DecodeBitmap(Source src) => null;
     }
 
+    [Flags] public enum PaintFlags { UnderlineText = 8 }
+    public enum TypefaceStyle { Normal = 0, Bold = 1 }
+    public class Typeface : Java.Lang.Object { }
+
     public static class BitmapFactory
     {
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
         public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
     }
 
     public class Canvas : Java.Lang.Object
     {
         public Canvas(Bitmap bitmap) { Width = bitmap.Width; Height = bitmap.Height; }
+        public void DrawARGB(int a, int r, int g, int b) { }
+        public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint) { }
+        public void DrawRoundRect(float left, float top, float right, float bottom, float rx, float ry, Paint paint) { }
+        public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) { }
         public int Width { get; }
         public int Height { get; }
     }
@@ -209,6 +239,18 @@ namespace Android.Graphics
     }
 
     public class ColorFilter : Java.Lang.Object { }
+    public class Xfermode : Java.Lang.Object { }
+    public class PorterDuffXfermode : Xfermode { public PorterDuffXfermode(PorterDuff.Mode mode) { } }
+    public class Rect : Java.Lang.Object { public Rect(int left, int top, int right, int bottom) { } }
+    public class RectF : Java.Lang.Object { public RectF(float left, float top, float right, float bottom) { } }
+    public class Paint : Java.Lang.Object
+    {
+        public bool AntiAlias { get; set; }
+        public bool FilterBitmap { get; set; }
+        public bool Dither { get; set; }
+        public Color Color { get; set; }
+        public Xfermode SetXfermode(Xfermode xfermode) => xfermode;
+    }
     public class PorterDuffColorFilter : ColorFilter { public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { } }
 }
 
@@ -264,6 +306,15 @@ namespace Android.Text
     }
 
     public class TextPaint : Java.Lang.Object { public bool UnderlineText { get; set; } }
+
+    public class SpannableString : Java.Lang.Object, ISpanned
+    {
+        readonly string text;
+        public SpannableString(string text) { this.text = text ?? ""; }
+        public int Length() => text.Length;
+        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { }
+        public override string ToString() => text;
+    }
 }
 
 namespace Android.Text.Style

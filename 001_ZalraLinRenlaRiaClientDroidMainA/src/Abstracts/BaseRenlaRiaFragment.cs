@@ -1,6 +1,10 @@
 using AndroidX.Fragment.App;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Shared.Common.Constants;
 using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
@@ -9,8 +13,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
     {
         protected IPreferencesHandler PreferencesHandler => InterfacesResolver.Resolve<IPreferencesHandler>();
         protected ICredentialsHandler CredentialHandler => InterfacesResolver.Resolve<ICredentialsHandler>();
+        protected IRenlaRiaServices RenlaRiaServices => InterfacesResolver.Resolve<IRenlaRiaServices>();
+        protected UserSim SelectedSim => UserSimLogic.Instance.SelectedSim;
+        protected string DefaultNumber => PreferencesHandler.GetString(Strings.PREF_KEY_DEFAULT_NUMBER + PreferencesHandler.GetString(Strings.PREF_KEY_CF));
 
         protected virtual RenlaRiaThemeEnum ToolbarTheme => RenlaRiaThemeEnum.Light;
+        protected virtual RenlaRiaThemeEnum Theme => RenlaRiaThemeEnum.Light;
 
         protected void SetToolbarTheme(RenlaRiaThemeEnum toolbarTheme)
         {

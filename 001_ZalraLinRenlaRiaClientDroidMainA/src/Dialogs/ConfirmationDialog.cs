@@ -14,7 +14,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
     using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
     using ZalraLin.RenlaRia.Common.Enumerators;
 
-    public class ConfirmationDialog : BaseRenlaRiaDialog
+    public partial class ConfirmationDialog : BaseRenlaRiaDialog
     {
         public const string DialogTag = "ConfirmationDialog";
 

@@ -13,7 +13,7 @@ using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Functionality.Promotions.MVP;
 using ZalraLin.RenlaRia.Common.Functionality.Promotions;
 using ZalraLin.RenlaRia.Common.Models;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.GetAvailablePromotions;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.GetAvailablePromotions;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 using System;
 using System.Linq;

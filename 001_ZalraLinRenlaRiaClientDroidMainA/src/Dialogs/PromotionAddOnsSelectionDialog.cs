@@ -7,7 +7,6 @@ using Android.Widget;
 using AndroidX.Core.Content;
 using AndroidX.Fragment.App;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Schedulers;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;

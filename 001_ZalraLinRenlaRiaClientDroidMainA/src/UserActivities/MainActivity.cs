@@ -10,7 +10,7 @@ using ZalraLin.RenlaRia.Common.BusinessLogic;
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
     [Activity(Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class MainActivity : BaseUserActivity
+    public partial class MainActivity : BaseUserActivity
     {
         protected override string ToolbarTitle => GetString(Resource.String.home_menu_item);
 

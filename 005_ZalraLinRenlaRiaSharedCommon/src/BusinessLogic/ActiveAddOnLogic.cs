@@ -1,16 +1,14 @@
 using System;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Promotions.AddOnDeactivation;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.AddOnDeactivation;
+using ZalraLin.RenlaRia.Common.Utils;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
-    public class ActiveAddonLogic : BaseLogic<ActiveAddon, IActiveAddonRepository, IRenlaRiaServices>
+    public class ActiveAddonLogic : BaseLogic<ActiveAddon>
     {
         public static ActiveAddonLogic Instance
         {
@@ -21,12 +19,6 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
         }
 
         private ActiveAddonLogic()
-            : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), new ActiveAddonRepository())
-        {
-        }
-
-        protected ActiveAddonLogic(IRenlaRiaServices remoteService, IActiveAddonRepository localService)
-            : base(remoteService, localService)
         {
         }
 

@@ -1,16 +1,14 @@
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Enumerators;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Promotions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions;
+using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.Threading.Tasks;
 
-namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
+namespace ZalraLin.RenlaRia.Common.BusinessLogic
 {
-    public class ActivePromotionLogic : BaseLogic<ActivePromotion, IActivePromotionRepository, IRenlaRiaServices>
+    public class ActivePromotionLogic : BaseLogic<ActivePromotion>
     {
         private static readonly Lazy<ActivePromotionLogic> instance = new Lazy<ActivePromotionLogic>(() => new ActivePromotionLogic());
 
@@ -18,19 +16,12 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 
 
         private ActivePromotionLogic()
-            : this(InterfacesResolver.Resolve<IRenlaRiaServices>(),
-                   new ActivePromotionRepository())
-        { }
-
-        protected ActivePromotionLogic(
-            IRenlaRiaServices remoteService,
-            IActivePromotionRepository localService) : base(remoteService, localService)
         { }
 
         public async Task ExecPromotionDeactivation(string phoneNumber, string promotionId, string promotionName, string deactivationMode)
         {
             var request = PromotionDeactivation.Request.Create(phoneNumber, promotionId, deactivationMode);
-            var response = await RemoteDataService.ExecPromotionDeactivation(request);
+            await RemoteDataService.ExecPromotionDeactivation(request);
             //Event Analytics
             LogAnalyticsEvent(() => AnalyticsHandler.LogPromotionDeactivation(promotionId, promotionName, deactivationMode));
         }
@@ -38,7 +29,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
         public void ExecLogPromotion(string phoneNumber, string promotionId, string promotionName, string deactivationMode)
         {
             RemoteDataService.ExecLogPromotion(phoneNumber, promotionId, deactivationMode.Equals("scheduled")
-                ? LogPromotionEnum.Scheduled : LogPromotionEnum.Immediate);
+                ? LogPromotionEnum.PREDISABILITAPROMO_SCHEDULATO : LogPromotionEnum.PREDISABILITAPROMO_IMMEDIATO);
         }
     }
 }

@@ -1,15 +1,10 @@
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
-using SQLite.Net.Attributes;
 
-namespace ZalraLin.RenlaRia.Shared.Common.Models
+namespace ZalraLin.RenlaRia.Common.Models
 {
-    [Table("ActiveAddon")]
-    public class ActiveAddon : ISqliteObj
+    public class ActiveAddon
     {
-        [Column("Id"), PrimaryKey, AutoIncrement]
         public int Id { get; set; }
 
-        [Column("ChannelType")]
         public string ChannelType { get; set; }
     }
 }

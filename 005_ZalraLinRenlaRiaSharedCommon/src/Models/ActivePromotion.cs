@@ -1,15 +1,10 @@
-using SQLite.Net.Attributes;
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
 
-namespace ZalraLin.RenlaRia.Shared.Common.Models
+namespace ZalraLin.RenlaRia.Common.Models
 {
-    [Table("ActivePromotion")]
-    public class ActivePromotion : ISqliteObj
+    public class ActivePromotion
     {
-        [Column("Id"), AutoIncrement, PrimaryKey]
         public int Id { get; set; }
 
-        [Column("Name")]
         public string Name { get; set; }
     }
 }

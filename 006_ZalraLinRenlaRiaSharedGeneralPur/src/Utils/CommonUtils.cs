@@ -27,6 +27,12 @@ namespace ZalraLin.RenlaRia.Common.Utils
             return dest;
         }
 
+        public static string GetDeviceModel() => InterfacesResolver.Resolve<Handlers.IDeviceHandler>().GetDeviceModel();
+
+        public static Enumerators.DevicePlatformEnum GetPlatformName() => InterfacesResolver.Resolve<Handlers.IDeviceHandler>().GetPlatformName();
+
+        public static string GetUniqueIdentifier() => InterfacesResolver.Resolve<Handlers.IDeviceHandler>().GetUniqueIdentifier();
+
         public static string GetLabelStructValue(LabelStruct labelStruct)
         {
             var ret = string.Empty;

@@ -15,9 +15,8 @@ using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Functionality.ChatAlert;
 using ZalraLin.RenlaRia.Common.Models;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.GetAvailablePromotions;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.GetAvailablePromotions;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Common.Resources;
 using Google.Android.Material.Tabs;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments

@@ -8,7 +8,6 @@ using ZalraLin.RenlaRia.Common.Handlers;
 using ZalraLin.RenlaRia.Common.Models;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 using ZalraLin.RenlaRia.Common.Utils;
-using ZalraLin.RenlaRia.Common.Utils.Enumerators;
 using Square.Picasso;
 using static Android.Views.View;
 using Android.Webkit;
@@ -23,7 +22,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters;
 using AndroidX.AppCompat.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using System.Linq;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.ConfirmationDialog;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {
@@ -53,7 +52,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
         private readonly Action<IPromotionsView, RequestActivePromotion> _requestActivePromotionAction
             = new Action<IPromotionsView, RequestActivePromotion>((presenterView, requestActivePromotion) =>
             {
-                var presenter = new PromotionsPresenter(presenterView);
+                IPromotionsPresenter presenter = new PromotionsPresenter(presenterView);
                 presenter.RequestActivePromotionAction(new RequestActivePromotion(requestActivePromotion.phoneNumber, requestActivePromotion.promotionId, requestActivePromotion.promotionTitle));
 
 

@@ -8,20 +8,16 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
-using Common.Ext;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Ext;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Common.CrossCutting.Exceptions;
-using ZalraLin.RenlaRia.Common.CrossCutting.Localization;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Models;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.GetAddOns;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.GetAddOns;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 
 #endregion

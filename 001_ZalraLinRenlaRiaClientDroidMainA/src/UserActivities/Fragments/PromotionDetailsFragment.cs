@@ -11,7 +11,6 @@ using ZalraLin.RenlaRia.Common.Models;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common.Utils.Extensions;
-using ZalraLin.RenlaRia.Common.Utils.Handlers;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
@@ -19,6 +18,7 @@ using Square.Picasso;
 using System;
 using System.Linq;
 using System.Net;
+using Environment = System.Environment;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {

@@ -5,7 +5,7 @@ using AndroidX.ViewPager.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.GetPromotionDetails;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.GetPromotionDetails;
 using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Common;
 using System;

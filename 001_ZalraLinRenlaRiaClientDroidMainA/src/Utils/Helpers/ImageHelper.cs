@@ -17,5 +17,15 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
             var bitmap = Bitmap.CreateScaledBitmap(BitmapFactory.DecodeResource(context.Resources, resId), width, height, true);
             return backgrounds[resId] = new BitmapDrawable(context.Resources, bitmap);
         }
+
+        // Downloaded images, kept by file name in the app's images folder.
+        private static readonly Dictionary<string, Bitmap> images = new Dictionary<string, Bitmap>();
+
+        public static void SaveBitmap(Context context, Bitmap bitmap, string fileName)
+        {
+            if (bitmap != null) images[fileName] = bitmap;
+        }
+
+        public static Java.IO.File GetFileByBitmap(Context context, string fileName) => new Java.IO.File(context.GetDir("images", FileCreationMode.Private), fileName);
     }
 }

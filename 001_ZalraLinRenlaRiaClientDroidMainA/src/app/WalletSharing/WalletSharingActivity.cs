@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Views;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
-using Core = ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.AppConfiguration.Core;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.WalletSharing
 {

@@ -24,7 +24,6 @@ using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.WalletSharing;
 using ZalraLin.RenlaRia.Common.Utils;
-using ZalraLin.RenlaRia.Common.Utils.Handlers;
 using Environment = System.Environment;
 using File = Java.IO.File;
 using LinearLayout = Android.Widget.LinearLayout;
@@ -209,7 +208,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
                 {
                     if (assetsCache == null)
                         assetsCache = AssetsCache.Create(item.ImageInfo.Url, item.ImageInfo.Url,
-                            FileTypeEnum.Png, item.ImageInfo.Timestamp);
+                            FileTypeEnum.Image, item.ImageInfo.Timestamp);
                     else
                         assetsCache.Timestamp = item.ImageInfo.Timestamp;
 
@@ -516,7 +515,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
             {
                 // successo, non faccio nulla
             });
-            confirmationDialog.LogPromotion = LogPromotionEnum.RinnovoStipendio;
+            confirmationDialog.LogPromotion = LogPromotionEnum.PROMOATTIVE_RENEW;
             confirmationDialog.Show(activity.SupportFragmentManager, "PromotionRenewConfirmationDialog");
         }
 
@@ -536,10 +535,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
         private void OpenDeactivationPopup()
         {
             YourPromotionsDeactivationDialog.Create(activity,
-                promoTitle: promotion?.Title,
-                simPhone: sim?.PhoneNumber,
+                promotionTitle: promotion?.Title,
+                phonenumber: sim?.PhoneNumber,
                 promotionId: promotion.Id,
-                promotionDeactivationTypeEnum: promotion.DeactivationTypes.Istant?.Mode,
+                promotionsDeactivationType: promotion.DeactivationTypes.Istant?.Mode,
                 refreshAction: refrsehAction).Show(activity.SupportFragmentManager, "YourPromotionsDeactivationDialog");
         }
 
@@ -551,7 +550,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
 
         private void BtnPromotionCustomize_Click(object sender, EventArgs e)
         {
-            var intentPromotionDeactivation = WalletSharingActivity.CreateIntentForSection(activity, WalletSharingInfoButtonDto.GetWalletTypeEnum(WalletTypeEnum.Master));
+            var intentPromotionDeactivation = WalletSharingActivity.CreateIntentForSection(activity, WalletSharingInfoButtonDto.GetWalletTypeEnum(WalletTypeEnum.CONFIGURA_WALLET));
             activity.StartActivity(intentPromotionDeactivation);
         }
 

@@ -3,7 +3,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.PromotionDeactivation;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Promotions.PromotionDeactivation;
 using System;
 using Utility = ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Utility;
 

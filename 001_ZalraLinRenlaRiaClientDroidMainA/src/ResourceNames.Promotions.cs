@@ -1,0 +1,18 @@
+namespace ZalraLin.RenlaRia.Client.Droid
+{
+    // Names the code gives to resources whose files aapt wants in lower case (issue 7).
+    public partial class Resource
+    {
+        public static partial class Layout
+        {
+            public const int PromotionAddOnsDeactivationListRow = promotionaddonsdeactivationlistrow;
+            public const int PromotionAddOnsDeactivationListRowData = promotionaddonsdeactivationlistrowdata;
+            public const int SimFastAssocListItemRow = simfastassoclistitemrow;
+        }
+
+        public static partial class Drawable
+        {
+            public const int buttonShape = buttonshape;
+        }
+    }
+}
