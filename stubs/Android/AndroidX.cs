@@ -53,12 +53,13 @@ namespace AndroidX.Fragment.App
         public virtual void OnSaveInstanceState(Bundle outState) { }
 
         internal void Resume() { if (Resumed) return; Resumed = true; OnStart(); OnResume(); childManager?.Resume(); }
+        internal void Pause() { if (!Resumed) return; childManager?.Pause(); Resumed = false; OnPause(); OnStop(); }
         internal void Destroy()
         {
             childManager?.Destroy();
             if (Resumed) { Resumed = false; OnPause(); OnStop(); }
             OnDestroyView(); OnDestroy(); OnDetach();
-            (View?.Parent as ViewGroup)?.RemoveView(View);
+            if (View != null) ViewGroup.ParentOf(View)?.RemoveView(View);
             Activity = null;
         }
     }
@@ -97,6 +98,7 @@ namespace AndroidX.Fragment.App
 
         internal void Remove(Fragment f) { fragments.Remove(f); f.Destroy(); }
         internal void Resume() { foreach (var f in fragments.ToList()) f.Resume(); }
+        internal void Pause() { foreach (var f in fragments.ToList()) f.Pause(); }
         internal void Destroy() { foreach (var f in fragments.ToList()) Remove(f); }
     }
 
@@ -142,6 +144,7 @@ namespace AndroidX.Fragment.App
         FragmentManager manager;
         public FragmentManager SupportFragmentManager => manager ??= new FragmentManager(this, () => ContentView);
         internal override void PerformResume() { base.PerformResume(); manager?.Resume(); }
+        internal override void PerformPause() { manager?.Pause(); base.PerformPause(); }
         internal override void PerformDestroy() { manager?.Destroy(); base.PerformDestroy(); }
     }
 }

@@ -101,7 +101,7 @@ namespace Android.App
         public string Title { get; set; }
 
         internal void PerformCreate() => OnCreate(null);
-        internal void PerformPause() { if (!resumed) return; resumed = false; OnPause(); }
+        internal virtual void PerformPause() { if (!resumed) return; resumed = false; OnPause(); }
         internal void PerformStop() { if (stopped || IsFinishing) return; stopped = true; OnStop(); }
         internal virtual void PerformResume()
         {

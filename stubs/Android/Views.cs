@@ -80,6 +80,7 @@ namespace Android.Views
         public override View FindViewById(int id) => base.FindViewById(id) ?? children.Select(c => c.FindViewById(id)).FirstOrDefault(v => v != null);
 
         class Holder : IViewParent { public readonly ViewGroup Group; public Holder(ViewGroup g) { Group = g; } }
+        internal static ViewGroup ParentOf(View view) => (view.Parent as Holder)?.Group;
 
         public class LayoutParams : Java.Lang.Object
         {

@@ -45,19 +45,23 @@ namespace AndroidHost
             return (error == null ? "" : error + "\n") + Screen();
         }
 
+        // "ID" is the first visible view with that id name, "ID#N" the N-th (items of a list share their ids).
         static View Find(string id)
         {
             var roots = Device.Dialogs.Select(d => d.ContentView).Reverse().ToList();
             if (Device.Top != null) roots.Add(Device.Top.ContentView);
-            return roots.Select(r => Find(r, id)).FirstOrDefault(v => v != null);
+            var parts = id.Split('#');
+            int n = parts.Length > 1 && int.TryParse(parts[1], out var i) ? i : 1;
+            var root = roots.FirstOrDefault(r => Find(r, parts[0]).Any());
+            return root == null ? null : Find(root, parts[0]).Skip(n - 1).FirstOrDefault();
         }
 
-        static View Find(View view, string id)
+        static System.Collections.Generic.IEnumerable<View> Find(View view, string id)
         {
-            if (view.Visibility != ViewStates.Visible) return null;
+            if (view.Visibility != ViewStates.Visible) return Enumerable.Empty<View>();
             var name = AppResources.Name(view.Id);
-            if (name == id || name == "android:" + id) return view;
-            return (view as ViewGroup)?.Children.Select(c => Find(c, id)).FirstOrDefault(v => v != null);
+            if (name == id || name == "android:" + id) return new[] { view };
+            return (view as ViewGroup)?.Children.ToList().SelectMany(c => Find(c, id)) ?? Enumerable.Empty<View>();
         }
 
         public string Screen()

@@ -65,6 +65,7 @@ namespace RenlaRia.Backend
                 active["used"] = new JsonObject();
                 active["bonusMb"] = 0;
                 active["scheduledDeactivation"] = false;
+                active["suspended"] = false;
                 active["renewDate"] = DateTime.Today.AddDays(30).ToString("s");
                 return null;
             });
@@ -363,7 +364,7 @@ namespace RenlaRia.Backend
             dto["typeWalletSharing"] = false;
             dto["deactivationTypes"] = new JsonObject { ["istant"] = new JsonObject { ["enabled"] = true, ["mode"] = "IMMEDIATA" }, ["scheduled"] = new JsonObject { ["enabled"] = !scheduled, ["mode"] = "SCHEDULATA" } };
             dto["buttons"] = new JsonObject { ["showDeactivation"] = true, ["showAddOns"] = true, ["showRenews"] = Num(sim["credit"]) >= Num(promo["cost"]), ["showOthersPromo"] = true, ["showPromoDetail"] = true, ["showPersonalizza"] = false };
-            dto["statoPromo"] = new JsonObject { ["attiva"] = true, ["attivaSospesa"] = false, ["attivabile"] = false };
+            dto["statoPromo"] = new JsonObject { ["attiva"] = true, ["attivaSospesa"] = Bool(active["suspended"]), ["attivabile"] = false };
             return dto;
         }
 

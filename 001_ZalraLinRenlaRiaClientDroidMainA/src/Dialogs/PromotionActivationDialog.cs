@@ -143,8 +143,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                             Dismiss();
                         });
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        Common.Exceptions.ExceptionProvider.Instance.ProcessServerExpection(ex);
                     }
                     finally
                     {
