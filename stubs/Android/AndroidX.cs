@@ -85,7 +85,9 @@ namespace AndroidX.Fragment.App
             f.Activity = host; f.FragmentManager = this; f.Tag = tag; f.ContainerId = containerId;
             f.OnAttach(host);
             f.OnCreate(f.Arguments);
-            Attach(f, container);
+            // A child transaction committed while its parent builds its view runs once that view exists.
+            if (container == null && root() == null) Device.Post(() => Attach(f, root()?.FindViewById(containerId) as ViewGroup));
+            else Attach(f, container);
         }
 
         internal void Attach(Fragment f, ViewGroup container)

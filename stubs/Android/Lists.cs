@@ -245,7 +245,7 @@ namespace Google.Android.Material.Tabs
 {
     using AndroidX.ViewPager.Widget;
 
-    // One TextView per page of the pager, holding the page title; tapping a tab selects its page.
+    // One TextView (android:id/text1) per page of the pager, holding the page title; tapping a tab selects its page.
     public class TabLayout : ViewGroup
     {
         public TabLayout(Context context) : base(context) { }
@@ -259,7 +259,7 @@ namespace Google.Android.Material.Tabs
                 for (int i = 0; i < (pager.Adapter?.Count ?? 0); i++)
                 {
                     int page = i;
-                    var tab = new TextView(Context) { Text = pager.Adapter.GetPageTitleFormatted(i)?.ToString() };
+                    var tab = new TextView(Context) { Id = global::Android.Resource.Id.Text1, Text = pager.Adapter.GetPageTitleFormatted(i)?.ToString() };
                     tab.Click += (s, e) => pager.CurrentItem = page;
                     AddView(tab);
                 }

@@ -141,5 +141,23 @@ namespace RenlaRia.Tests
             var deactivation = app.Run("back", "tap btnPromotionDeactivation");
             Assert.Contains("cellTxtAmountLabel TextView \"20 GB\"", deactivation);
         }
+
+        [Fact]
+        public void J13_Deactivating_An_AddOn_Asks_Which_One_And_Removes_It()
+        {
+            var app = Open("GoToActivePromotions");
+            Device.Post(() =>
+            {
+                SelectSim(Backend.Sim2);
+                Device.Top.GetType().GetMethod("GoToActivePromotions").Invoke(Device.Top, null);
+            });
+            app.Run("screen", "tap btnPromotionDeactivation");
+            Assert.Contains("cellTxtAmountLabel TextView \"5 GB\"", app.Screen);
+            Assert.Contains("toast: Scegli il pacchetto da disattivare", app.Run("tap fragment_yourpromotion_deactivationdetails_btn_deactivate_addon"));
+
+            app.Run("tap addons_deactivation_row", "tap fragment_yourpromotion_deactivationdetails_btn_deactivate_addon", "tap confirmation_dialog_btn_continue");
+            Assert.DoesNotContain("cellTxtAmountLabel", app.Screen);
+            Assert.Empty(Backend.State.FindSim(Backend.Sim2)["addOns"].AsArray());
+        }
     }
 }
