@@ -11,9 +11,10 @@ using AndroidX.Fragment.App;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.ViewModels;
 using ZalraLin.RenlaRia.Common.Constants;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using static ZalraLin.RenlaRia.Common.Utils.PopupObjectUtility;
+using ZalraLin.RenlaRia.Common.Utils.PopupObjectUtility;
 using static Android.Widget.CompoundButton;
 using BaseConfirmationDialog = ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest.BaseConfirmationDialog;
 

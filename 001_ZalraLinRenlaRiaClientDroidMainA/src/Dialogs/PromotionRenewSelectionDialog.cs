@@ -1,12 +1,13 @@
 using Android.Content;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.Adapters;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Contracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Models;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using static ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
 using System;
 using System.Collections.Generic;
 using System.Linq;

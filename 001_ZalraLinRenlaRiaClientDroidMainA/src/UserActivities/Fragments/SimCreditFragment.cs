@@ -15,7 +15,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Models;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using static ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
 using Exception = System.Exception;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
