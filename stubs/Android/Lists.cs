@@ -1,12 +1,15 @@
-// Stand-in for the list and pager widgets (Android.Widget.BaseAdapter, AndroidX RecyclerView, ViewPager,
-// ConstraintLayout, SwipeRefreshLayout) and for broadcasts: adapters put one child view per item into their list,
-// a pager shows every page of its adapter one under the other, broadcasts reach the app's receivers whose
-// IntentFilter names the action, and those registered at run time.
+// Stand-in for the list and pager widgets (Android.Widget.BaseAdapter and ArrayAdapter, AndroidX RecyclerView, ViewPager,
+// ConstraintLayout, SwipeRefreshLayout, Material tabs), for Picasso and for broadcasts: adapters put one child view per
+// item into their list, a pager shows every page of its adapter one under the other, tabs hold the page titles (tapping
+// one selects its page), Picasso loads no image (its targets get the failure callback), broadcasts reach the app's
+// receivers whose IntentFilter names the action, and those registered at run time.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
 using Android.Util;
 using Android.Views;
 
@@ -24,6 +27,23 @@ namespace Android.Widget
     public abstract class BaseAdapter<T> : BaseAdapter
     {
         public abstract T this[int position] { get; }
+    }
+
+    public class ArrayAdapter<T> : BaseAdapter<T>
+    {
+        readonly Context context;
+        readonly int resource, textViewId;
+        readonly T[] items;
+        public ArrayAdapter(Context context, int resource, int textViewResourceId, T[] objects) { this.context = context; this.resource = resource; textViewId = textViewResourceId; items = objects; }
+        public override int Count => items.Length;
+        public override T this[int position] => items[position];
+        public override long GetItemId(int position) => position;
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            var view = LayoutInflater.From(context).Inflate(resource, parent, false);
+            view.FindViewById<TextView>(textViewId).Text = items[position]?.ToString();
+            return view;
+        }
     }
 
     public class AdapterView
@@ -79,7 +99,9 @@ namespace AndroidX.ViewPager.Widget
 {
     public abstract class PagerAdapter : Java.Lang.Object
     {
+        public const int PositionNone = -2;
         public abstract int Count { get; }
+        public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
         public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => null;
         public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object obj) { }
         public virtual bool IsViewFromObject(View view, Java.Lang.Object obj) => view == obj;
@@ -97,6 +119,9 @@ namespace AndroidX.ViewPager.Widget
         readonly List<Java.Lang.Object> pages = new List<Java.Lang.Object>();
         int current;
         public event EventHandler<PageSelectedEventArgs> PageSelected;
+        readonly List<IOnPageChangeListener> listeners = new List<IOnPageChangeListener>();
+        internal event Action Changed;
+        public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
 
         public PagerAdapter Adapter
         {
@@ -113,7 +138,7 @@ namespace AndroidX.ViewPager.Widget
         public int CurrentItem
         {
             get => current;
-            set { if (current == value) return; current = value; PageSelected?.Invoke(this, new PageSelectedEventArgs(value)); }
+            set { if (current == value) return; current = value; PageSelected?.Invoke(this, new PageSelectedEventArgs(value)); foreach (var l in listeners.ToList()) l.OnPageSelected(value); }
         }
 
         public int OffscreenPageLimit { get; set; }
@@ -130,6 +155,14 @@ namespace AndroidX.ViewPager.Widget
             Clear();
             if (Id == 0) Id = GenerateViewId();
             for (int i = 0; i < adapter.Count; i++) pages.Add(adapter.InstantiateItem(this, i));
+            Changed?.Invoke();
+        }
+
+        public interface IOnPageChangeListener
+        {
+            void OnPageScrollStateChanged(int state);
+            void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
+            void OnPageSelected(int position);
         }
 
         public class PageSelectedEventArgs : EventArgs
@@ -191,6 +224,9 @@ namespace AndroidX.RecyclerView.Widget
         public void AddItemDecoration(ItemDecoration decor) { }
         public bool NestedScrollingEnabled { get; set; }
         public bool HasFixedSize { get; set; }
+        public int PaddingLeft => 0;
+        public int PaddingRight => 0;
+        public void SetItemViewCacheSize(int size) { }
 
         void Fill()
         {
@@ -230,6 +266,99 @@ namespace AndroidX.RecyclerView.Widget
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
         public int Orientation { get; set; }
     }
+}
+
+namespace Google.Android.Material.Tabs
+{
+    using AndroidX.ViewPager.Widget;
+
+    // One TextView (android:id/text1) per page of the pager, holding the page title; tapping a tab selects its page.
+    public class TabLayout : ViewGroup
+    {
+        public TabLayout(Context context) : base(context) { }
+        public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public void SetupWithViewPager(ViewPager pager)
+        {
+            void Tabs()
+            {
+                RemoveAllViews();
+                for (int i = 0; i < (pager.Adapter?.Count ?? 0); i++)
+                {
+                    int page = i;
+                    var tab = new global::Android.Widget.TextView(Context) { Id = global::Android.Resource.Id.Text1, Text = pager.Adapter.GetPageTitleFormatted(i)?.ToString() };
+                    tab.Click += (s, e) => pager.CurrentItem = page;
+                    AddView(tab);
+                }
+            }
+            pager.Changed += Tabs;
+            Tabs();
+        }
+    }
+}
+
+namespace Square.Picasso
+{
+    public interface ITransformation
+    {
+        Bitmap Transform(Bitmap source);
+        string Key { get; }
+    }
+
+    public interface ITarget
+    {
+        void OnBitmapFailed(Drawable errorDrawable);
+        void OnBitmapLoaded(Bitmap bitmap, Picasso.LoadedFrom from);
+        void OnPrepareLoad(Drawable placeHolderDrawable);
+    }
+
+    public interface ICallback
+    {
+        void OnSuccess();
+        void OnError();
+    }
+
+    public class Picasso : Java.Lang.Object
+    {
+        public enum LoadedFrom { Disk, Memory, Network }
+        public static Picasso With(Context context) => new Picasso();
+        public RequestCreator Load(string path) => new RequestCreator();
+        public RequestCreator Load(Java.IO.File file) => new RequestCreator();
+        public RequestCreator Load(Android.Net.Uri uri) => new RequestCreator();
+    }
+
+    public enum MemoryPolicy { NoCache = 1, NoStore = 2 }
+
+    public class RequestCreator : Java.Lang.Object
+    {
+        public RequestCreator Placeholder(int placeholderResId) => this;
+        public RequestCreator Error(int errorResId) => this;
+        public RequestCreator Transform(ITransformation transformation) => this;
+        public RequestCreator MemoryPolicy(MemoryPolicy policy, params MemoryPolicy[] additional) => this;
+        public void Into(Android.Widget.ImageView target) { }
+        public void Into(Android.Widget.ImageView target, Action onSuccess, Action onError) => onError?.Invoke();
+        public void Into(Android.Widget.ImageView target, ICallback callback) => callback?.OnError();
+        public void Into(ITarget target) => target.OnBitmapFailed(null);
+    }
+}
+
+namespace Android.Text.Method
+{
+    public interface IMovementMethod { }
+    public class LinkMovementMethod : Java.Lang.Object, IMovementMethod { public static IMovementMethod Instance { get; } = new LinkMovementMethod(); }
+}
+
+namespace Android.Text.Style
+{
+    public class TextAppearanceSpan : Java.Lang.Object
+    {
+        public TextAppearanceSpan(Android.Content.Context context, int appearance) { }
+    }
+}
+
+namespace Java.Lang
+{
+    public interface ICharSequence { }
 }
 
 namespace AndroidX.Core.App

@@ -144,6 +144,7 @@ namespace Android.Views
         readonly Context context;
         LayoutInflater(Context context) { this.context = context; }
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
+        public static LayoutInflater FromContext(Context context) => From(context);
 
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 

@@ -4,6 +4,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Handlers;
 using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
@@ -12,6 +13,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
     {
         protected PreferencesHandler PreferencesHandler => (PreferencesHandler)InterfacesResolver.Resolve<IPreferencesHandler>();
         protected ICredentialsHandler CredentialHandler => InterfacesResolver.Resolve<ICredentialsHandler>();
+        protected IRenlaRiaServices RenlaRiaServices => InterfacesResolver.Resolve<IRenlaRiaServices>();
 
         public new BaseRenlaRiaActivity Activity => base.Activity as BaseRenlaRiaActivity;
 
@@ -20,6 +22,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
         protected string DefaultNumber => PreferencesHandler.GetString("default_number" + PreferencesHandler.GetString(PreferencesHandler.KEY_USER_LAST_CF));
 
         protected virtual RenlaRiaThemeEnum ToolbarTheme => RenlaRiaThemeEnum.Light;
+        protected virtual RenlaRiaThemeEnum Theme => RenlaRiaThemeEnum.Light;
 
         protected void SetToolbarTheme(RenlaRiaThemeEnum toolbarTheme)
         {

@@ -16,7 +16,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
     // The signed-in user's home: shows one main section at a time (the dashboard first).
     [Activity(Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class MainActivity : BaseUserActivity
+    public partial class MainActivity : BaseUserActivity
     {
         public const string CHANNEL_ID = "renlaria_notifications";
         public const string EXTRA_KEY_START_FRAGMENT_ID = "EXTRA_KEY_START_FRAGMENT_ID";
@@ -67,6 +67,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         {
             switch (fragmentId)
             {
+                case 2: GoToActivePromotions(); break;
+                case 3: GoToAvailablePromotions(); break;
                 case FRAGMENT_SIM_EVOLUTION:
                     ShowFragment(fragmentId, SimStateFragment.NewInstance());
                     break;
@@ -95,10 +97,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         public void OpenSectionFromInternalAction(string action) => OpenSectionWithAction(action);
 
         public void GoToRecharge() => SetFragmentBy(1);
-
-        public void GoToActivePromotions() => SetFragmentBy(2);
-
-        public void GoToAvailablePromotions() => SetFragmentBy(3);
 
         public void GoToTrafficAndCosts() => SetFragmentBy(5);
 

@@ -8,8 +8,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
 
         public static int GetDisplayHeight(Context context) => context.Resources.DisplayMetrics.HeightPixels;
 
-        public static int GetStatusBarHeight(Android.Content.Res.Resources resources) => 0;
-
         public static int GetPixelsFromDPs(Context context, int dps) => (int)(dps * context.Resources.DisplayMetrics.Density);
+
+        public static int GetStatusBarHeight(Android.Content.Res.Resources resources) => (int)(24 * resources.DisplayMetrics.Density);
     }
 }
