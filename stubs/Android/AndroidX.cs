@@ -49,6 +49,8 @@ namespace AndroidX.Fragment.App
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
         public virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        public virtual void OnSaveInstanceState(Bundle outState) { }
+        public FragmentActivity RequireActivity() => Activity ?? throw new InvalidOperationException("not attached");
 
         internal void Resume() { if (Resumed) return; Resumed = true; OnStart(); OnResume(); childManager?.Resume(); }
         internal void Destroy()
@@ -115,6 +117,8 @@ namespace AndroidX.Fragment.App
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
+        public const int StyleNoTitle = 1;
+        public void SetStyle(int style, int theme) { }
 
         public void Show(FragmentManager manager, string tag)
         {
@@ -125,7 +129,8 @@ namespace AndroidX.Fragment.App
             Dialog.Cancelable = Cancelable;
             View = OnCreateView(LayoutInflater, null, null);
             if (View != null) { Dialog.SetContentView(View); OnViewCreated(View, null); }
-            Dialog.DismissEvent += (s, e) => { if (Activity != null) Destroy(); };
+            // As on Android, the fragment is removed after the dismiss, in a later turn of the UI queue.
+            Dialog.DismissEvent += (s, e) => Device.Post(() => { if (Activity != null) Destroy(); });
             Dialog.Show();
             Resume();
         }

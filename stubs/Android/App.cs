@@ -169,6 +169,8 @@ namespace Android.App
         }
         public virtual void Dismiss()
         {
+            // As on Android, a dismiss from another thread runs on the UI thread.
+            if (!Device.OnUiThread) { Device.Post(Dismiss); return; }
             if (!IsShowing) return;
             IsShowing = false;
             lock (Device.Dialogs) Device.Dialogs.Remove(this);
@@ -218,6 +220,10 @@ namespace Android.App
         public B SetNegativeButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context.GetString(resId), handler);
         public B SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-3, text, handler)); return Me; }
         public B SetNeutralButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(context.GetString(resId), handler);
+        // The items are rows with the id text1 (tap text1#N picks the Nth); a tap answers the item's index and closes the dialog.
+        public B SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { this.items = items; itemHandler = handler; return Me; }
+        string[] items;
+        EventHandler<DialogClickEventArgs> itemHandler;
 
         public D Create()
         {
@@ -227,6 +233,13 @@ namespace Android.App
             else if (title != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Title, Text = title });
             if (message != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Message, Text = message });
             if (view != null) dialog.AddContent(view);
+            for (int i = 0; i < (items?.Length ?? 0); i++)
+            {
+                int which = i;
+                var row = new TextView(context) { Id = Android.Resource.Id.Text1, Text = items[i] };
+                row.Click += (s, e) => { itemHandler?.Invoke(dialog, new DialogClickEventArgs(which)); dialog.Dismiss(); };
+                dialog.AddContent(row);
+            }
             foreach (var (which, text, handler) in buttons)
             {
                 var button = new Button(context) { Id = Android.Resource.Id.Button1 - 1 - which, Text = text };

@@ -186,7 +186,7 @@ namespace Android
         public static class Id
         {
             public const int Content = 0x01020002, Message = 0x0102000b, Progress = 0x0102000d, Title = 0x01020016,
-                Button1 = 0x01020019, Button2 = 0x0102001a, Button3 = 0x0102001b, Home = 0x0102002c;
+                Text1 = 0x01020014, Button1 = 0x01020019, Button2 = 0x0102001a, Button3 = 0x0102001b, Home = 0x0102002c;
         }
     }
 }

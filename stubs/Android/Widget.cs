@@ -118,7 +118,15 @@ namespace Android.Widget
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public void AddRule(LayoutRules verb, int subject) { }
+        }
     }
+
+    public enum LayoutRules { Below = 3 }
 
     public class ProgressBar : View
     {
@@ -137,8 +145,33 @@ namespace Android.Widget
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public IListAdapter Adapter { get; set; }
+        IListAdapter adapter;
+        // The list shows a view per item of its adapter, built again when the adapter's data change.
+        public IListAdapter Adapter { get => adapter; set { adapter = value; if (value is BaseAdapter b) b.Changed += Render; Render(); } }
         public int DividerHeight { get; set; }
+        public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
+        void Render()
+        {
+            RemoveAllViews();
+            for (int i = 0, n = adapter?.Count ?? 0; i < n; i++)
+            {
+                int position = i;
+                var item = adapter.GetView(i, null, this);
+                item.Click += (s, e) => ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(this, item, position, position));
+                AddView(item);
+            }
+        }
+    }
+
+    public static class AdapterView
+    {
+        public class ItemClickEventArgs : EventArgs
+        {
+            public ItemClickEventArgs(View parent, View view, int position, long id) { View = view; Position = position; Id = id; }
+            public View View { get; }
+            public int Position { get; }
+            public long Id { get; }
+        }
     }
 
     public enum ToastLength { Short = 0, Long = 1 }

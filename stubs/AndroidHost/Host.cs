@@ -45,19 +45,22 @@ namespace AndroidHost
             return (error == null ? "" : error + "\n") + Screen();
         }
 
+        // ID#N is the Nth view (from 1) with that id, for rows of a list.
         static View Find(string id)
         {
             var roots = Device.Dialogs.Select(d => d.ContentView).Reverse().ToList();
             if (Device.Top != null) roots.Add(Device.Top.ContentView);
-            return roots.Select(r => Find(r, id)).FirstOrDefault(v => v != null);
+            var parts = id.Split('#');
+            int n = parts.Length > 1 && int.TryParse(parts[1], out var i) ? i : 1;
+            return roots.Select(r => Find(r, parts[0]).Skip(n - 1).FirstOrDefault()).FirstOrDefault(v => v != null);
         }
 
-        static View Find(View view, string id)
+        static System.Collections.Generic.IEnumerable<View> Find(View view, string id)
         {
-            if (view.Visibility != ViewStates.Visible) return null;
+            if (view.Visibility != ViewStates.Visible) return new View[0];
             var name = AppResources.Name(view.Id);
-            if (name == id || name == "android:" + id) return view;
-            return (view as ViewGroup)?.Children.Select(c => Find(c, id)).FirstOrDefault(v => v != null);
+            if (name == id || name == "android:" + id) return new[] { view };
+            return (view as ViewGroup)?.Children.SelectMany(c => Find(c, id)) ?? new View[0];
         }
 
         public string Screen()

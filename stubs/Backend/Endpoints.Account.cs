@@ -105,7 +105,13 @@ namespace RenlaRia.Backend
                 {
                     throw new ApiException(400, "Indirizzo incompleto");
                 }
-                c.User["address"] = fields.DeepClone();
+                // The fields sent replace those of the same key; the others (postcode, city, ...) stay.
+                var address = List(c.User, "address");
+                foreach (var f in fields)
+                {
+                    var stored = address.FirstOrDefault(e => Str(e["key"]) == Str(f["key"]));
+                    if (stored == null) address.Add(f.DeepClone()); else stored["value"] = Str(f["value"]);
+                }
                 return new JsonObject { ["formattedAddress"] = FormatAddress(c.User) };
             });
             Put(app, "users/me/alerts", Auth.Bearer, c =>

@@ -10,6 +10,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
         protected IPreferencesHandler PreferencesHandler => InterfacesResolver.Resolve<IPreferencesHandler>();
         protected ICredentialsHandler CredentialHandler => InterfacesResolver.Resolve<ICredentialsHandler>();
 
+        protected virtual RenlaRiaTheme Theme => RenlaRiaTheme.Default;
+
         protected virtual RenlaRiaThemeEnum ToolbarTheme => RenlaRiaThemeEnum.Light;
 
         protected void SetToolbarTheme(RenlaRiaThemeEnum toolbarTheme)

@@ -5,7 +5,6 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Models;
-using ZalraLin.RenlaRia.Common.Models.Cms;
 using ZalraLin.RenlaRia.Common.Utils;
 using Square.Picasso;
 using System;
@@ -15,7 +14,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Android.App;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.Adapters;
 using Android.Content.Res;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs

@@ -16,7 +16,7 @@ using AndroidX.Core.Content;
 using ZalraLin.RenlaRia.Common;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Models;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.SocialAccountList;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.SocialAccountList;
 using ZalraLin.RenlaRia.Common.Utils;
 
 using Newtonsoft.Json;

@@ -3,7 +3,7 @@ using Android.Graphics;
 using Android.Support.V4.Content;
 using Android.Views;
 using Android.Widget;
-using ZalraLin.RenlaRia.Shared.Common.Models;
+using ZalraLin.RenlaRia.Common.Models;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -11,18 +11,17 @@ using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.Common.Models.Enums;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Extensions;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Login;
+using ZalraLin.RenlaRia.Common.Utils;
+using ZalraLin.RenlaRia.Common.Utils.Extensions;
 using Android.Support.V4.Hardware.Fingerprint;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
@@ -173,8 +172,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 		async Task SetupComponents()
 		{
 			vNotificationsAddSim.Click += VNotificationsAddSim_Click;
-			vAlertAccessOthersOperations.Click += (sender, e) => StartAlertAccessActivity(AlertType.Accounting);
-			vAlertAccessLogin.Click += (sender, e) => StartAlertAccessActivity(AlertType.Login);
+			vAlertAccessOthersOperations.Click += (sender, e) => StartAlertAccessActivity(AlertTypeEnum.OtherOperations);
+			vAlertAccessLogin.Click += (sender, e) => StartAlertAccessActivity(AlertTypeEnum.Login);
 
 			vShowTour.Click += (sender, e) =>
 			{
@@ -235,7 +234,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 			}
 		}
 
-		private void StartAlertAccessActivity(AlertType alertType)
+		private void StartAlertAccessActivity(AlertTypeEnum alertType)
 		{
 			Intent alertAccessActivity = new Intent(Activity, typeof(AccessAlertManagementActivity));
 
@@ -303,7 +302,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 				loader = MyProgressDialog.CreateSimple(Activity);
 				var socialList = (await AuthLogic.Instance.GetSocialAccountList()).List;
 				loader.Dismiss();
-				Intent settingsAccount = new Intent(Activity, typeof(SocialLoginSettingsAccount));
+				Intent settingsAccount = new Intent(Activity, typeof(SocialLoginSettingsAccountActivity));
 				settingsAccount.PutObjExtra("socialList", socialList);
 				StartActivity(settingsAccount);
 			}

@@ -12,7 +12,6 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Enumerators;
 using ZalraLin.RenlaRia.Common.Models;
-using Essential.Logging;
 using Xamarin.Facebook;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities.Holders

@@ -7,5 +7,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
         public static int GetDisplayWidth(Context context) => context.Resources.DisplayMetrics.WidthPixels;
 
         public static int GetDisplayHeight(Context context) => context.Resources.DisplayMetrics.HeightPixels;
+
+        public static int GetStatusBarHeight(Android.Content.Res.Resources resources) => 0;
     }
 }

@@ -1,0 +1,233 @@
+// Stand-in for the parts of Android, the support library and the sign-in SDKs (Facebook, Xamarin.Auth) that the
+// account screens call (issue 8): adapters, lists, switches, fingerprint, Facebook and Twitter sign-in (they answer cancelled).
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
+    {
+        internal event Action Changed;
+        public abstract int Count { get; }
+        public virtual Java.Lang.Object GetItem(int position) => null;
+        public abstract long GetItemId(int position);
+        public abstract View GetView(int position, View convertView, ViewGroup parent);
+        public void NotifyDataSetChanged() => Changed?.Invoke();
+    }
+
+    public abstract class BaseAdapter<T> : BaseAdapter
+    {
+        public abstract T this[int position] { get; }
+    }
+
+    public class Switch : CompoundButton
+    {
+        public Switch(Context context) : base(context) { }
+        public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+}
+
+namespace Android.App
+{
+    public class ProgressDialog : AlertDialog
+    {
+        public ProgressDialog(Context context) : base(context) { }
+        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate)
+        {
+            var d = new ProgressDialog(context);
+            d.AddContent(new Android.Widget.TextView(context) { Id = Android.Resource.Id.Message, Text = message });
+            d.Show();
+            return d;
+        }
+    }
+}
+
+namespace Android.Support.V4.Hardware.Fingerprint
+{
+    // The host's device has no fingerprint reader.
+    public class FingerprintManagerCompat : Java.Lang.Object
+    {
+        public static FingerprintManagerCompat From(Context context) => new FingerprintManagerCompat();
+        public bool IsHardwareDetected => false;
+        public bool HasEnrolledFingerprints => false;
+    }
+}
+
+namespace Android.Support.V7.App
+{
+    public class AlertDialog : AndroidX.AppCompat.App.AlertDialog
+    {
+        public AlertDialog(Context context) : base(context) { }
+        public new class Builder : AlertBuilder<Builder, AlertDialog>
+        {
+            public Builder(Context context) : base(context, c => new AlertDialog(c)) { }
+            public void Dispose() { }
+        }
+    }
+}
+
+namespace AndroidSwipeLayout
+{
+    public class SwipeLayout : Android.Widget.FrameLayout
+    {
+        public SwipeLayout(Context context) : base(context) { }
+        public SwipeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public void Close() { }
+    }
+}
+
+namespace Square.Picasso
+{
+    public class Picasso : Java.Lang.Object { }
+}
+
+namespace Org.Json
+{
+    public class JSONObject : Java.Lang.Object
+    {
+        readonly string json;
+        public JSONObject(string json) { this.json = json; }
+        public override string ToString() => json;
+    }
+}
+
+namespace Xamarin.Facebook
+{
+    public interface ICallbackManager { bool OnActivityResult(int requestCode, int resultCode, Intent data); }
+    public static class CallbackManagerFactory
+    {
+        class Manager : ICallbackManager { public bool OnActivityResult(int requestCode, int resultCode, Intent data) => false; }
+        public static ICallbackManager Create() => new Manager();
+    }
+    public interface IFacebookCallback { void OnCancel(); void OnError(FacebookException error); void OnSuccess(Java.Lang.Object result); }
+    public class FacebookException : Exception { public FacebookException(string message) : base(message) { } }
+    public class AccessToken : Java.Lang.Object { public string Token { get; set; } }
+    public class GraphResponse : Java.Lang.Object { }
+    public class GraphRequest : Java.Lang.Object
+    {
+        public interface IGraphJSONObjectCallback { void OnCompleted(Org.Json.JSONObject p0, GraphResponse p1); }
+        public Bundle Parameters { get; set; }
+        public static GraphRequest NewMeRequest(AccessToken token, IGraphJSONObjectCallback callback) => new GraphRequest();
+        public void ExecuteAsync() { }
+    }
+}
+
+namespace Xamarin.Facebook.Login
+{
+    public class LoginResult : Java.Lang.Object { public AccessToken AccessToken { get; set; } }
+    // Facebook sign-in answers cancelled.
+    public class LoginManager : Java.Lang.Object
+    {
+        public static LoginManager Instance { get; } = new LoginManager();
+        IFacebookCallback callback;
+        public void RegisterCallback(ICallbackManager manager, IFacebookCallback callback) => this.callback = callback;
+        public void LogInWithReadPermissions(Activity activity, ICollection<string> permissions) => callback?.OnCancel();
+    }
+}
+
+namespace Xamarin.Auth
+{
+    public class AuthenticatorCompletedEventArgs : EventArgs
+    {
+        public AuthenticatorCompletedEventArgs(Account account) { Account = account; }
+        public Account Account { get; }
+        public bool IsAuthenticated => Account != null;
+    }
+    public class AuthenticatorErrorEventArgs : EventArgs { public string Message { get; set; } }
+
+    // Twitter sign-in answers cancelled: the page is sent to the browser and the authenticator completes without an account.
+    public class OAuth1Authenticator
+    {
+        readonly Uri authorizeUrl;
+        public OAuth1Authenticator(string consumerKey, string consumerSecret, Uri requestTokenUrl, Uri authorizeUrl, Uri accessTokenUrl, Uri callbackUrl) { this.authorizeUrl = authorizeUrl; }
+        public bool AllowCancel { get; set; }
+        public event EventHandler<AuthenticatorCompletedEventArgs> Completed;
+        public event EventHandler<AuthenticatorErrorEventArgs> Error;
+        public Intent GetUI(Context context)
+        {
+            StandIn.Device.Post(() => Completed?.Invoke(this, new AuthenticatorCompletedEventArgs(null)));
+            return new Intent(Intent.ActionView, Android.Net.Uri.Parse(authorizeUrl.ToString()));
+        }
+    }
+
+    public class OAuth1Request
+    {
+        public OAuth1Request(string method, Uri url, IDictionary<string, string> parameters, Account account) { }
+        public Task<Response> GetResponseAsync() => Task.FromResult(new Response());
+    }
+    public class Response { public string GetResponseText() => "{}"; }
+}
+
+namespace Android.Views
+{
+    public enum Keycode { Back = 4 }
+    public class KeyEvent : Java.Lang.Object { }
+}
+
+namespace Android.Content
+{
+    public interface IDialogInterfaceOnKeyListener { bool OnKey(IDialogInterface dialog, Keycode keyCode, KeyEvent e); }
+}
+
+namespace Android.Support.V4.Content
+{
+    public static class ContextCompat
+    {
+        public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
+    }
+}
+
+namespace AndroidX.RecyclerView.Widget
+{
+    // The list shows a holder per item of its adapter, bound again when the adapter's data change.
+    public class RecyclerView : ViewGroup
+    {
+        public RecyclerView(Context context) : base(context) { }
+        public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        Adapter adapter;
+        public LayoutManager GetLayoutManager() => layoutManager;
+        LayoutManager layoutManager;
+        public void SetLayoutManager(LayoutManager layout) => layoutManager = layout;
+        public Adapter GetAdapter() => adapter;
+        public void SetAdapter(Adapter value) { adapter = value; value.Changed += Render; Render(); }
+        void Render()
+        {
+            RemoveAllViews();
+            for (int i = 0; i < adapter.ItemCount; i++)
+            {
+                var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(i));
+                adapter.OnBindViewHolder(holder, i);
+                AddView(holder.ItemView);
+            }
+        }
+
+        public abstract class Adapter : Java.Lang.Object
+        {
+            internal event Action Changed;
+            public abstract int ItemCount { get; }
+            public virtual int GetItemViewType(int position) => 0;
+            public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
+            public abstract void OnBindViewHolder(ViewHolder holder, int position);
+            public void NotifyDataSetChanged() => Changed?.Invoke();
+        }
+
+        public abstract class ViewHolder : Java.Lang.Object
+        {
+            protected ViewHolder(View itemView) { ItemView = itemView; }
+            public View ItemView { get; }
+        }
+
+        public class LayoutManager : Java.Lang.Object { }
+    }
+
+    public class LinearLayoutManager : RecyclerView.LayoutManager
+    {
+        public LinearLayoutManager(Context context) { }
+    }
+}

@@ -1,0 +1,35 @@
+using Xunit;
+
+namespace RenlaRia.Tests
+{
+    /// <summary>Issue 8 (account): personal data, settings, alerts, SIM association, sign-up and social accounts, through the app in the host.</summary>
+    [Collection("App")]
+    public class AccountTests
+    {
+        [Fact]
+        public void Personal_Data_Shows_The_User_And_Saves_A_New_Email_And_Address()
+        {
+            var app = new App().SignedIn();
+            var screen = app.Run("tap menuUserInfo");
+            Assert.Contains("tvValue TextView \"Rossi\"", screen);
+
+            app.Run("tap vUserInfoItem#4", "type editTextEmail mario@example.it", "type editTextEmailConfirm mario@example.it");
+            Assert.Contains("tvValue TextView \"mario@example.it\"", app.Run("tap button_confirm"));
+
+            app.Run("tap vUserInfoItem#5", "tap editTextStreetType", "tap text1#3", "type editTextStreet Maggiore", "type editTextStreetNumber 1");
+            screen = app.Run("tap button_confirm");
+            Assert.Contains("\"PIAZZA Maggiore 1, 40121 Bologna\"", screen);
+            Assert.DoesNotContain("-- dialog", screen);
+        }
+
+        [Fact]
+        public void The_Email_Editor_Refuses_Different_Or_Invalid_Addresses()
+        {
+            var app = new App().SignedIn();
+            app.Run("tap menuUserInfo", "tap vUserInfoItem#4", "type editTextEmail a@b.it", "type editTextEmailConfirm c@d.it");
+            Assert.Contains("toast: Le due e-mail non coincidono", app.Run("tap button_confirm"));
+            app.Run("type editTextEmail mario.rossi", "type editTextEmailConfirm mario.rossi");
+            Assert.Contains("toast: Inserisci un indirizzo e-mail valido", app.Run("tap button_confirm"));
+        }
+    }
+}
