@@ -171,6 +171,8 @@ namespace Android.App
         }
         public virtual void Dismiss()
         {
+            // As on Android, a dismiss from another thread runs on the UI thread.
+            if (!Device.OnUiThread) { Device.Post(Dismiss); return; }
             if (!IsShowing) return;
             IsShowing = false;
             lock (Device.Dialogs) Device.Dialogs.Remove(this);

@@ -9,6 +9,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.SimEvolution.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 
@@ -42,6 +43,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 FinishAffinity();
             };
             new Synchronizer(this).Start();
+            mDrawerLayout = FindViewById<MyDrawerLayout>(Resource.Id.drawer_layout);
+            FindViewById(Resource.Id.menuUserInfo).Click += (sender, e) => OpenSection(UserInfoDetailFragment.NewInstance(), Resource.String.user_info_menu_item);
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
         }
@@ -52,6 +55,13 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             base.OnNewIntent(intent);
             pushIntent = intent;
             GoToDashboard();
+        }
+
+        // Shows a main section of the drawer in the main container.
+        private void OpenSection(AndroidX.Fragment.App.Fragment section, int titleResId)
+        {
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, section).Commit();
+            SetToolbarTitle(titleResId);
         }
 
         public void GoToDashboard()
