@@ -20,6 +20,7 @@ namespace AndroidX.Fragment.App
         FragmentManager childManager;
 
         public FragmentActivity Activity { get; internal set; }
+        public FragmentActivity RequireActivity() => Activity ?? throw new InvalidOperationException("Fragment not attached to an activity");
         public Context Context => Activity;
         public View View { get; internal set; }
         public Bundle Arguments { get; set; }
@@ -34,7 +35,8 @@ namespace AndroidX.Fragment.App
         public string GetString(int resId) => Activity.GetString(resId);
         public string GetString(int resId, params object[] formatArgs) => Activity.GetString(resId, formatArgs);
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
-        public void StartActivityForResult(Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
+        // The result comes back to this fragment (and to its activity).
+        public void StartActivityForResult(Intent intent, int requestCode) { if (Activity is FragmentActivity a) a.Waiting[requestCode] = this; Activity.StartActivityForResult(intent, requestCode); }
 
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
@@ -114,7 +116,10 @@ namespace AndroidX.Fragment.App
     {
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
+        public const int StyleNoTitle = 1;
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
+        public void SetStyle(int style, int theme) { }
+        public virtual void OnCancel(IDialogInterface dialog) { }
 
         public void Show(FragmentManager manager, string tag)
         {
@@ -126,6 +131,7 @@ namespace AndroidX.Fragment.App
             View = OnCreateView(LayoutInflater, null, null);
             if (View != null) { Dialog.SetContentView(View); OnViewCreated(View, null); }
             Dialog.DismissEvent += (s, e) => { if (Activity != null) Destroy(); };
+            Dialog.CancelEvent += (s, e) => OnCancel(Dialog);
             Dialog.Show();
             Resume();
         }
@@ -139,6 +145,12 @@ namespace AndroidX.Fragment.App
         public FragmentManager SupportFragmentManager => manager ??= new FragmentManager(this, () => ContentView);
         internal override void PerformResume() { base.PerformResume(); manager?.Resume(); }
         internal override void PerformDestroy() { manager?.Destroy(); base.PerformDestroy(); }
+        internal readonly Dictionary<int, Fragment> Waiting = new Dictionary<int, Fragment>();
+        internal override void DeliverResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.DeliverResult(requestCode, resultCode, data);
+            if (Waiting.Remove(requestCode, out var f) && f.Activity != null) f.OnActivityResult(requestCode, resultCode, data);
+        }
     }
 }
 

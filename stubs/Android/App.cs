@@ -18,7 +18,9 @@ namespace Java.Lang
         public static implicit operator Object(string s) => new String(s);
     }
 
-    public class String : Object
+    public interface ICharSequence { }
+
+    public class String : Object, ICharSequence
     {
         readonly string value;
         public String(string value) { this.value = value; }
@@ -99,6 +101,7 @@ namespace Android.App
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
         public MenuInflater MenuInflater => new MenuInflater();
         public string Title { get; set; }
+        public View CurrentFocus => null;
 
         internal void PerformCreate() => OnCreate(null);
         internal void PerformPause() { if (!resumed) return; resumed = false; OnPause(); }
@@ -113,7 +116,7 @@ namespace Android.App
         }
         internal bool IsResumed => resumed;
         internal virtual void PerformDestroy() { PerformPause(); if (!stopped) OnStop(); OnDestroy(); }
-        internal void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+        internal virtual void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -212,6 +215,10 @@ namespace Android.App
         public B SetView(View value) { view = value; return Me; }
         public B SetView(int layoutResId) => SetView(LayoutInflater.From(context).Inflate(layoutResId, null));
         public B SetCancelable(bool value) { cancelable = value; return Me; }
+        // The items are rows (id android:text1) of a list (id android:list): a tap answers with the row's index.
+        public B SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { this.items = items; itemsHandler = handler; return Me; }
+        string[] items;
+        EventHandler<DialogClickEventArgs> itemsHandler;
         public B SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-1, text, handler)); return Me; }
         public B SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(resId), handler);
         public B SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((-2, text, handler)); return Me; }
@@ -227,6 +234,18 @@ namespace Android.App
             else if (title != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Title, Text = title });
             if (message != null) dialog.AddContent(new TextView(context) { Id = Android.Resource.Id.Message, Text = message });
             if (view != null) dialog.AddContent(view);
+            if (items != null)
+            {
+                var list = new ListView(context) { Id = Android.Resource.Id.List };
+                for (int i = 0; i < items.Length; i++)
+                {
+                    int which = i;
+                    var row = new TextView(context) { Id = Android.Resource.Id.Text1, Text = items[i] };
+                    row.Click += (s, e) => { itemsHandler?.Invoke(dialog, new DialogClickEventArgs(which)); dialog.Dismiss(); };
+                    list.AddView(row);
+                }
+                dialog.AddContent(list);
+            }
             foreach (var (which, text, handler) in buttons)
             {
                 var button = new Button(context) { Id = Android.Resource.Id.Button1 - 1 - which, Text = text };

@@ -31,6 +31,8 @@ namespace Android.Content
         public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public virtual void StartActivity(Intent intent) => Device.Launch(this, intent, -1);
         public void SendBroadcast(Intent intent) { }
+        public const string InputMethodService = "input_method";
+        public Java.Lang.Object GetSystemService(string name) => name == InputMethodService ? new Android.Views.InputMethods.InputMethodManager() : null;
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
     }
 
@@ -73,6 +75,10 @@ namespace Android.Content
         Bundle E => extras ??= new Bundle();
 
         public Intent SetAction(string action) { Action = action; return this; }
+        public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
+        public string Type { get; private set; }
+        public Intent PutExtra(string name, long value) { E.Put(name, value); return this; }
+        public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.Get(name, defaultValue);
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }

@@ -13,7 +13,7 @@ namespace Android.OS
         readonly Dictionary<string, object> map = new Dictionary<string, object>();
         internal void Put(string key, object value) => map[key] = value;
         internal void PutAll(Bundle b) { foreach (var kv in b.map) map[kv.Key] = kv.Value; }
-        T Get<T>(string key, T defaultValue) => map.TryGetValue(key, out var v) && v is T t ? t : defaultValue;
+        internal T Get<T>(string key, T defaultValue) => map.TryGetValue(key, out var v) && v is T t ? t : defaultValue;
         public void PutString(string key, string value) => Put(key, value);
         public void PutInt(string key, int value) => Put(key, value);
         public void PutBoolean(string key, bool value) => Put(key, value);
@@ -133,6 +133,14 @@ namespace Android.Provider
         }
     }
 
+    public static class ContactsContract
+    {
+        public static class CommonDataKinds
+        {
+            public static class Phone { public static readonly Android.Net.Uri ContentUri = Android.Net.Uri.Parse("content://com.android.contacts/data/phones"); }
+        }
+    }
+
     public static class MediaStore
     {
         public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE", ExtraOutput = "output";
@@ -186,7 +194,8 @@ namespace Android
         public static class Id
         {
             public const int Content = 0x01020002, Message = 0x0102000b, Progress = 0x0102000d, Title = 0x01020016,
-                Button1 = 0x01020019, Button2 = 0x0102001a, Button3 = 0x0102001b, Home = 0x0102002c;
+                Button1 = 0x01020019, Button2 = 0x0102001a, Button3 = 0x0102001b, Home = 0x0102002c,
+                List = 0x0102000a, Tabs = 0x01020013, Text1 = 0x01020014;
         }
     }
 }

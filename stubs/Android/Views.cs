@@ -37,7 +37,16 @@ namespace Android.Views
         public int Width => 0;
         public int Height => 0;
         public int MeasuredHeight => 0;
+        public int MeasuredWidth => 0;
         public Drawable Background { get; set; }
+        public float Alpha { get; set; } = 1f;
+        public int Left { get; set; }
+        public bool Focusable { get; set; } = true;
+        public bool FocusableInTouchMode { get; set; }
+        public IBinder WindowToken => null;
+        public ViewTreeObserver ViewTreeObserver { get; } = new ViewTreeObserver();
+        public bool RequestFocus() => Focusable;
+        public View FocusSearch(FocusSearchDirection direction) => this;
         public event EventHandler Click;
 
         public static int GenerateViewId() => nextId++;
@@ -90,11 +99,26 @@ namespace Android.Views
         public class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
+            public int TopMargin { get; set; }
+            public int BottomMargin { get; set; }
+            public int LeftMargin { get; set; }
+            public int RightMargin { get; set; }
         }
     }
 
+    // No layout pass runs: the observer never raises its events.
+    public class ViewTreeObserver : Java.Lang.Object
+    {
+        public event EventHandler GlobalLayout;
+    }
+
+    [Flags] public enum GravityFlags { Left = 3, Right = 5, Center = 17, CenterHorizontal = 1, CenterVertical = 16, Start = 0x800003 }
+    public enum WindowFeatures { NoTitle = 1 }
+
     public class Window
     {
+        public void SetDimAmount(float amount) { }
+        public bool RequestFeature(WindowFeatures featureId) => true;
         internal Window(View decor) { DecorView = decor; }
         public View DecorView { get; }
         public void AddFlags(WindowManagerFlags flags) { }
@@ -136,16 +160,17 @@ namespace Android.Views
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             var doc = Device.Xml("layout/" + AppResources.Name(resource) + ".xml") ?? throw new InvalidOperationException("no layout " + AppResources.Name(resource));
-            var view = Build(doc.Root, root != null && attachToRoot ? root : null);
+            var view = Build(doc.Root, root != null && attachToRoot ? root : null, root);
             return attachToRoot && root != null ? root : view;
         }
 
         static readonly XNamespace A = "http://schemas.android.com/apk/res/android";
 
-        View Build(XElement e, ViewGroup parent)
+        View Build(XElement e, ViewGroup parent, ViewGroup paramsParent = null)
         {
             string tag = e.Name.LocalName;
             if (tag == "merge") { foreach (var c in e.Elements()) Build(c, parent); return parent; }
+            paramsParent ??= parent;
             if (tag == "include")
             {
                 var included = Inflate(AppResources.Id((string)e.Attribute("layout")), parent, false);
@@ -155,6 +180,11 @@ namespace Android.Views
             }
             var view = Create(tag);
             Apply(view, e);
+            // Layout parameters of the parent's kind, as Android's inflater makes them.
+            int Size(string a) => (string)e.Attribute(A + a) switch { "match_parent" or "fill_parent" => -1, "wrap_content" => -2, _ => 0 };
+            view.LayoutParameters = paramsParent is Android.Widget.RelativeLayout ? new Android.Widget.RelativeLayout.LayoutParams(Size("layout_width"), Size("layout_height"))
+                : paramsParent is Android.Widget.LinearLayout ? new Android.Widget.LinearLayout.LayoutParams(Size("layout_width"), Size("layout_height"))
+                : new ViewGroup.MarginLayoutParams(Size("layout_width"), Size("layout_height"));
             parent?.AddView(view);
             if (view is ViewGroup group) foreach (var c in e.Elements()) Build(c, group);
             return view;
@@ -164,7 +194,7 @@ namespace Android.Views
         {
             var type = Type.GetType("Android.Widget." + tag) ?? Type.GetType("Android.Views." + tag) ?? Type.GetType("Android.Webkit." + tag)
                 ?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-                    .FirstOrDefault(t => typeof(View).IsAssignableFrom(t) && string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase));
+                    .FirstOrDefault(t => typeof(View).IsAssignableFrom(t) && (string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase) || string.Equals("com." + t.FullName, tag, StringComparison.OrdinalIgnoreCase)));
             type ??= typeof(Android.Widget.FrameLayout);
             var ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
             return ctor != null ? (View)ctor.Invoke(new object[] { context, null }) : (View)Activator.CreateInstance(type, context);

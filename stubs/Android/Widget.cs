@@ -26,9 +26,19 @@ namespace Android.Widget
         public ISpanned TextFormatted { get => new SpannedString(Text); set => Text = value?.ToString(); }
         public string Hint { get; set; }
         public float TextSize { get; set; }
+        public GravityFlags Gravity { get; set; }
+        public PaintFlags PaintFlags { get; set; }
+        public event EventHandler<EditorActionEventArgs> EditorAction;
+
+        public class EditorActionEventArgs : EventArgs
+        {
+            public EditorActionEventArgs(Android.Views.InputMethods.ImeAction actionId) { ActionId = actionId; }
+            public Android.Views.InputMethods.ImeAction ActionId { get; }
+        }
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public void SetText(string value, BufferType type) => Text = value;
+        public void SetText(ISpanned value, BufferType type) => Text = value?.ToString();
         public void SetText(int resid) => Text = Context.GetString(resid);
         public void SetTextColor(Color color) { }
         public void SetAllCaps(bool allCaps) { }
@@ -99,6 +109,7 @@ namespace Android.Widget
 
     public class ScrollView : FrameLayout
     {
+        public void SmoothScrollTo(int x, int y) { }
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
@@ -114,10 +125,18 @@ namespace Android.Widget
         }
     }
 
+    public enum LayoutRules { Below = 3, Above = 2, AlignParentBottom = 12, AlignParentTop = 10, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15 }
+
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public void AddRule(LayoutRules verb, int subject = -1) { }
+        }
     }
 
     public class ProgressBar : View
@@ -137,8 +156,55 @@ namespace Android.Widget
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public IListAdapter Adapter { get; set; }
+        IListAdapter adapter;
+        // Shows one row per item of its adapter; a row's tap raises ItemClick.
+        public IListAdapter Adapter { get => adapter; set { adapter = value; if (value is BaseAdapter b) b.Changed = Render; Render(); } }
         public int DividerHeight { get; set; }
+        public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
+        void Render()
+        {
+            RemoveAllViews();
+            for (int i = 0; adapter != null && i < adapter.Count; i++)
+            {
+                int position = i;
+                var row = adapter.GetView(i, null, this);
+                if (ItemClick != null) row.Click += (s, e) => ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(position));
+                AddView(row);
+            }
+        }
+    }
+
+    public static class AdapterView
+    {
+        public class ItemClickEventArgs : EventArgs { public ItemClickEventArgs(int position) { Position = position; } public int Position { get; } }
+    }
+
+    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
+    {
+        internal Action Changed;
+        public abstract int Count { get; }
+        public abstract long GetItemId(int position);
+        public abstract View GetView(int position, View convertView, ViewGroup parent);
+        public void NotifyDataSetChanged() => Changed?.Invoke();
+    }
+
+    public abstract class BaseAdapter<T> : BaseAdapter
+    {
+        public abstract T this[int position] { get; }
+    }
+
+    public class TableLayout : LinearLayout
+    {
+        public TableLayout(Context context) : base(context) { }
+        public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public new class LayoutParams : LinearLayout.LayoutParams { public LayoutParams(int width, int height) : base(width, height) { } }
+    }
+
+    public class TableRow : LinearLayout
+    {
+        public TableRow(Context context) : base(context) { }
+        public TableRow(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public new class LayoutParams : LinearLayout.LayoutParams { public LayoutParams(int width, int height) : base(width, height) { } public int Span { get; set; } }
     }
 
     public enum ToastLength { Short = 0, Long = 1 }
@@ -155,13 +221,33 @@ namespace Android.Widget
 
 namespace Android.Webkit
 {
-    // Shows no page: keeps the address it was asked to load.
+    // Shows no page: keeps the address it was asked to load and tells its client. A tap on it follows the first
+    // link of the page (its "back to the app" link): the client may take the new address, else the view loads it.
     public class WebView : View
     {
         public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        WebViewClient client = new WebViewClient();
         public string Url { get; private set; }
-        public void LoadUrl(string url) => Url = url;
+        public WebSettings Settings { get; } = new WebSettings();
+        public void SetWebViewClient(WebViewClient value) => client = value ?? new WebViewClient();
+        public void LoadUrl(string url) { Url = url; client.OnPageStarted(this, url, null); client.OnPageFinished(this, url); }
+        public void OnPause() { }
+        public void OnResume() { }
+        public void PauseTimers() { }
+        public void ResumeTimers() { }
+
+        public override bool PerformClick()
+        {
+            if (Url == null || !Url.StartsWith("http")) return false;
+            using var http = new System.Net.Http.HttpClient();
+            var page = http.GetStringAsync(Url).GetAwaiter().GetResult();
+            var link = System.Text.RegularExpressions.Regex.Match(page, "href=\"([^\"]+)\"");
+            if (!link.Success) return false;
+            var target = new Uri(new Uri(Url), System.Net.WebUtility.HtmlDecode(link.Groups[1].Value)).ToString();
+            if (!client.ShouldOverrideUrlLoading(this, target)) LoadUrl(target);
+            return true;
+        }
     }
 }
 
@@ -172,6 +258,7 @@ namespace Android.Graphics
         public Color(int argb) { ToArgb = argb; }
         public int ToArgb { get; }
         public static Color ParseColor(string colorString) => new Color(AppResources.Color(colorString));
+        public static Color Transparent => new Color(0);
     }
 
     public class Bitmap : Java.Lang.Object
@@ -208,6 +295,8 @@ namespace Android.Graphics
         public enum Mode { SrcAtop, SrcIn, Multiply }
     }
 
+    [Flags] public enum PaintFlags { UnderlineText = 8 }
+
     public class ColorFilter : Java.Lang.Object { }
     public class PorterDuffColorFilter : ColorFilter { public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { } }
 }
@@ -224,6 +313,11 @@ namespace Android.Graphics.Drawables
         public void SetColorFilter(ColorFilter colorFilter) { }
     }
 
+    public class ColorDrawable : Drawable
+    {
+        public ColorDrawable(Color color) { }
+    }
+
     public class BitmapDrawable : Drawable
     {
         public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap) { Bitmap = bitmap; }
@@ -237,7 +331,7 @@ namespace Android.Text
 {
     public interface ISpanned { }
     public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
-    public enum SpanTypes { ExclusiveExclusive = 33 }
+    public enum SpanTypes { ExclusiveExclusive = 33, ExclusiveInclusive = 34 }
 
     public class SpannedString : Java.Lang.Object, ISpanned
     {
@@ -254,8 +348,14 @@ namespace Android.Text
         public static ISpanned FromHtml(string source, FromHtmlOptions flags) => FromHtml(source);
     }
 
+    public class SpannableString : SpannedString
+    {
+        public SpannableString(string text) : base(text) { }
+    }
+
     public class SpannableStringBuilder : Java.Lang.Object, ISpanned
     {
+        public SpannableStringBuilder Append(Java.Lang.Object text, Java.Lang.Object what, SpanTypes flags) { this.text.Append(text?.ToString()); return this; }
         readonly System.Text.StringBuilder text;
         public SpannableStringBuilder(string text) { this.text = new System.Text.StringBuilder(text); }
         public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { }
@@ -268,6 +368,8 @@ namespace Android.Text
 
 namespace Android.Text.Style
 {
+    public class RelativeSizeSpan : Java.Lang.Object { public RelativeSizeSpan(float proportion) { } }
+
     public abstract class ClickableSpan : Java.Lang.Object
     {
         public abstract void OnClick(View widget);

@@ -45,19 +45,22 @@ namespace AndroidHost
             return (error == null ? "" : error + "\n") + Screen();
         }
 
+        // "ID" is the first visible view with that id name, "ID#N" the N-th (from 0): rows of lists, tabs, dialog items.
         static View Find(string id)
         {
             var roots = Device.Dialogs.Select(d => d.ContentView).Reverse().ToList();
             if (Device.Top != null) roots.Add(Device.Top.ContentView);
-            return roots.Select(r => Find(r, id)).FirstOrDefault(v => v != null);
+            var parts = id.Split('#');
+            int index = parts.Length > 1 && int.TryParse(parts[1], out var n) ? n : 0;
+            return roots.SelectMany(r => All(r, parts[0])).Skip(index).FirstOrDefault();
         }
 
-        static View Find(View view, string id)
+        static System.Collections.Generic.IEnumerable<View> All(View view, string id)
         {
-            if (view.Visibility != ViewStates.Visible) return null;
+            if (view.Visibility != ViewStates.Visible) yield break;
             var name = AppResources.Name(view.Id);
-            if (name == id || name == "android:" + id) return view;
-            return (view as ViewGroup)?.Children.Select(c => Find(c, id)).FirstOrDefault(v => v != null);
+            if (name == id || name == "android:" + id) yield return view;
+            if (view is ViewGroup g) foreach (var v in g.Children.ToList().SelectMany(c => All(c, id))) yield return v;
         }
 
         public string Screen()

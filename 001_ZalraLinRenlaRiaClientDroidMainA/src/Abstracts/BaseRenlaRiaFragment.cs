@@ -9,6 +9,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
     {
         protected IPreferencesHandler PreferencesHandler => InterfacesResolver.Resolve<IPreferencesHandler>();
         protected ICredentialsHandler CredentialHandler => InterfacesResolver.Resolve<ICredentialsHandler>();
+        protected Common.Proxies.IRenlaRiaServices RenlaRiaServices => InterfacesResolver.Resolve<Common.Proxies.IRenlaRiaServices>();
+        protected string DefaultNumber => PreferencesHandler.GetString(ZalraLin.RenlaRia.Shared.Common.Constants.Strings.PREF_KEY_DEFAULT_NUMBER + PreferencesHandler.GetString(ZalraLin.RenlaRia.Shared.Common.Constants.Strings.PREF_KEY_CF));
+
+        public new BaseRenlaRiaActivity Activity => base.Activity as BaseRenlaRiaActivity;
 
         protected virtual RenlaRiaThemeEnum ToolbarTheme => RenlaRiaThemeEnum.Light;
 

@@ -5,16 +5,13 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using AndroidX.AppCompat.View;
 using AndroidX.ConstraintLayout.Widget;
 using AndroidX.Fragment.App;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.ViewModels;
-using ZalraLin.RenlaRia.Common.Constants;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Common.Utils.PopupObjectUtility;
+using static ZalraLin.RenlaRia.Common.Utils.PopupObjectUtility;
 using static Android.Widget.CompoundButton;
 using BaseConfirmationDialog = ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest.BaseConfirmationDialog;
 

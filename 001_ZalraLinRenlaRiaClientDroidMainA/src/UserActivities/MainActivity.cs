@@ -6,11 +6,12 @@ using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
     [Activity(Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class MainActivity : BaseUserActivity
+    public partial class MainActivity : BaseUserActivity
     {
         protected override string ToolbarTitle => GetString(Resource.String.home_menu_item);
 
@@ -25,6 +26,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 StartActivity(new Intent(this, typeof(LoginActivity)));
                 FinishAffinity();
             };
+            new Synchronizer(this).Start();
             GoToDashboard();
         }
 

@@ -14,7 +14,7 @@ public class BaseConfirmationDialog : ConfirmationDialog
 {
 readonly ExternalLinksAdapter adapter;
 RecyclerView rvExternalLinks;
-protected override int ContentLayoutId => Resource.Layout.BaseConfirmationDialogLayout;
+protected override int ContentLayoutId => Resource.Layout.baseconfirmationdialoglayout;
 public BaseConfirmationDialog(Context context) : base(context)
 {
 adapter = new ExternalLinksAdapter();

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Android.OS;
 using ZalraLin.RenlaRia.Common;
-using ZalraLin.RenlaRia.Common.Bases;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
@@ -30,7 +29,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest
 
         protected override string ToolbarTitle => GetToolbarTitle();
 
-        protected virtual int GetActivityViewId() { return Resource.Layout.baseWebviewActivityLayout; }
+        protected virtual int GetActivityViewId() { return Resource.Layout.basewebviewactivitylayout; }
 
         protected override void OnCreate(Bundle savedInstanceState)
         {

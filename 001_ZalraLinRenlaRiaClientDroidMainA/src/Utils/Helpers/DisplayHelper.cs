@@ -7,5 +7,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
         public static int GetDisplayWidth(Context context) => context.Resources.DisplayMetrics.WidthPixels;
 
         public static int GetDisplayHeight(Context context) => context.Resources.DisplayMetrics.HeightPixels;
+
+        public static int GetPixelsFromDPs(Context context, int dps) => (int)(dps * context.Resources.DisplayMetrics.Density + 0.5f);
+
+        public static int GetStatusBarHeight(Android.Content.Res.Resources resources) => (int)(24 * resources.DisplayMetrics.Density);
     }
 }

@@ -15,7 +15,6 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers;
-using ZalraLin.RenlaRia.Client.Droid.Resources;
 using ZalraLin.RenlaRia.Common.Models;
 using Xamarin.Essentials;
 

@@ -1,7 +1,6 @@
 using System;
 using AndroidX.Fragment.App;
 using Java.Lang;
-using ZalraLin.RenlaRia.Client.Droid.Resources;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.MyRicarica;
 using ZalraLin.RenlaRia.Common.BusinessLogic;

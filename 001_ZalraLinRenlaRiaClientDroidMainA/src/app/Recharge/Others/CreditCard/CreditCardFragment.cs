@@ -9,7 +9,6 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Common.Models;
 using ZalraLin.RenlaRia.Common.Models.Interfaces;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using Square.Picasso;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others.CreditCard
 {

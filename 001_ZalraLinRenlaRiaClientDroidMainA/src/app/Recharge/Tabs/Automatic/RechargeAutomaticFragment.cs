@@ -39,7 +39,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.Automatic
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = inflater.Inflate(Resource.Layout.rechargeAutomaticLayout, container, false);
+            var view = inflater.Inflate(Resource.Layout.rechargeautomaticlayout, container, false);
             this.mLoader = view.FindViewById<LinearLayout>(Resource.Id.tabLoaderLinLayout);
             this.mLoader.SetBackgroundResource(Resource.Drawable.tab_loader_background);
             this.mFragmentContainer = view.FindViewById<FrameLayout>(Resource.Id.rechargeAutomaticFragmentContainer);

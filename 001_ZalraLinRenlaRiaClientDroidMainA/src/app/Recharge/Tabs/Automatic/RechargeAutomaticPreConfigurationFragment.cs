@@ -34,7 +34,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.Automatic
 
         public override Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View view = inflater.Inflate(Resource.Layout.rechargeAutomaticPreConfigurationLayout, container, false);
+            View view = inflater.Inflate(Resource.Layout.rechargeautomaticpreconfigurationlayout, container, false);
             tvDescription = view.FindViewById<TextView>(Resource.Id.rechargeAutomaticPreConfigurationDescription);
             btnConfigure = view.FindViewById<Button>(Resource.Id.rechargeAutomaticPreConfigurationButton);
 

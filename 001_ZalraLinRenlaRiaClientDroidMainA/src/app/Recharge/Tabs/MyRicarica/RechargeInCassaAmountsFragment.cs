@@ -9,12 +9,9 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others.Amounts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Recharge.Tab;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Enumerators;
-using ZalraLin.RenlaRia.Common.Functionality.Recharge.Tabs.MVP.Amounts;
-using ZalraLin.RenlaRia.Common.Functionality.Recharge.Tabs.MyRicarica.Amounts;
 using ZalraLin.RenlaRia.Common.Models;
 using System;
 using System.Collections.Generic;
@@ -61,7 +58,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.MyRicarica
         {
             return new RechargeInCassaAmountsFragment()
             {
-                mRechargeType = RechargeTypeEnum.InCassa,
+                mRechargeType = RechargeTypeEnum.CashDesk,
                 _RechargeInCassaFragment = RechargeInCassaFragment,
                 mActivity = activity
             };

@@ -1,0 +1,39 @@
+using Android.Content;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Chat;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Dashboard;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others;
+
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
+{
+    // The sections of the top-up area that other screens open through MainActivity.
+    public partial class MainActivity
+    {
+        public void GoToRecharge()
+        {
+            ShowRecharge(RechargePagerAdapter.TAB_TOP_UP_SINGLE);
+        }
+
+        public void GoToRechargeAuto()
+        {
+            ShowRecharge(RechargePagerAdapter.TAB_TOP_UP_AUTOMATIC);
+        }
+
+        void ShowRecharge(int tab)
+        {
+            SetToolbarTitle(Resource.String.recharge_menu_item);
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, RechargeDashboardFragment.NewInstance(tab)).Commit();
+        }
+
+        public void GoToActivityDetailPromo(string promotionId)
+        {
+            var intent = new Intent(this, typeof(PromotionDetailsActivity));
+            intent.PutExtra("EXTRA_KEY_PROMOTION_ID", promotionId);
+            StartActivity(intent);
+        }
+
+        public void GoToActivityChat(bool fromRecharge)
+        {
+            StartActivity(VivochaActivity.CreateIntentForSection(this, fromRecharge, Common.BusinessLogic.UserSimLogic.Instance.UrlChat, true));
+        }
+    }
+}

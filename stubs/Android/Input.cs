@@ -1,0 +1,78 @@
+// Stand-in for Android's keyboard, key events, web view client, constraint layout and other small widget pieces the
+// top-up screens use: the keyboard is never shown, keys are never pressed, the web view's client hears of the pages
+// the web view loads.
+using System;
+using Android.Content;
+using Android.Graphics;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Views.InputMethods
+{
+    public enum ShowFlags { Implicit = 1, Forced = 2 }
+    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+    public enum ImeAction { Done = 6, Next = 5 }
+
+    public class InputMethodManager : Java.Lang.Object
+    {
+        public bool ShowSoftInput(View view, ShowFlags flags) => false;
+        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
+        public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) => false;
+    }
+}
+
+namespace Android.Views
+{
+    public interface IBinder { }
+    public enum Keycode { Back = 4 }
+    public enum FocusSearchDirection { Down = 130 }
+    public class KeyEvent : Java.Lang.Object { }
+}
+
+namespace Android.Content
+{
+    public interface IDialogInterfaceOnKeyListener
+    {
+        bool OnKey(IDialogInterface dialog, Keycode keyCode, KeyEvent e);
+    }
+}
+
+namespace Android.Net.Http
+{
+    public class SslError : Java.Lang.Object { }
+}
+
+namespace Android.Webkit
+{
+    public interface IWebResourceRequest { Android.Net.Uri Url { get; } }
+
+    public class SslErrorHandler : Java.Lang.Object
+    {
+        public void Cancel() { }
+    }
+
+    public class WebSettings : Java.Lang.Object
+    {
+        public bool JavaScriptEnabled { get; set; }
+        public bool DomStorageEnabled { get; set; }
+        public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 13; wv)";
+    }
+
+    public class WebViewClient : Java.Lang.Object
+    {
+        public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
+        public virtual void OnPageFinished(WebView view, string url) { }
+        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
+        public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => false;
+        public virtual void OnReceivedSslError(WebView view, SslErrorHandler handler, Android.Net.Http.SslError error) { }
+    }
+}
+
+namespace AndroidX.ConstraintLayout.Widget
+{
+    public class ConstraintLayout : Android.Views.ViewGroup
+    {
+        public ConstraintLayout(Context context) : base(context) { }
+        public ConstraintLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+}

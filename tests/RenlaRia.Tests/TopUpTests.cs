@@ -1,0 +1,59 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace RenlaRia.Tests
+{
+    /// <summary>Issue 6 (TopUp): one-off and automatic top-up, saved cards and history, through the app in the host.</summary>
+    [Collection("App")]
+    public class TopUpTests
+    {
+        /// <summary>Signs in and opens the recharge section as the dashboard's button does (MainActivity.GoToRecharge / GoToRechargeAuto).</summary>
+        static App Recharge(string member = "GoToRecharge")
+        {
+            var app = new App().SignedIn();
+            var main = Device.Top;
+            Device.Post(() => main.GetType().GetMethod(member).Invoke(main, null));
+            app.Run("screen");
+            return app;
+        }
+
+        static double Credit(string phone) => double.Parse(Backend.State.FindSim(phone)["credit"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
+
+        [Fact]
+        public void Single_Top_Up_On_The_Payment_Page_Stays_Unpaid_Until_Paid_Then_Raises_The_Credit()
+        {
+            var app = Recharge();
+            var credit = Credit(Backend.Sim1);
+            app.Run("tap rechargeSingle_btn_amount", "tap text1#1", "tap rechargeSingle_btn_pay_card");
+            Assert.Contains("10,00€ sul numero " + Backend.Sim1, app.Screen);
+            var page = app.Run("tap confirmation_dialog_btn_continue");
+            Assert.Contains("== RechargeWebviewRegisterActivity", page);
+
+            var screen = app.Run("tap wvParcellizedContent");
+            Assert.Contains("Pagamento non completato", screen);
+            Assert.Equal(credit, Credit(Backend.Sim1));
+
+            app.Run("tap success_btn_back_to_home", "tap rechargeSingle_btn_pay_card", "tap confirmation_dialog_btn_continue");
+            var id = int.Parse(Regex.Match(app.Screen, @"idPayment=(\d+)").Groups[1].Value);
+            Assert.True(Backend.State.MarkPaid(id));
+            screen = app.Run("tap wvParcellizedContent");
+            Assert.Contains("Ricarica effettuata", screen);
+            Assert.Equal(credit + 10, Credit(Backend.Sim1));
+        }
+
+        [Fact]
+        public void Single_Top_Up_With_The_Saved_Card_Needs_An_Amount_And_Pays_At_Once()
+        {
+            var app = Recharge();
+            var credit = Credit(Backend.Sim1);
+            Assert.Contains("Scegli l'importo", app.Run("tap rechargeSingle_btn_pay_saved"));
+            app.Run("tap rechargeSingle_btn_amount", "tap text1#0", "tap rechargeSingle_btn_pay_saved");
+            var screen = app.Run("tap confirmation_dialog_btn_continue");
+            Assert.Contains("Ricarica effettuata", screen);
+            Assert.Contains("************4242", screen);
+            Assert.Equal(credit + 5, Credit(Backend.Sim1));
+        }
+    }
+}
