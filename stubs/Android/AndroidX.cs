@@ -58,7 +58,7 @@ namespace AndroidX.Fragment.App
             childManager?.Destroy();
             if (Resumed) { Resumed = false; OnPause(); OnStop(); }
             OnDestroyView(); OnDestroy(); OnDetach();
-            (View?.Parent as ViewGroup)?.RemoveView(View);
+            (View?.Parent as ViewGroup.Holder)?.Group.RemoveView(View);
             Activity = null;
         }
     }

@@ -204,7 +204,8 @@ namespace StandIn
 
         public static string String(int id)
         {
-            var e = Value("string", id);
+            // Like Android's getText, other values (a colour) come back as their text.
+            var e = Value("string", id) ?? Value("color", id);
             if (e == null) throw new Android.Content.Res.Resources.NotFoundException("String resource ID #0x" + id.ToString("x"));
             return e.Value.Replace("\\'", "'").Replace("\\n", "\n").Replace("\\\"", "\"");
         }

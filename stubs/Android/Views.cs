@@ -86,7 +86,7 @@ namespace Android.Views
         public void RemoveAllViews() => children.Clear();
         public override View FindViewById(int id) => base.FindViewById(id) ?? children.Select(c => c.FindViewById(id)).FirstOrDefault(v => v != null);
 
-        class Holder : IViewParent { public readonly ViewGroup Group; public Holder(ViewGroup g) { Group = g; } }
+        internal class Holder : IViewParent { public readonly ViewGroup Group; public Holder(ViewGroup g) { Group = g; } }
 
         public class LayoutParams : Java.Lang.Object
         {

@@ -55,5 +55,52 @@ namespace RenlaRia.Tests
             Assert.Contains("************4242", screen);
             Assert.Equal(credit + 5, Credit(Backend.Sim1));
         }
+    
+        [Fact]
+        public void Cash_Desk_Tab_Creates_The_Bar_Code_For_The_Chosen_Amount()
+        {
+            var app = Recharge();
+            app.Run("tap tabs#2");
+            Assert.Contains("(disabled)", app.Screen.Split('\n').First(l => l.Contains("rechargeInCassa_btn_barcode")));
+            var screen = app.Run("tap itemRechargeAmount_ll_container#1", "tap rechargeInCassa_btn_barcode");
+            Assert.Contains("ricaricare 20€ sul numero " + Backend.Sim1, screen);
+            Assert.Contains("/barcode/", screen);
+        }
+
+        [Fact]
+        public void Pin_Top_Up_Refuses_A_Wrong_Pin_And_Tops_Up_With_A_Valid_One()
+        {
+            var app = Recharge();
+            var credit = Credit(Backend.Sim1);
+            app.Run("tap tabs#2", "tap rechargeInCassa_btn_pin");
+            Assert.Contains("Inserisci il PIN", app.Run("tap rechargePin_btn_confirm"));
+            Assert.Contains("PIN non valido", app.Run("type rechargePin_et_pin 0000111122223333", "tap rechargePin_btn_confirm"));
+            Assert.Equal(credit, Credit(Backend.Sim1));
+            Assert.Contains("Ricarica effettuata", app.Run("type rechargePin_et_pin 1111222233334444", "tap rechargePin_btn_confirm"));
+            Assert.Equal(credit + 10, Credit(Backend.Sim1));
+        }
+
+        [Fact]
+        public void Automatic_Top_Up_Is_Edited_Removed_And_Set_Up_Again_On_The_Payment_Page()
+        {
+            var app = Recharge("GoToRechargeAuto");
+            Assert.Contains("Sotto 2 ricarica 10,00", app.Screen);
+            Assert.Contains("Sotto 2 ricarica 20,00", app.Run("tap itemRechargeAutomatic_btn_edit", "tap text1#3"));
+            Assert.Equal("20", Backend.State.FindSim(Backend.Sim2)["automatic"]["taglio"].ToString());
+
+            var screen = app.Run("tap itemRechargeAutomatic_btn_remove", "tap button1");
+            Assert.DoesNotContain("itemRechargeAutomatic", screen);
+            Assert.Null(Backend.State.FindSim(Backend.Sim2)["automatic"]);
+
+            app.Run("tap rechargeAutomaticPreConfigurationButton");
+            Assert.Contains("Scegli prima la soglia", app.Run("tap rechargeAutomaticConfiguration_btn_amount"));
+            app.Run("tap rechargeAutomaticConfiguration_btn_threshold", "tap text1#1", "tap rechargeAutomaticConfiguration_btn_amount", "tap text1#0");
+            screen = app.Run("tap rechargeAutomaticConfiguration_btn_card");
+            Assert.Contains("== RechargeWebviewRegisterActivity", screen);
+            var id = int.Parse(Regex.Match(screen, @"idPayment=(\d+)").Groups[1].Value);
+            Assert.True(Backend.State.MarkPaid(id));
+            Assert.Contains("Ricarica automatica attivata", app.Run("tap wvParcellizedContent"));
+            Assert.NotNull(Backend.State.FindSim(Backend.Sim1)["automatic"]);
+        }
     }
 }
