@@ -76,3 +76,35 @@ namespace AndroidX.ConstraintLayout.Widget
         public ConstraintLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 }
+
+namespace Android.Widget
+{
+    // The date as text (dd/MM/yyyy): the host types it.
+    public class DatePicker : EditText
+    {
+        public DatePicker(Context context) : base(context) { Id = Android.Resource.Id.Input; }
+    }
+}
+
+namespace Android.App
+{
+    // A date picker dialog: a date field (id android:input) and an OK button (button1) that hands the date on.
+    public class DatePickerDialog : AlertDialog
+    {
+        public interface IOnDateSetListener { void OnDateSet(Android.Widget.DatePicker view, int year, int month, int dayOfMonth); }
+
+        public DatePickerDialog(Context context, int themeResId, IOnDateSetListener listener, int year, int month, int dayOfMonth) : base(context)
+        {
+            var picker = new Android.Widget.DatePicker(context) { Text = $"{dayOfMonth:00}/{month + 1:00}/{year}" };
+            AddContent(picker);
+            var ok = new Android.Widget.Button(context) { Id = Android.Resource.Id.Button1, Text = "OK" };
+            ok.Click += (s, e) =>
+            {
+                Dismiss();
+                if (System.DateTime.TryParseExact(picker.Text, "dd/MM/yyyy", null, System.Globalization.DateTimeStyles.None, out var d))
+                    listener?.OnDateSet(picker, d.Year, d.Month - 1, d.Day);
+            };
+            AddContent(ok);
+        }
+    }
+}

@@ -195,7 +195,7 @@ namespace Android
         {
             public const int Content = 0x01020002, Message = 0x0102000b, Progress = 0x0102000d, Title = 0x01020016,
                 Button1 = 0x01020019, Button2 = 0x0102001a, Button3 = 0x0102001b, Home = 0x0102002c,
-                List = 0x0102000a, Tabs = 0x01020013, Text1 = 0x01020014;
+                Input = 0x01020009, List = 0x0102000a, Tabs = 0x01020013, Text1 = 0x01020014;
         }
     }
 }

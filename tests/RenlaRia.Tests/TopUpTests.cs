@@ -102,5 +102,26 @@ namespace RenlaRia.Tests
             Assert.Contains("Ricarica automatica attivata", app.Run("tap wvParcellizedContent"));
             Assert.NotNull(Backend.State.FindSim(Backend.Sim1)["automatic"]);
         }
+
+        [Fact]
+        public void History_Lists_The_Recharges_Of_The_Period_With_A_New_Pin_Top_Up_And_Checks_The_Dates()
+        {
+            var app = Recharge();
+            app.Run("tap tabs#2", "tap rechargeInCassa_btn_pin", "type rechargePin_et_pin 5555666677778888", "tap rechargePin_btn_confirm");
+            // The traffic and costs summary opens it so: the number and the period in the intent.
+            var main = Device.Top;
+            Device.Post(() => main.StartActivity(new Android.Content.Intent(main, main.GetType().Assembly.GetTypes().First(t => t.Name == "RechargeHistoryActivity"))
+                .PutExtra("phone_number", Backend.Sim1).PutExtra("start_date", System.DateTime.Today.AddDays(-60).Ticks).PutExtra("end_date", System.DateTime.Now.AddMinutes(1).Ticks)));
+            var screen = app.Run("screen");
+            Assert.Contains("== RechargeHistoryActivity", screen);
+            Assert.Contains("25,00€", screen);
+            Assert.Contains("PIN", screen);
+            Assert.Contains("10,00€", screen);
+
+            Assert.Contains("La data di fine non può essere nel futuro", app.Run("tap btnEndDate", "type input 01/01/2099", "tap button1"));
+            screen = app.Run("tap btnStartDate", "type input " + System.DateTime.Today.AddDays(-30).ToString("dd/MM/yyyy"), "tap button1");
+            Assert.Contains("25,00€", screen);
+            Assert.DoesNotContain("20,00€", screen);
+        }
     }
 }
