@@ -123,5 +123,19 @@ namespace RenlaRia.Tests
             Assert.Contains("25,00€", screen);
             Assert.DoesNotContain("20,00€", screen);
         }
+
+        [Fact]
+        public void A_Card_Saved_On_The_Payment_Page_Joins_The_Saved_Cards_Only_Once_Paid()
+        {
+            var app = Recharge();
+            var cards = Backend.State.Users.First()["cards"].AsArray().Count;
+            app.Run("tap rechargeSingle_btn_amount", "tap text1#2", "tap rechargeSingle_cb_save_card", "tap rechargeSingle_btn_pay_card", "tap confirmation_dialog_btn_continue");
+            var id = int.Parse(Regex.Match(app.Screen, @"idPayment=(\d+)").Groups[1].Value);
+            app.Run("back");
+            Assert.Equal(cards, Backend.State.Users.First()["cards"].AsArray().Count);
+
+            Assert.True(Backend.State.MarkPaid(id));
+            Assert.Equal(cards + 1, Backend.State.Users.First()["cards"].AsArray().Count);
+        }
     }
 }
