@@ -35,7 +35,8 @@ namespace AndroidX.Fragment.App
         public string GetString(int resId) => Activity.GetString(resId);
         public string GetString(int resId, params object[] formatArgs) => Activity.GetString(resId, formatArgs);
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
-        public void StartActivityForResult(Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
+        // The result comes back to this fragment (and to its activity).
+        public void StartActivityForResult(Intent intent, int requestCode) { if (Activity is FragmentActivity a) a.Waiting[requestCode] = this; Activity.StartActivityForResult(intent, requestCode); }
 
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
@@ -138,7 +139,8 @@ namespace AndroidX.Fragment.App
             Dialog.Cancelable = Cancelable;
             View = OnCreateView(LayoutInflater, null, null);
             if (View != null) { Dialog.SetContentView(View); OnViewCreated(View, null); childManager?.AttachPending(); }
-            Dialog.DismissEvent += (s, e) => { if (Activity != null) Destroy(); };
+            // As on Android, the fragment is removed after the dismiss, in a later turn of the UI queue.
+            Dialog.DismissEvent += (s, e) => Device.Post(() => { if (Activity != null) Destroy(); });
             Dialog.CancelEvent += (s, e) => OnCancel(Dialog);
             Dialog.Show();
             Resume();
@@ -154,6 +156,12 @@ namespace AndroidX.Fragment.App
         internal override void PerformResume() { base.PerformResume(); manager?.Resume(); }
         internal override void PerformPause() { manager?.Pause(); base.PerformPause(); }
         internal override void PerformDestroy() { manager?.Destroy(); base.PerformDestroy(); }
+        internal readonly Dictionary<int, Fragment> Waiting = new Dictionary<int, Fragment>();
+        internal override void DeliverResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.DeliverResult(requestCode, resultCode, data);
+            if (Waiting.Remove(requestCode, out var f) && f.Activity != null) f.OnActivityResult(requestCode, resultCode, data);
+        }
     }
 }
 

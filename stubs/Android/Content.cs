@@ -33,6 +33,8 @@ namespace Android.Content
         public void SendBroadcast(Intent intent) => Broadcasts.Send(this, intent);
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Broadcasts.Register(receiver, filter); return null; }
         public void UnregisterReceiver(BroadcastReceiver receiver) => Broadcasts.Unregister(receiver);
+        public const string InputMethodService = "input_method";
+        public Java.Lang.Object GetSystemService(string name) => name == InputMethodService ? new Android.Views.InputMethods.InputMethodManager() : null;
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
     }
 
@@ -78,6 +80,9 @@ namespace Android.Content
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetType(string type) { Type = type; return this; }
         public string Type { get; private set; }
+        public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
+        public Intent PutExtra(string name, long value) { E.Put(name, value); return this; }
+        public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.Get(name, defaultValue);
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }

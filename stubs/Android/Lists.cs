@@ -100,7 +100,7 @@ namespace AndroidX.ViewPager.Widget
 {
     public abstract class PagerAdapter : Java.Lang.Object
     {
-        public const int PositionNone = -2;
+        public const int PositionNone = -2, PositionUnchanged = -1;
         public abstract int Count { get; }
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
         public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => null;
@@ -143,6 +143,7 @@ namespace AndroidX.ViewPager.Widget
         }
 
         public int OffscreenPageLimit { get; set; }
+        public void SetCurrentItem(int item, bool smoothScroll) => CurrentItem = item;
 
         void Clear()
         {
@@ -275,7 +276,7 @@ namespace Google.Android.Material.Tabs
 {
     using AndroidX.ViewPager.Widget;
 
-    // One TextView (android:id/text1) per page of the pager, holding the page title; tapping a tab selects its page.
+    // One TextView (android:id/tabs) per page of the pager, holding the page title; tapping a tab selects its page.
     public class TabLayout : ViewGroup
     {
         public TabLayout(Context context) : base(context) { }
@@ -289,7 +290,7 @@ namespace Google.Android.Material.Tabs
                 for (int i = 0; i < (pager.Adapter?.Count ?? 0); i++)
                 {
                     int page = i;
-                    var tab = new global::Android.Widget.TextView(Context) { Id = global::Android.Resource.Id.Text1, Text = pager.Adapter.GetPageTitleFormatted(i)?.ToString() };
+                    var tab = new global::Android.Widget.TextView(Context) { Id = global::Android.Resource.Id.Tabs, Text = pager.Adapter.GetPageTitleFormatted(i)?.ToString() };
                     tab.Click += (s, e) => pager.CurrentItem = page;
                     AddView(tab);
                 }

@@ -42,7 +42,14 @@ namespace Android.Views
         public int Width => 0;
         public int Height => 0;
         public int MeasuredHeight => 0;
+        public int MeasuredWidth => 0;
         public Drawable Background { get; set; }
+        public int Left { get; set; }
+        public bool FocusableInTouchMode { get; set; }
+        public IBinder WindowToken => null;
+        public ViewTreeObserver ViewTreeObserver { get; } = new ViewTreeObserver();
+        public bool RequestFocus() => Focusable;
+        public View FocusSearch(FocusSearchDirection direction) => this;
         public event EventHandler Click;
 
         public static int GenerateViewId() => nextId++;
@@ -103,6 +110,12 @@ namespace Android.Views
             public int BottomMargin { get; set; }
             public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
+    }
+
+    // No layout pass runs: the observer never raises its events.
+    public class ViewTreeObserver : Java.Lang.Object
+    {
+        public event EventHandler GlobalLayout;
     }
 
     public class Window
@@ -180,7 +193,7 @@ namespace Android.Views
         {
             var type = Type.GetType("Android.Widget." + tag) ?? Type.GetType("Android.Views." + tag) ?? Type.GetType("Android.Webkit." + tag)
                 ?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-                    .FirstOrDefault(t => typeof(View).IsAssignableFrom(t) && string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase));
+                    .FirstOrDefault(t => typeof(View).IsAssignableFrom(t) && (string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase) || string.Equals("com." + t.FullName, tag, StringComparison.OrdinalIgnoreCase)));
             type ??= typeof(Android.Widget.FrameLayout);
             var ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
             return ctor != null ? (View)ctor.Invoke(new object[] { context, null }) : (View)Activator.CreateInstance(type, context);

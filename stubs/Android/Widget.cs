@@ -30,9 +30,17 @@ namespace Android.Widget
         public PaintFlags PaintFlags { get; set; }
         public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
         public void SetTypeface(Typeface tf, TypefaceStyle style) { }
+        public event EventHandler<EditorActionEventArgs> EditorAction;
+
+        public class EditorActionEventArgs : EventArgs
+        {
+            public EditorActionEventArgs(Android.Views.InputMethods.ImeAction actionId) { ActionId = actionId; }
+            public Android.Views.InputMethods.ImeAction ActionId { get; }
+        }
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public void SetText(string value, BufferType type) => Text = value;
+        public void SetText(ISpanned value, BufferType type) => Text = value?.ToString();
         public void SetText(int resid) => Text = Context.GetString(resid);
         public void SetTextColor(Color color) { }
         public void SetAllCaps(bool allCaps) { }
@@ -110,6 +118,7 @@ namespace Android.Widget
 
     public class ScrollView : FrameLayout
     {
+        public void SmoothScrollTo(int x, int y) { }
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
@@ -132,7 +141,7 @@ namespace Android.Widget
         }
     }
 
-    public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterHorizontal = 14, CenterVertical = 15 }
+    public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15 }
 
     public class RelativeLayout : ViewGroup
     {
@@ -183,6 +192,20 @@ namespace Android.Widget
         void Fill() => Lists.Fill(this, adapter, (child, i) => child.Click += (s, e) => ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(child, i)));
     }
 
+    public class TableLayout : LinearLayout
+    {
+        public TableLayout(Context context) : base(context) { }
+        public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public new class LayoutParams : LinearLayout.LayoutParams { public LayoutParams(int width, int height) : base(width, height) { } }
+    }
+
+    public class TableRow : LinearLayout
+    {
+        public TableRow(Context context) : base(context) { }
+        public TableRow(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public new class LayoutParams : LinearLayout.LayoutParams { public LayoutParams(int width, int height) : base(width, height) { } public int Span { get; set; } }
+    }
+
     public enum ToastLength { Short = 0, Long = 1 }
 
     public class Toast : Java.Lang.Object
@@ -197,13 +220,33 @@ namespace Android.Widget
 
 namespace Android.Webkit
 {
-    // Shows no page: keeps the address it was asked to load.
+    // Shows no page: keeps the address it was asked to load and tells its client. A tap on it follows the first
+    // link of the page (its "back to the app" link): the client may take the new address, else the view loads it.
     public class WebView : View
     {
         public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        WebViewClient client = new WebViewClient();
         public string Url { get; private set; }
-        public void LoadUrl(string url) => Url = url;
+        public WebSettings Settings { get; } = new WebSettings();
+        public void SetWebViewClient(WebViewClient value) => client = value ?? new WebViewClient();
+        public void LoadUrl(string url) { Url = url; client.OnPageStarted(this, url, null); client.OnPageFinished(this, url); }
+        public void OnPause() { }
+        public void OnResume() { }
+        public void PauseTimers() { }
+        public void ResumeTimers() { }
+
+        public override bool PerformClick()
+        {
+            if (Url == null || !Url.StartsWith("http")) return false;
+            using var http = new System.Net.Http.HttpClient();
+            var page = http.GetStringAsync(Url).GetAwaiter().GetResult();
+            var link = System.Text.RegularExpressions.Regex.Match(page, "href=\"([^\"]+)\"");
+            if (!link.Success) return false;
+            var target = new Uri(new Uri(Url), System.Net.WebUtility.HtmlDecode(link.Groups[1].Value)).ToString();
+            if (!client.ShouldOverrideUrlLoading(this, target)) LoadUrl(target);
+            return true;
+        }
     }
 }
 
@@ -304,7 +347,7 @@ namespace Android.Text
 {
     public interface ISpanned { }
     public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
-    public enum SpanTypes { ExclusiveExclusive = 33 }
+    public enum SpanTypes { ExclusiveExclusive = 33, ExclusiveInclusive = 34 }
 
     public class SpannedString : Java.Lang.Object, ISpanned
     {
@@ -323,6 +366,7 @@ namespace Android.Text
 
     public class SpannableStringBuilder : Java.Lang.Object, ISpanned
     {
+        public SpannableStringBuilder Append(Java.Lang.Object text, Java.Lang.Object what, SpanTypes flags) { this.text.Append(text?.ToString()); return this; }
         readonly System.Text.StringBuilder text;
         public SpannableStringBuilder(string text) { this.text = new System.Text.StringBuilder(text); }
         public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { }
@@ -344,6 +388,8 @@ namespace Android.Text
 
 namespace Android.Text.Style
 {
+    public class RelativeSizeSpan : Java.Lang.Object { public RelativeSizeSpan(float proportion) { } }
+
     public abstract class ClickableSpan : Java.Lang.Object
     {
         public abstract void OnClick(View widget);

@@ -67,6 +67,7 @@ namespace RenlaRia.Backend
             MapAccount(app);
             MapOffers(app);
             MapDashboard(app);
+            MapTopUp(app);
             app.StartAsync().GetAwaiter().GetResult();
             return app;
         }

@@ -141,7 +141,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                     }
                 }
 
-                Utility.ShowLoader(true, RequireActivity(), "", nameof(SetupComponents));
+                var activity = RequireActivity(); // the dialog may be gone when the update ends
+                Utility.ShowLoader(true, activity, "", nameof(SetupComponents));
 
                 UserInfoLogic.Instance.UpdateDestination(mDestintion, mFields).ContinueWith(arg =>
                  {
@@ -156,7 +157,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                      }
                      finally
                      {
-                         Utility.ShowLoader(false, RequireActivity(), "", nameof(SetupComponents));
+                         Utility.ShowLoader(false, activity, "", nameof(SetupComponents));
                      }
                  });
             };

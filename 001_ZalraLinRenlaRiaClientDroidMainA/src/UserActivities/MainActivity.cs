@@ -77,6 +77,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         {
             switch (fragmentId)
             {
+                case 1: GoToRecharge(); break;
                 case 2: GoToActivePromotions(); break;
                 case 3: GoToAvailablePromotions(); break;
                 case FRAGMENT_SIM_EVOLUTION:
@@ -105,8 +106,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         }
 
         public void OpenSectionFromInternalAction(string action) => OpenSectionWithAction(action);
-
-        public void GoToRecharge() => SetFragmentBy(1);
 
         public void GoToTrafficAndCosts() => SetFragmentBy(5);
 
