@@ -15,6 +15,7 @@ using ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 using ZalraLin.RenlaRia.Common.Utils.Extensions;
+using DatePickerDialog = ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.DatePickerDialog;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp
 {

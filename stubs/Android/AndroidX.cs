@@ -118,6 +118,7 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction Remove(Fragment fragment) { steps.Add(() => manager.Remove(fragment)); return this; }
         public int Commit() { foreach (var s in steps) s(); return 0; }
         public int CommitAllowingStateLoss() => Commit();
+        public FragmentTransaction AddToBackStack(string name) => this;
     }
 
     public class DialogFragment : Fragment

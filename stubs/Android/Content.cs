@@ -83,12 +83,14 @@ namespace Android.Content
         public Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
         public Intent PutExtra(string name, bool value) { E.PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, int value) { E.PutInt(name, value); return this; }
+        public Intent PutExtra(string name, long value) { E.Put(name, value); return this; }
         public Intent PutExtra(string name, int[] value) { E.Put(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { E.Put(name, value); return this; }
         public Intent PutExtra(string name, IParcelable[] value) { E.Put(name, value); return this; }
         public Intent PutExtras(Bundle bundle) { E.PutAll(bundle); return this; }
         public string GetStringExtra(string name) => extras?.GetString(name);
         public bool GetBooleanExtra(string name, bool defaultValue) => extras == null ? defaultValue : extras.GetBoolean(name, defaultValue);
+        public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.GetLong(name, defaultValue);
         public int GetIntExtra(string name, int defaultValue) => extras == null ? defaultValue : extras.GetInt(name, defaultValue);
 
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraTitle, title).PutExtra(ExtraIntent, target.ToString());

@@ -20,6 +20,7 @@ namespace Android.OS
         public string GetString(string key) => Get<string>(key, null);
         public int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
         public bool GetBoolean(string key, bool defaultValue = false) => Get(key, defaultValue);
+        public long GetLong(string key, long defaultValue = 0) => Get(key, defaultValue);
         public bool ContainsKey(string key) => map.ContainsKey(key);
         public override string ToString() => string.Join(" ", map.Select(kv => kv.Key + "=" + kv.Value));
     }
@@ -186,7 +187,7 @@ namespace Android
         public static class Id
         {
             public const int Content = 0x01020002, Message = 0x0102000b, Progress = 0x0102000d, Title = 0x01020016,
-                Button1 = 0x01020019, Text1 = 0x01020014, Button2 = 0x0102001a, Button3 = 0x0102001b, Home = 0x0102002c;
+                Button1 = 0x01020019, Text1 = 0x01020014, Button2 = 0x0102001a, Button3 = 0x0102001b, Home = 0x0102002c, Edit = 0x01020003;
         }
     }
 }

@@ -55,6 +55,7 @@ namespace Android.Views
             listener?.OnClick(this);
             return true;
         }
+        public void SetPadding(int left, int top, int right, int bottom) { }
         public void SetBackgroundColor(Color color) { }
         public void SetBackgroundResource(int resid) { }
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }

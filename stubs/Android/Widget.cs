@@ -117,6 +117,8 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public override ViewGroup.LayoutParams GenerateLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
 
+        public void SetGravity(GravityFlags gravity) { }
+
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }

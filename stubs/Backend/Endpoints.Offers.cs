@@ -219,6 +219,14 @@ namespace RenlaRia.Backend
                     {
                         ["label"] = Str(g[0]["channel"]), ["typeChannel"] = Str(g[0]["channel"]), ["labelSx"] = new JsonArray($"{g.Count} eventi", Quantity(Str(g[0]["channel"]), g.Sum(t => Num(t["quantity"])))),
                         ["labelDx"] = Amount(g.Sum(t => Num(t["cost"]))), ["hasNoCost"] = g.All(t => Num(t["cost"]) == 0), ["hasDetails"] = true,
+                    }).Append(new JsonObject
+                    {
+                        ["label"] = "Dettaglio costi", ["typeChannel"] = "total_cost", ["labelSx"] = new JsonArray($"{traffic.Count(t => Num(t["cost"]) > 0)} eventi con costo"),
+                        ["labelDx"] = Amount(traffic.Sum(t => Num(t["cost"]))), ["hasNoCost"] = false, ["hasDetails"] = true,
+                    }).Append(new JsonObject
+                    {
+                        ["label"] = "Storico ricariche", ["typeChannel"] = "recharges_history", ["labelSx"] = new JsonArray($"{List(c.Sim, "recharges").Count(c.InRange)} ricariche"),
+                        ["labelDx"] = Amount(List(c.Sim, "recharges").Where(c.InRange).Sum(r => Num(r["amount"]))), ["hasNoCost"] = false, ["hasDetails"] = true,
                     })),
                 };
             });

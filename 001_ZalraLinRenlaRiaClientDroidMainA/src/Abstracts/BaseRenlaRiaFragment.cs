@@ -4,6 +4,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Handlers;
 using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Proxies;
 using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
@@ -19,7 +20,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
         protected string SelectedPhoneNumber => SelectedSim?.PhoneNumber ?? DefaultNumber;
         protected string DefaultNumber => PreferencesHandler.GetString("default_number" + PreferencesHandler.GetString(PreferencesHandler.KEY_USER_LAST_CF));
 
+        protected IRenlaRiaServices RenlaRiaServices => InterfacesResolver.Resolve<IRenlaRiaServices>();
         protected virtual RenlaRiaThemeEnum ToolbarTheme => RenlaRiaThemeEnum.Light;
+        protected virtual RenlaRiaThemeEnum Theme => RenlaRiaThemeEnum.Light;
 
         protected void SetToolbarTheme(RenlaRiaThemeEnum toolbarTheme)
         {
@@ -27,6 +30,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
             {
                 activity.SetToolbarBackground(toolbarTheme);
                 activity.SetToolbarTitleColor(toolbarTheme);
+            }
+        }
+
+        protected void SetToolbarTitle(string title)
+        {
+            if (Activity is BaseRenlaRiaActivity activity && activity.Toolbar != null)
+            {
+                activity.SetToolbarTitle(title);
             }
         }
 

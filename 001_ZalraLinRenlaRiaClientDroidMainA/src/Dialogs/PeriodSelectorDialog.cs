@@ -4,7 +4,6 @@ using Android.OS;
 using ZalraLin.RenlaRia.Common.Handlers;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Enumerators;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using Android.Views;

@@ -9,6 +9,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.SimEvolution.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 
@@ -22,7 +23,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         public const string EXTRA_KEY_START_FRAGMENT_ID = "EXTRA_KEY_START_FRAGMENT_ID";
 
         // Main sections, as the widgets, the FAQ and the banners number them.
-        public const int FRAGMENT_DASHBOARD = 0, FRAGMENT_SIM_EVOLUTION = 8;
+        public const int FRAGMENT_DASHBOARD = 0, FRAGMENT_APP_STORE = 4, FRAGMENT_TRAFFIC_AND_COSTS = 5, FRAGMENT_SIM_EVOLUTION = 8;
 
         public int lastFragmentId;
         public int dashboardStartPage;
@@ -41,6 +42,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 StartActivity(new Intent(this, typeof(LoginActivity)));
                 FinishAffinity();
             };
+            mDrawerLayout = FindViewById<MyDrawerLayout>(Resource.Id.drawer_layout);
+            FindViewById<Button>(Resource.Id.menuAppStore).Click += (sender, e) => SetFragmentBy(FRAGMENT_APP_STORE);
             new Synchronizer(this).Start();
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
@@ -67,6 +70,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         {
             switch (fragmentId)
             {
+                case FRAGMENT_APP_STORE:
+                    ShowFragment(fragmentId, AppStoreFragment.NewInstance(this));
+                    break;
+                case FRAGMENT_TRAFFIC_AND_COSTS:
+                    ShowFragment(fragmentId, TrafficAndCostsFragment.NewInstance());
+                    break;
                 case FRAGMENT_SIM_EVOLUTION:
                     ShowFragment(fragmentId, SimStateFragment.NewInstance());
                     break;
@@ -104,6 +113,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
         public void GigaRegaloClicked() => (fragment as DashboardFragment)?.GigaRegaloClicked();
 
+        public void SetAllowNextResumeRefresh(bool allowResumeRefresh) => fragment?.SetAllowNextResumeRefresh(allowResumeRefresh);
+
         public void RefreshDataAfterChangeSim() => fragment?.RefreshBySelectedSimChange();
 
         // The header shows the selected line in the toolbar's title.
@@ -113,6 +124,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
         private void ShowFragment(int fragmentId, MainChildFragment child)
         {
+            CloseDrawers();
             lastFragmentId = fragmentId;
             fragment = child;
             SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, child).Commit();

@@ -13,7 +13,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.Store.GetApps;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Store.GetApps;
 using ZalraLin.RenlaRia.Common.Functionality.ChatAlert;
 using Android.Content;
 

@@ -12,7 +12,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Handlers;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters;
 using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetTrafficCostsSummary;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetTrafficCostsSummary;
 using Android.Content;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others.History;
@@ -42,7 +42,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
         string phoneNumber;
         bool mBasedOnChildList = false;
 
-        public static TrafficAndCostsSummaryFragment NewInstance(string phoneNumber, bool basedOnChildList, Action onRefreshByDates = null)
+        public static TrafficAndCostsSummaryFragment NewInstance(string phoneNumber, bool basedOnChildList = false, Action onRefreshByDates = null)
         {
             var f = new TrafficAndCostsSummaryFragment();
 

@@ -9,7 +9,6 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
-using Essential.Logging;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities.Holders
 {

@@ -1,7 +1,6 @@
 using AndroidX.AppCompat.App;
 using AndroidX.Core.View;
 using AndroidX.Fragment.App;
-using ZalraLin.RenlaRia.Client.Droid.ChatAlert.Overlay;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Dashboard;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.Automatic;

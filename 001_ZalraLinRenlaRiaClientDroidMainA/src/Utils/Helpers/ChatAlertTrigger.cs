@@ -1,12 +1,60 @@
 using System;
+using System.Threading;
+using Android.App;
+using AndroidX.Fragment.App;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
+using ZalraLin.RenlaRia.Common.Functionality.ChatAlert;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
 {
-    // Offers the chat after the user has been idle on a section; each touch restarts the wait.
-    public class ChatAlertTrigger
+    // Offers the chat after the user has been idle on a section; each touch restarts the wait, an open dialog stops it.
+    public class ChatAlertTrigger : IDismissListener, IChatAlertView
     {
-        private DateTime lastTouch = DateTime.Now;
+        public static int IdleMilliseconds = 30000;
 
-        public void ResetTimer() => lastTouch = DateTime.Now;
+        private DateTime lastTouch = DateTime.Now;
+        private readonly string category;
+        private readonly Activity activity;
+        private readonly ChatAlertPresenter presenter;
+        private Timer timer;
+
+        public IChatViewDisplayer chatViewDisplayer;
+
+        public ChatAlertTrigger(Fragment fragment, string category, Activity activity)
+        {
+            this.category = category;
+            this.activity = activity;
+            presenter = new ChatAlertPresenter(this);
+            StartTimer();
+        }
+
+        public void StartTimer()
+        {
+            timer?.Dispose();
+            timer = new Timer(_ => activity.RunOnUiThread(ShowChatAlert), null, IdleMilliseconds, Timeout.Infinite);
+        }
+
+        public void ResetTimer()
+        {
+            lastTouch = DateTime.Now;
+            if (timer != null) StartTimer();
+        }
+
+        public void Stop()
+        {
+            timer?.Dispose();
+            timer = null;
+        }
+
+        public void ShowChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(true, presenter.GenerateUrl(category), chatViewDisplayer);
+
+        public void DismissChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(false);
+
+        public void OpenWebView(string url) => chatViewDisplayer?.DisplayChatWebview();
+
+        public void DismissDialogEvent() => StartTimer();
+
+        public void StopTimerEvent() => Stop();
     }
 }

@@ -4,7 +4,6 @@ using Android.Content;
 using Android.OS;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Client.Droid.Resources;
 using Android.Views;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others.History

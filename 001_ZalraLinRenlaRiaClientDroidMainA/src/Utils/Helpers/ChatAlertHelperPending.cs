@@ -1,0 +1,7 @@
+// Until issues 6 (top-up) and 7 (promotions) bring them into the build: the sections ChatAlertHelper names, as bare
+// types. Delete this file when those classes join (their own files then define them).
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Dashboard { public class RechargeDashboardFragment : AndroidX.Fragment.App.Fragment { } }
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.Single.Pin { public class RechargePinFragment : AndroidX.Fragment.App.Fragment { } }
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.Automatic { public class RechargeAutomaticFragment : AndroidX.Fragment.App.Fragment { } }
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions { public class YourPromotionsFragment : AndroidX.Fragment.App.Fragment { } }
+namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments { public class AvailablePromotionsFragment : AndroidX.Fragment.App.Fragment { } }

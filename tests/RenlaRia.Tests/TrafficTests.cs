@@ -1,0 +1,72 @@
+using System;
+using System.Linq;
+using StandIn;
+using Xunit;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
+
+namespace RenlaRia.Tests
+{
+    /// <summary>Issue 9: traffic and costs, the partner app store, through the app in the host.</summary>
+    [Collection("App")]
+    public class TrafficTests
+    {
+        // The section the FAQ's and the banners' actions open.
+        private static App OpenSection(App app, string action)
+        {
+            Device.Post(() => ((MainActivity)Device.Top).OpenSectionWithAction(action));
+            app.Run("screen");
+            return app;
+        }
+
+        [Fact]
+        public void J17_Traffic_Summary_By_Period_Opens_A_Channel_And_The_Cost_Details()
+        {
+            var app = OpenSection(new App().SignedIn(), "traffic_costs");
+            Assert.Contains("toolbarTitle TextView \"Traffico e costi\"", app.Screen);
+            Assert.DoesNotContain("tvSummaryLabel TextView \"sms\"", app.Screen);
+
+            app.Run("tap trafficFilterByPeriodBtn");
+            var screen = app.Run("tap text1#3", "tap cb_show_no_costs");
+            Assert.Contains("trafficFilterByPeriodBtn Button \"Ultimi 30 giorni\"", screen);
+            Assert.Contains("tvSummaryLabel TextView \"sms\"", screen);
+            Assert.Contains("tvSummaryRight TextView \"2,10 €\"", screen.Replace("2.10", "2,10"));
+
+            screen = app.Run("tap llSummaryRow#2");
+            Assert.Contains("== TrafficAndCostsChannelDetailsActivity", screen);
+            Assert.Contains("tvLeft TextView \"SMS estero\"", screen);
+
+            app.Run("back");
+            screen = app.Run("tap llSummaryRow#4");
+            Assert.Contains("== TrafficAndCostsDetailsActivity", screen);
+            Assert.Contains("899123456", screen);
+        }
+
+        [Fact]
+        public void J17_A_Custom_Period_Ending_Before_Its_Start_Is_Refused()
+        {
+            var app = OpenSection(new App().SignedIn(), "traffic_costs");
+            app.Run("tap trafficFilterEndDateBtn");
+            var screen = app.Run("type edit " + DateTime.Today.AddDays(-10).ToString("yyyy-MM-dd"), "tap button1");
+            Assert.Contains("toast: La data di fine non può precedere quella di inizio", screen);
+
+            app.Run("tap trafficFilterStartDateBtn");
+            screen = app.Run("type edit " + DateTime.Today.AddDays(-20).ToString("yyyy-MM-dd"), "tap button1");
+            Assert.Contains("trafficFilterByPeriodBtn Button \"Periodo personalizzato\"", screen);
+            Assert.Contains("trafficFilterStartDateBtn Button \"" + DateTime.Today.AddDays(-20).ToString("dd-MM-yyyy") + "\"", screen);
+        }
+
+        [Fact]
+        public void J25_App_Store_Lists_The_Partner_Apps_And_Sends_The_Store_Intent()
+        {
+            var app = new App().SignedIn();
+            var screen = app.Run("tap menuAppStore");
+            Assert.Contains("tv_category_title TextView \"Consigliate da RenlaRia\"", screen);
+            Assert.Contains("tv_app_name TextView \"RenlaRia Punti\"", screen);
+
+            screen = app.Run("tap ll_element_container", "tap btn_download");
+            Assert.Contains("tv_description TextView \"La lista della spesa condivisa\"", screen);
+            Assert.Contains("intent: android.intent.action.VIEW market://details?id=com.renlaria.spesa", screen);
+            Assert.Contains("intent: android.intent.action.VIEW renlariapunti://open", app.Run("tap ll_element_container#2"));
+        }
+    }
+}
