@@ -28,6 +28,7 @@ namespace Android.Widget
         public float TextSize { get; set; }
         public GravityFlags Gravity { get; set; }
         public PaintFlags PaintFlags { get; set; }
+        public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
         public void SetTypeface(Typeface tf, TypefaceStyle style) { }
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
@@ -91,6 +92,8 @@ namespace Android.Widget
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void SetImageResource(int resId) { }
         public void SetImageBitmap(Bitmap bm) { }
+        public void SetScaleType(ScaleType scaleType) { }
+        public sealed class ScaleType { public static readonly ScaleType FitCenter = new ScaleType(), CenterCrop = new ScaleType(); }
     }
 
     public class ImageButton : ImageView
@@ -111,17 +114,21 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
+    public enum Orientation { Horizontal = 0, Vertical = 1 }
+
     public class LinearLayout : ViewGroup
     {
+        public float WeightSum { get; set; }
+        public Orientation Orientation { get; set; }
+        public void SetGravity(GravityFlags gravity) { }
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public override ViewGroup.LayoutParams GenerateLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
 
-        public void SetGravity(GravityFlags gravity) { }
-
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
+            public float Weight { get; set; }
         }
     }
 
@@ -222,6 +229,7 @@ namespace Android.Graphics
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) => new Bitmap { Width = width, Height = height };
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap { Width = dstWidth, Height = dstHeight };
+        public void Recycle() { }
     }
 
     public static class ImageDecoder
@@ -233,13 +241,17 @@ namespace Android.Graphics
 
     public static class BitmapFactory
     {
-        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
+        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
     }
 
     public class Canvas : Java.Lang.Object
     {
         public Canvas(Bitmap bitmap) { Width = bitmap.Width; Height = bitmap.Height; }
+        public void DrawARGB(int a, int r, int g, int b) { }
+        public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint) { }
+        public void DrawRoundRect(float left, float top, float right, float bottom, float rx, float ry, Paint paint) { }
+        public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) { }
         public int Width { get; }
         public int Height { get; }
     }
@@ -250,6 +262,18 @@ namespace Android.Graphics
     }
 
     public class ColorFilter : Java.Lang.Object { }
+    public class Xfermode : Java.Lang.Object { }
+    public class PorterDuffXfermode : Xfermode { public PorterDuffXfermode(PorterDuff.Mode mode) { } }
+    public class Rect : Java.Lang.Object { public Rect(int left, int top, int right, int bottom) { } }
+    public class RectF : Java.Lang.Object { public RectF(float left, float top, float right, float bottom) { } }
+    public class Paint : Java.Lang.Object
+    {
+        public bool AntiAlias { get; set; }
+        public bool FilterBitmap { get; set; }
+        public bool Dither { get; set; }
+        public Color Color { get; set; }
+        public Xfermode SetXfermode(Xfermode xfermode) => xfermode;
+    }
     public class PorterDuffColorFilter : ColorFilter { public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { } }
 }
 
@@ -307,6 +331,15 @@ namespace Android.Text
     }
 
     public class TextPaint : Java.Lang.Object { public bool UnderlineText { get; set; } }
+
+    public class SpannableString : Java.Lang.Object, ISpanned
+    {
+        readonly string text;
+        public SpannableString(string text) { this.text = text ?? ""; }
+        public int Length() => text.Length;
+        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { }
+        public override string ToString() => text;
+    }
 }
 
 namespace Android.Text.Style

@@ -13,6 +13,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
     {
         protected PreferencesHandler PreferencesHandler => (PreferencesHandler)InterfacesResolver.Resolve<IPreferencesHandler>();
         protected ICredentialsHandler CredentialHandler => InterfacesResolver.Resolve<ICredentialsHandler>();
+        protected IRenlaRiaServices RenlaRiaServices => InterfacesResolver.Resolve<IRenlaRiaServices>();
 
         public new BaseRenlaRiaActivity Activity => base.Activity as BaseRenlaRiaActivity;
 
@@ -20,7 +21,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
         protected string SelectedPhoneNumber => SelectedSim?.PhoneNumber ?? DefaultNumber;
         protected string DefaultNumber => PreferencesHandler.GetString("default_number" + PreferencesHandler.GetString(PreferencesHandler.KEY_USER_LAST_CF));
 
-        protected IRenlaRiaServices RenlaRiaServices => InterfacesResolver.Resolve<IRenlaRiaServices>();
         protected virtual RenlaRiaThemeEnum ToolbarTheme => RenlaRiaThemeEnum.Light;
         protected virtual RenlaRiaThemeEnum Theme => RenlaRiaThemeEnum.Light;
 

@@ -17,7 +17,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
     // The signed-in user's home: shows one main section at a time (the dashboard first).
     [Activity(Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class MainActivity : BaseUserActivity
+    public partial class MainActivity : BaseUserActivity
     {
         public const string CHANNEL_ID = "renlaria_notifications";
         public const string EXTRA_KEY_START_FRAGMENT_ID = "EXTRA_KEY_START_FRAGMENT_ID";
@@ -44,6 +44,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             };
             mDrawerLayout = FindViewById<MyDrawerLayout>(Resource.Id.drawer_layout);
             FindViewById<Button>(Resource.Id.menuAppStore).Click += (sender, e) => SetFragmentBy(FRAGMENT_APP_STORE);
+            FindViewById<Button>(Resource.Id.menuFaq).Click += (sender, e) => GoToFaq();
             new Synchronizer(this).Start();
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
@@ -76,6 +77,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 case FRAGMENT_TRAFFIC_AND_COSTS:
                     ShowFragment(fragmentId, TrafficAndCostsFragment.NewInstance());
                     break;
+                case 2: GoToActivePromotions(); break;
+                case 3: GoToAvailablePromotions(); break;
                 case FRAGMENT_SIM_EVOLUTION:
                     ShowFragment(fragmentId, SimStateFragment.NewInstance());
                     break;
@@ -105,10 +108,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
         public void GoToRecharge() => SetFragmentBy(1);
 
-        public void GoToActivePromotions() => SetFragmentBy(2);
-
-        public void GoToAvailablePromotions() => SetFragmentBy(3);
-
         public void GoToTrafficAndCosts() => SetFragmentBy(5);
 
         public void GigaRegaloClicked() => (fragment as DashboardFragment)?.GigaRegaloClicked();
@@ -121,6 +120,15 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         public void RefreshHeader() => SetToolbarTitle(UserSimLogic.Instance.SelectedSim?.NickName ?? GetString(Resource.String.home_menu_item));
 
         public void CloseDrawers() => mDrawerLayout?.CloseDrawers();
+
+        // Help: the FAQ, whose items open the sections above.
+        private void GoToFaq()
+        {
+            CloseDrawers();
+            fragment = null;
+            SetToolbarTitle(Resource.String.faq_title);
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, FaqListFragment.NewInstance()).Commit();
+        }
 
         private void ShowFragment(int fragmentId, MainChildFragment child)
         {

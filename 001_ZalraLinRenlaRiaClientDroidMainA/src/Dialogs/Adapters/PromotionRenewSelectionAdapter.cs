@@ -8,39 +8,39 @@ using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.Adapters
 {
-    // The promotions that can be renewed now; a tap asks to confirm the renewal.
+    // The promotions that can be renewed now, each with its renewal cost and the button that asks to confirm the renewal.
     public class PromotionRenewSelectionAdapter : BaseAdapter<ActivePromotionDto>
     {
-        private readonly BaseRenlaRiaActivity activity;
-        private readonly UserSim userSim;
-        private readonly Action onComplete;
-        private ActivePromotionDto[] items;
+        private readonly BaseRenlaRiaActivity mContext;
+        private readonly UserSim mUserSim;
+        private readonly Action mOnRenewed;
+        private ActivePromotionDto[] mItems;
 
-        public PromotionRenewSelectionAdapter(BaseRenlaRiaActivity activity, UserSim userSim, List<ActivePromotionDto> items, Action onComplete)
+        public PromotionRenewSelectionAdapter(BaseRenlaRiaActivity context, UserSim userSim, List<ActivePromotionDto> items, Action onRenewed)
         {
-            this.activity = activity;
-            this.userSim = userSim;
-            this.onComplete = onComplete;
-            SetData(items.ToArray());
+            mContext = context;
+            mUserSim = userSim;
+            mItems = items.ToArray();
+            mOnRenewed = onRenewed;
         }
 
-        public void SetData(ActivePromotionDto[] items) => this.items = items ?? new ActivePromotionDto[0];
+        public override int Count => mItems.Length;
 
-        public override int Count => items.Length;
-
-        public override ActivePromotionDto this[int position] => items[position];
+        public override ActivePromotionDto this[int position] => mItems[position];
 
         public override long GetItemId(int position) => position;
 
+        public void SetData(ActivePromotionDto[] items) => mItems = items ?? new ActivePromotionDto[0];
+
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var item = items[position];
-            var view = convertView ?? activity.LayoutInflater.Inflate(Resource.Layout.promotion_renew_item, null);
-            view.FindViewById<TextView>(Resource.Id.tvRenewTitle).Text = item.Title;
-            view.FindViewById<TextView>(Resource.Id.tvRenewCost).Text = item.Cost?.Value + " " + item.Cost?.Currency;
-            var button = view.FindViewById<Button>(Resource.Id.btRenew);
-            button.Click += (sender, e) => PromotionRenewConfirmationDialog.Create(activity, userSim, item, onComplete)
-                .Show(activity.SupportFragmentManager, ConfirmationDialog.DialogTag);
+            var promotion = mItems[position];
+            var view = mContext.LayoutInflater.Inflate(Resource.Layout.item_promotion_renew_selection, null);
+            view.FindViewById<TextView>(Resource.Id.tvPromotionRenewTitle).Text = promotion.Title;
+            view.FindViewById<TextView>(Resource.Id.tvPromotionRenewCost).Text = promotion.Cost?.Value + promotion.Cost?.Currency;
+            view.FindViewById<Button>(Resource.Id.btnPromotionRenew).Click += (sender, e) =>
+                PromotionRenewConfirmationDialog.Create(mContext, mUserSim, promotion, () => mOnRenewed?.Invoke())
+                    .Show(mContext.SupportFragmentManager, PromotionRenewConfirmationDialog.DialogTag);
             return view;
         }
     }

@@ -4,11 +4,10 @@ using Android.Widget;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components
 {
-    // A list as tall as its rows, for lists inside scrolling containers.
+    // A ListView as tall as its items, for lists inside a scrolling page.
     public class BasedOnChildrenListView : ListView
     {
-        public BasedOnChildrenListView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
+        public BasedOnChildrenListView(Context context) : base(context) { }
+        public BasedOnChildrenListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 }
