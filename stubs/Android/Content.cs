@@ -56,7 +56,8 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW", ActionPick = "android.intent.action.PICK", ActionDial = "android.intent.action.DIAL",
             ActionSend = "android.intent.action.SEND", ActionChooser = "android.intent.action.CHOOSER", ExtraInitialIntents = "android.intent.extra.INITIAL_INTENTS",
-            ExtraText = "android.intent.extra.TEXT", ExtraSubject = "android.intent.extra.SUBJECT", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE";
+            ExtraText = "android.intent.extra.TEXT", ExtraSubject = "android.intent.extra.SUBJECT", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE",
+            ActionGetContent = "android.intent.action.GET_CONTENT", CategoryOpenable = "android.intent.category.OPENABLE";
 
         internal Type ComponentType;
         Bundle extras;
@@ -77,6 +78,7 @@ namespace Android.Content
 
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetType(string type) { Type = type; return this; }
+        public Intent AddCategory(string category) => this;
         public string Type { get; private set; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }

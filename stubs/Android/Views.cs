@@ -126,6 +126,8 @@ namespace Android.Views
         int ItemId { get; }
         Drawable Icon { get; }
         IMenuItem SetIcon(Drawable icon);
+        Java.Lang.ICharSequence TitleFormatted => null;
+        IMenuItem SetTitle(Android.Text.ISpanned title) => this;
     }
 
     public interface IMenu
@@ -133,6 +135,8 @@ namespace Android.Views
         void Clear();
         int Size();
         IMenuItem GetItem(int index);
+        IMenuItem FindItem(int id) => null;
+        void SetGroupVisible(int group, bool visible) { }
     }
 
     public class MenuInflater

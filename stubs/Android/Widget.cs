@@ -203,7 +203,14 @@ namespace Android.Webkit
         public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public string Url { get; private set; }
-        public void LoadUrl(string url) => Url = url;
+        public void LoadUrl(string url) { Url = url; if (client != null) Device.Post(() => client.OnPageFinished(this, url)); }
+        WebViewClient client;
+        public WebSettings Settings { get; } = new WebSettings();
+        public void SetWebViewClient(WebViewClient value) => client = value;
+        public void SetWebChromeClient(WebChromeClient value) { }
+        public void ClearCache(bool includeDiskFiles) { }
+        public void ScrollTo(int x, int y) { }
+        public void EvaluateJavascript(string script, IValueCallback resultCallback) => resultCallback?.OnReceiveValue(new Java.Lang.String("\"\""));
     }
 }
 

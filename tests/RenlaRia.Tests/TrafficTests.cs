@@ -1,27 +1,27 @@
 using System;
 using System.Linq;
-using StandIn;
+using System.Threading;
 using Xunit;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
 
 namespace RenlaRia.Tests
 {
-    /// <summary>Issue 9: traffic and costs, the partner app store, through the app in the host.</summary>
+    /// <summary>Issue 9: traffic and costs, FAQ, chat, the partner app store, through the app in the host.</summary>
     [Collection("App")]
     public class TrafficTests
     {
-        // The section the FAQ's and the banners' actions open.
-        private static App OpenSection(App app, string action)
+        // Traffic and costs, as the FAQ's action item opens it.
+        private static App OpenTraffic()
         {
-            Device.Post(() => ((MainActivity)Device.Top).OpenSectionWithAction(action));
-            app.Run("screen");
+            var app = new App().SignedIn();
+            app.Run("tap menuFaq", "tap faq_child_row#3");
             return app;
         }
 
         [Fact]
         public void J17_Traffic_Summary_By_Period_Opens_A_Channel_And_The_Cost_Details()
         {
-            var app = OpenSection(new App().SignedIn(), "traffic_costs");
+            var app = OpenTraffic();
             Assert.Contains("toolbarTitle TextView \"Traffico e costi\"", app.Screen);
             Assert.DoesNotContain("tvSummaryLabel TextView \"sms\"", app.Screen);
 
@@ -44,7 +44,7 @@ namespace RenlaRia.Tests
         [Fact]
         public void J17_A_Custom_Period_Ending_Before_Its_Start_Is_Refused()
         {
-            var app = OpenSection(new App().SignedIn(), "traffic_costs");
+            var app = OpenTraffic();
             app.Run("tap trafficFilterEndDateBtn");
             var screen = app.Run("type edit " + DateTime.Today.AddDays(-10).ToString("yyyy-MM-dd"), "tap button1");
             Assert.Contains("toast: La data di fine non può precedere quella di inizio", screen);
@@ -67,6 +67,43 @@ namespace RenlaRia.Tests
             Assert.Contains("tv_description TextView \"La lista della spesa condivisa\"", screen);
             Assert.Contains("intent: android.intent.action.VIEW market://details?id=com.renlaria.spesa", screen);
             Assert.Contains("intent: android.intent.action.VIEW renlariapunti://open", app.Run("tap ll_element_container#2"));
+        }
+    
+        [Fact]
+        public void J23_Faq_Opens_Answers_By_Platform_And_External_Pages()
+        {
+            var app = new App().SignedIn();
+            Assert.Contains("cellTxtDescription TextView \"Configurare il telefono\"", app.Run("tap menuFaq"));
+            Assert.Contains("tv_text TextView \"Scegli l'importo", app.Run("tap faq_child_row#2"));
+
+            app.Run("back", "tap faq_child_row#5");
+            Assert.DoesNotContain("internet.renlaria", app.Screen);
+            Assert.Contains("tv_text TextView \"Impostazioni > Rete mobile > APN: internet.renlaria\"", app.Run("tap btn_platform"));
+
+            var screen = app.Run("back", "tap faq_child_row#6");
+            Assert.Contains("== RenlaRiaBrowserActivity", screen);
+            Assert.Contains("wvBrowser WebView http://localhost:5001/coop-api/condizioni", screen);
+        }
+
+        [Fact]
+        public void J24_Chat_Offered_After_Idle_Time_Opens_The_Chat_With_The_Users_Data()
+        {
+            ChatAlertTrigger.IdleMilliseconds = 300;
+            try
+            {
+                var app = new App().SignedIn();
+                Assert.DoesNotContain("btOpenVivochatToolbar", app.Run("tap menuAppStore"));
+                Thread.Sleep(800);
+                Assert.Contains("btOpenVivochatToolbar ImageView", app.Run("screen"));
+
+                var screen = app.Run("tap btOpenVivochatToolbar");
+                Assert.Contains("== VivochaActivity", screen);
+                Assert.Matches("webView_webView WebView https://n1.vivocha.com/\\S+datacollection=\\S*Altro", screen);
+            }
+            finally
+            {
+                ChatAlertTrigger.IdleMilliseconds = 30000;
+            }
         }
     }
 }

@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
     [Activity(Label = "VivochaActivity")]
-    public class VivochaActivity : BaseUserActivity
+    public partial class VivochaActivity : BaseUserActivity
     {
 
         public const int REQUEST_CODE_VIVOCHA = 20;

@@ -1,9 +1,11 @@
 using System;
+using System.Net;
 using System.Threading;
 using Android.App;
 using AndroidX.Fragment.App;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Functionality.ChatAlert;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
@@ -12,6 +14,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
     public class ChatAlertTrigger : IDismissListener, IChatAlertView
     {
         public static int IdleMilliseconds = 30000;
+        private const string ChatUrl = "https://n1.vivocha.com/a/renlaria/api/static/js/mhtml/?sid=YOUR_VIVOCHA_SID&datacollection=";
 
         private DateTime lastTouch = DateTime.Now;
         private readonly string category;
@@ -47,7 +50,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
             timer = null;
         }
 
-        public void ShowChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(true, presenter.GenerateUrl(category), chatViewDisplayer);
+        // The chat offer in place of the toolbar; the chat it opens knows the user and the section.
+        public void ShowChatAlert()
+        {
+            UserSimLogic.Instance.UrlChat = ChatUrl + WebUtility.UrlEncode(presenter.GenerateUrl(category));
+            (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(true, UserSimLogic.Instance.UrlChat, chatViewDisplayer);
+        }
 
         public void DismissChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(false);
 

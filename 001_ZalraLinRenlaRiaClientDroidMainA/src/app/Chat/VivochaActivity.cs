@@ -2,12 +2,10 @@ using Android.Content;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Chat
 {
+    // The chat screen under the name the newer sections import: UserActivities.VivochaActivity.
     public class VivochaActivity
     {
-        // The chat page, opened in the browser until the chat screen comes in.
         public static Intent CreateIntentForSection(Context context, bool isBack, string url, bool isFromSection = false, bool isFromToolbar = false)
-        {
-            return new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
-        }
+            => UserActivities.VivochaActivity.CreateIntentForSection(context, isBack, url, isFromSection, isFromToolbar);
     }
 }

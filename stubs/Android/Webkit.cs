@@ -1,0 +1,63 @@
+// Stand-in for Android.Webkit's page clients and cookies, the progress dialog and the intents the chat page sends:
+// the page "loads" at once (the client hears OnPageFinished), cookies are kept by nobody.
+using Android.Content;
+using Android.Webkit;
+
+namespace Android.Webkit
+{
+    public interface IValueCallback { void OnReceiveValue(Java.Lang.Object value); }
+
+    public class WebSettings
+    {
+        public bool JavaScriptEnabled { get; set; }
+        public bool DomStorageEnabled { get; set; }
+        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
+    }
+
+    public class WebViewClient : Java.Lang.Object
+    {
+        public virtual void OnPageFinished(WebView view, string url) { }
+    }
+
+    public class WebChromeClient : Java.Lang.Object
+    {
+        public virtual bool OnShowFileChooser(WebView webView, IValueCallback filePathCallback, FileChooserParams fileChooserParams) => false;
+
+        public abstract class FileChooserParams : Java.Lang.Object
+        {
+            public abstract Intent CreateIntent();
+            public static Java.Lang.Object ParseResult(int resultCode, Intent data) => data?.Data;
+        }
+    }
+
+    public class CookieSyncManager
+    {
+        public static CookieSyncManager CreateInstance(Context context) => new CookieSyncManager();
+        public void StartSync() { }
+        public void StopSync() { }
+        public void Sync() { }
+    }
+
+    public class CookieManager
+    {
+        public static CookieManager Instance { get; } = new CookieManager();
+        public void RemoveAllCookie() { }
+        public void RemoveSessionCookie() { }
+    }
+}
+
+namespace Android.App
+{
+    public class ProgressDialog : AlertDialog
+    {
+        public ProgressDialog(Context context) : base(context) { }
+
+        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate)
+        {
+            var dialog = new ProgressDialog(context);
+            dialog.AddContent(new Android.Widget.TextView(context) { Id = Android.Resource.Id.Message, Text = message });
+            dialog.Show();
+            return dialog;
+        }
+    }
+}
