@@ -105,5 +105,17 @@ namespace RenlaRia.Tests
                 ChatAlertTrigger.IdleMilliseconds = 30000;
             }
         }
+    
+        [Fact]
+        public void J30_Tutorial_Carousel_At_The_First_Start_After_Sign_In_Only()
+        {
+            var app = new App().SignedIn(rememberMe: true);
+            app.Screen = app.Host.Start();
+            Assert.Contains("tvTutorialTitle TextView \"Traffico e costi\"", app.Screen);
+            Assert.Contains("== MainActivity", app.Run("tap btTutorialNext", "tap btTutorialNext", "tap btTutorialNext", "tap btTutorialNext"));
+
+            app.Screen = app.Host.Start();
+            Assert.Contains("== MainActivity", app.Screen);
+        }
     }
 }

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using AndroidX.ViewPager.Widget;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest;
 using ZalraLin.RenlaRia.Common.Functionality.VideoTutorial;
 using ZalraLin.RenlaRia.Common.Functionality.VideoTutorial.MVP;
@@ -9,7 +11,7 @@ using ZalraLin.RenlaRia.Common.Models;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.VideoTutorial
 {
-    // The app's tour: one page per carousel item, then back to the splash.
+    // The app's tour: the carousel's pages (AppTutorialPagerAdapter), then back to the splash.
     public class VideoTutorialFragment : BaseFragment<IVideoTutorialPresenter>, IVideoTutorialView
     {
         public interface IObserver
@@ -17,9 +19,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.VideoTutorial
             void GoToSplash();
         }
 
-        private List<AppCarouselItem> items = new List<AppCarouselItem>();
-        private int page;
-        private TextView tvTitle, tvDescription;
+        private AppTutorialPagerAdapter adapter;
+        private ViewPager vpTutorial;
         private Button btNext, btSkip;
 
         protected override string FRAGMENT_TAG => nameof(VideoTutorialFragment);
@@ -36,35 +37,34 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.VideoTutorial
 
         protected override void InitUiRefs(View view)
         {
-            tvTitle = view.FindViewById<TextView>(Resource.Id.tvTutorialTitle);
-            tvDescription = view.FindViewById<TextView>(Resource.Id.tvTutorialDescription);
+            vpTutorial = view.FindViewById<ViewPager>(Resource.Id.vpTutorial);
             btNext = view.FindViewById<Button>(Resource.Id.btTutorialNext);
             btSkip = view.FindViewById<Button>(Resource.Id.btTutorialSkip);
         }
 
         protected override void SetupComponents()
         {
-            btNext.Click += (sender, e) => ShowPage(page + 1);
-            btSkip.Click += (sender, e) => ShowPage(items.Count);
+            vpTutorial.Adapter = adapter = new AppTutorialPagerAdapter(ChildFragmentManager);
+            btNext.Click += (sender, e) => ShowPage(vpTutorial.CurrentItem + 1);
+            btSkip.Click += (sender, e) => ShowPage(adapter.Count);
         }
 
         public void UpdateData(List<AppCarouselItem> carouselItems)
         {
-            items = carouselItems;
+            adapter.SetItems(carouselItems);
+            adapter.NotifyDataSetChanged();
             ShowPage(0);
         }
 
         private void ShowPage(int index)
         {
-            page = index;
-            if (page >= items.Count)
+            if (index >= adapter.Count)
             {
                 PreferencesHandler.Set("skip_app_tutorial", true);
                 NavigateToSplashSection();
                 return;
             }
-            tvTitle.Text = items[page].Title;
-            tvDescription.Text = items[page].Description;
+            vpTutorial.CurrentItem = index;
         }
 
         public void NavigateToSplashSection() => (Activity as IObserver)?.GoToSplash();
