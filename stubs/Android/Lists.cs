@@ -19,6 +19,7 @@ namespace Android.Widget
     {
         internal event Action Changed;
         public abstract int Count { get; }
+        public virtual Java.Lang.Object GetItem(int position) => null;
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public void NotifyDataSetChanged() => Changed?.Invoke();
@@ -220,7 +221,9 @@ namespace AndroidX.RecyclerView.Widget
             if (adapter != null) adapter.Changed += Fill;
             Fill();
         }
-        public void SetLayoutManager(LayoutManager layout) { }
+        LayoutManager layoutManager;
+        public LayoutManager GetLayoutManager() => layoutManager;
+        public void SetLayoutManager(LayoutManager layout) => layoutManager = layout;
         public void AddItemDecoration(ItemDecoration decor) { }
         public bool NestedScrollingEnabled { get; set; }
         public bool HasFixedSize { get; set; }

@@ -1,4 +1,4 @@
-// Stand-in for Android.Webkit's page clients and cookies, the progress dialog and the intents the chat page sends:
+// Stand-in for Android.Webkit's page clients and cookies, as the chat page uses them:
 // the page "loads" at once (the client hears OnPageFinished), cookies are kept by nobody.
 using Android.Content;
 using Android.Webkit;
@@ -43,21 +43,5 @@ namespace Android.Webkit
         public static CookieManager Instance { get; } = new CookieManager();
         public void RemoveAllCookie() { }
         public void RemoveSessionCookie() { }
-    }
-}
-
-namespace Android.App
-{
-    public class ProgressDialog : AlertDialog
-    {
-        public ProgressDialog(Context context) : base(context) { }
-
-        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate)
-        {
-            var dialog = new ProgressDialog(context);
-            dialog.AddContent(new Android.Widget.TextView(context) { Id = Android.Resource.Id.Message, Text = message });
-            dialog.Show();
-            return dialog;
-        }
     }
 }

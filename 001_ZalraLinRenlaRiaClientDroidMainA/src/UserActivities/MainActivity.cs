@@ -42,10 +42,11 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 StartActivity(new Intent(this, typeof(LoginActivity)));
                 FinishAffinity();
             };
+            new Synchronizer(this).Start();
             mDrawerLayout = FindViewById<MyDrawerLayout>(Resource.Id.drawer_layout);
             FindViewById<Button>(Resource.Id.menuAppStore).Click += (sender, e) => SetFragmentBy(FRAGMENT_APP_STORE);
-            FindViewById<Button>(Resource.Id.menuFaq).Click += (sender, e) => GoToFaq();
-            new Synchronizer(this).Start();
+            FindViewById<Button>(Resource.Id.menuFaq).Click += (sender, e) => OpenSection(FaqListFragment.NewInstance(), Resource.String.faq_title);
+            FindViewById(Resource.Id.menuUserInfo).Click += (sender, e) => OpenSection(UserInfoDetailFragment.NewInstance(), Resource.String.user_info_menu_item);
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
         }
@@ -56,6 +57,15 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             base.OnNewIntent(intent);
             pushIntent = intent;
             GoToDashboard();
+        }
+
+        // Shows a main section of the drawer in the main container.
+        private void OpenSection(AndroidX.Fragment.App.Fragment section, int titleResId)
+        {
+            CloseDrawers();
+            fragment = null;
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, section).Commit();
+            SetToolbarTitle(titleResId);
         }
 
         public void GoToDashboard()
@@ -120,15 +130,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         public void RefreshHeader() => SetToolbarTitle(UserSimLogic.Instance.SelectedSim?.NickName ?? GetString(Resource.String.home_menu_item));
 
         public void CloseDrawers() => mDrawerLayout?.CloseDrawers();
-
-        // Help: the FAQ, whose items open the sections above.
-        private void GoToFaq()
-        {
-            CloseDrawers();
-            fragment = null;
-            SetToolbarTitle(Resource.String.faq_title);
-            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, FaqListFragment.NewInstance()).Commit();
-        }
 
         private void ShowFragment(int fragmentId, MainChildFragment child)
         {

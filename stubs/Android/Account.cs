@@ -1,0 +1,146 @@
+// Stand-in for the parts of Android, the support library and the sign-in SDKs (Facebook, Xamarin.Auth) that the
+// account screens call (issue 8): switches, progress dialogs, swipe layouts, fingerprint (none on this device),
+// Facebook and Twitter sign-in (they answer cancelled).
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+    public class Switch : CompoundButton
+    {
+        public Switch(Context context) : base(context) { }
+        public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+}
+
+namespace Android.App
+{
+    public class ProgressDialog : AlertDialog
+    {
+        public ProgressDialog(Context context) : base(context) { }
+        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate)
+        {
+            var d = new ProgressDialog(context);
+            d.AddContent(new Android.Widget.TextView(context) { Id = Android.Resource.Id.Message, Text = message });
+            d.Show();
+            return d;
+        }
+    }
+}
+
+namespace Android.Support.V4.Hardware.Fingerprint
+{
+    // The host's device has no fingerprint reader.
+    public class FingerprintManagerCompat : Java.Lang.Object
+    {
+        public static FingerprintManagerCompat From(Context context) => new FingerprintManagerCompat();
+        public bool IsHardwareDetected => false;
+        public bool HasEnrolledFingerprints => false;
+    }
+}
+
+namespace Android.Support.V7.App
+{
+    public class AlertDialog : AndroidX.AppCompat.App.AlertDialog
+    {
+        public AlertDialog(Context context) : base(context) { }
+        public new class Builder : AlertBuilder<Builder, AlertDialog>
+        {
+            public Builder(Context context) : base(context, c => new AlertDialog(c)) { }
+            public void Dispose() { }
+        }
+    }
+}
+
+namespace AndroidSwipeLayout
+{
+    public class SwipeLayout : Android.Widget.FrameLayout
+    {
+        public SwipeLayout(Context context) : base(context) { }
+        public SwipeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public void Close() { }
+    }
+}
+
+namespace Org.Json
+{
+    public class JSONObject : Java.Lang.Object
+    {
+        readonly string json;
+        public JSONObject(string json) { this.json = json; }
+        public override string ToString() => json;
+    }
+}
+
+namespace Xamarin.Facebook
+{
+    public interface ICallbackManager { bool OnActivityResult(int requestCode, int resultCode, Intent data); }
+    public static class CallbackManagerFactory
+    {
+        class Manager : ICallbackManager { public bool OnActivityResult(int requestCode, int resultCode, Intent data) => false; }
+        public static ICallbackManager Create() => new Manager();
+    }
+    public interface IFacebookCallback { void OnCancel(); void OnError(FacebookException error); void OnSuccess(Java.Lang.Object result); }
+    public class FacebookException : Exception { public FacebookException(string message) : base(message) { } }
+    public class AccessToken : Java.Lang.Object { public string Token { get; set; } }
+    public class GraphResponse : Java.Lang.Object { }
+    public class GraphRequest : Java.Lang.Object
+    {
+        public interface IGraphJSONObjectCallback { void OnCompleted(Org.Json.JSONObject p0, GraphResponse p1); }
+        public Bundle Parameters { get; set; }
+        public static GraphRequest NewMeRequest(AccessToken token, IGraphJSONObjectCallback callback) => new GraphRequest();
+        public void ExecuteAsync() { }
+    }
+}
+
+namespace Xamarin.Facebook.Login
+{
+    public class LoginResult : Java.Lang.Object { public AccessToken AccessToken { get; set; } }
+    // Facebook sign-in answers cancelled.
+    public class LoginManager : Java.Lang.Object
+    {
+        public static LoginManager Instance { get; } = new LoginManager();
+        IFacebookCallback callback;
+        public void RegisterCallback(ICallbackManager manager, IFacebookCallback callback) => this.callback = callback;
+        public void LogInWithReadPermissions(Activity activity, ICollection<string> permissions) => callback?.OnCancel();
+    }
+}
+
+namespace Xamarin.Auth
+{
+    public class AuthenticatorCompletedEventArgs : EventArgs
+    {
+        public AuthenticatorCompletedEventArgs(Account account) { Account = account; }
+        public Account Account { get; }
+        public bool IsAuthenticated => Account != null;
+    }
+    public class AuthenticatorErrorEventArgs : EventArgs { public string Message { get; set; } }
+
+    // Twitter sign-in answers cancelled: the page is sent to the browser and the authenticator completes without an account.
+    public class OAuth1Authenticator
+    {
+        readonly Uri authorizeUrl;
+        public OAuth1Authenticator(string consumerKey, string consumerSecret, Uri requestTokenUrl, Uri authorizeUrl, Uri accessTokenUrl, Uri callbackUrl) { this.authorizeUrl = authorizeUrl; }
+        public bool AllowCancel { get; set; }
+        public event EventHandler<AuthenticatorCompletedEventArgs> Completed;
+        public event EventHandler<AuthenticatorErrorEventArgs> Error;
+        public Intent GetUI(Context context)
+        {
+            StandIn.Device.Post(() => Completed?.Invoke(this, new AuthenticatorCompletedEventArgs(null)));
+            return new Intent(Intent.ActionView, Android.Net.Uri.Parse(authorizeUrl.ToString()));
+        }
+    }
+
+    public class OAuth1Request
+    {
+        public OAuth1Request(string method, Uri url, IDictionary<string, string> parameters, Account account) { }
+        public Task<Response> GetResponseAsync() => Task.FromResult(new Response());
+    }
+    public class Response { public string GetResponseText() => "{}"; }
+}
