@@ -1,5 +1,6 @@
 // Stand-in for the date picker dialog (its picker is a text field taking yyyy-MM-dd; button1 sets the date),
-// table layouts, and the platform namespaces the traffic screens import.
+// table layouts, radio groups (a tapped radio button checks itself and unchecks the others), and the platform
+// namespaces the traffic screens import.
 using System;
 using System.Globalization;
 using Android.Content;
@@ -12,6 +13,41 @@ namespace Android.Widget
     public class DatePicker : EditText
     {
         public DatePicker(Context context) : base(context) { }
+    }
+
+    public class RadioButton : CompoundButton
+    {
+        public RadioButton(Context context) : base(context) { }
+        public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public override bool PerformClick()
+        {
+            if (!Enabled) return false;
+            Checked = true;
+            (FindGroup() as RadioGroup)?.Check(this);
+            return true;
+        }
+        View FindGroup() => (Parent as ViewGroup.Holder)?.Group;
+    }
+
+    public class RadioGroup : LinearLayout
+    {
+        public RadioGroup(Context context) : base(context) { }
+        public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public int CheckedRadioButtonId { get; private set; } = -1;
+        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+
+        internal void Check(RadioButton button)
+        {
+            foreach (var other in Children) if (other is RadioButton r && r != button) r.Checked = false;
+            CheckedRadioButtonId = button.Id;
+            CheckedChange?.Invoke(this, new CheckedChangeEventArgs(button.Id));
+        }
+
+        public class CheckedChangeEventArgs : EventArgs
+        {
+            public CheckedChangeEventArgs(int checkedId) { CheckedId = checkedId; }
+            public int CheckedId { get; }
+        }
     }
 
     public class TableLayout : LinearLayout

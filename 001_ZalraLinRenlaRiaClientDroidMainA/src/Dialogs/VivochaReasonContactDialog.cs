@@ -4,9 +4,9 @@ using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Vivocha;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Utils.Vivocha;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
@@ -48,7 +48,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         #region Override content properties
 
-        protected override RenlaRiaTheme DialogTheme => RenlaRiaTheme.Dark;
+        protected override Utils.Enumerators.RenlaRiaThemeEnum DialogTheme => Utils.Enumerators.RenlaRiaThemeEnum.Dark;
 
         #endregion
 
@@ -222,7 +222,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
         }
         private void BtnConfirm_Click(object sender, System.EventArgs e)
         {
-            Intent goTo = new Intent(ade, typeof(VivochaActivity));
+            Intent goTo = new Intent(Activity, typeof(VivochaActivity));
             goTo.PutExtra("url", url);
             Activity.StartActivityForResult(goTo, REQUEST_START_VIVOCHA);
             Dismiss();
