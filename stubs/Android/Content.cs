@@ -58,7 +58,8 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW", ActionPick = "android.intent.action.PICK", ActionDial = "android.intent.action.DIAL",
             ActionSend = "android.intent.action.SEND", ActionChooser = "android.intent.action.CHOOSER", ExtraInitialIntents = "android.intent.extra.INITIAL_INTENTS",
-            ExtraText = "android.intent.extra.TEXT", ExtraSubject = "android.intent.extra.SUBJECT", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE";
+            ExtraText = "android.intent.extra.TEXT", ExtraSubject = "android.intent.extra.SUBJECT", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE",
+            ActionGetContent = "android.intent.action.GET_CONTENT", CategoryOpenable = "android.intent.category.OPENABLE";
 
         internal Type ComponentType;
         Bundle extras;
@@ -79,6 +80,7 @@ namespace Android.Content
 
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetType(string type) { Type = type; return this; }
+        public Intent AddCategory(string category) => this;
         public string Type { get; private set; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public Intent PutExtra(string name, long value) { E.Put(name, value); return this; }

@@ -45,6 +45,7 @@ namespace Android.Webkit
     {
         public bool JavaScriptEnabled { get; set; }
         public bool DomStorageEnabled { get; set; }
+        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
         public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 13; wv)";
     }
 

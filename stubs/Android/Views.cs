@@ -62,6 +62,7 @@ namespace Android.Views
             listener?.OnClick(this);
             return true;
         }
+        public void SetPadding(int left, int top, int right, int bottom) { }
         public void SetBackgroundColor(Color color) { }
         public void SetBackgroundResource(int resid) { }
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
@@ -138,6 +139,8 @@ namespace Android.Views
         int ItemId { get; }
         Drawable Icon { get; }
         IMenuItem SetIcon(Drawable icon);
+        Java.Lang.ICharSequence TitleFormatted => null;
+        IMenuItem SetTitle(Android.Text.ISpanned title) => this;
     }
 
     public interface IMenu
@@ -145,6 +148,8 @@ namespace Android.Views
         void Clear();
         int Size();
         IMenuItem GetItem(int index);
+        IMenuItem FindItem(int id) => null;
+        void SetGroupVisible(int group, bool visible) { }
     }
 
     public class MenuInflater

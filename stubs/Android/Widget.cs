@@ -203,6 +203,7 @@ namespace Android.Widget
     {
         public TableRow(Context context) : base(context) { }
         public TableRow(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public override ViewGroup.LayoutParams GenerateLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
         public new class LayoutParams : LinearLayout.LayoutParams { public LayoutParams(int width, int height) : base(width, height) { } public int Span { get; set; } }
     }
 
@@ -247,6 +248,10 @@ namespace Android.Webkit
             if (!client.ShouldOverrideUrlLoading(this, target)) LoadUrl(target);
             return true;
         }
+        public void SetWebChromeClient(WebChromeClient value) { }
+        public void ClearCache(bool includeDiskFiles) { }
+        public void ScrollTo(int x, int y) { }
+        public void EvaluateJavascript(string script, IValueCallback resultCallback) => resultCallback?.OnReceiveValue(new Java.Lang.String("\"\""));
     }
 }
 

@@ -33,6 +33,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
             }
         }
 
+        protected void SetToolbarTitle(string title)
+        {
+            if (Activity is BaseRenlaRiaActivity activity && activity.Toolbar != null)
+            {
+                activity.SetToolbarTitle(title);
+            }
+        }
+
         protected void SetToolbarTitle(int resId)
         {
             if (Activity is BaseRenlaRiaActivity activity && activity.Toolbar != null)

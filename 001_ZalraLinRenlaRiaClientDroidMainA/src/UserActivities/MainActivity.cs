@@ -23,7 +23,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         public const string EXTRA_KEY_START_FRAGMENT_ID = "EXTRA_KEY_START_FRAGMENT_ID";
 
         // Main sections, as the widgets, the FAQ and the banners number them.
-        public const int FRAGMENT_DASHBOARD = 0, FRAGMENT_SIM_EVOLUTION = 8;
+        public const int FRAGMENT_DASHBOARD = 0, FRAGMENT_APP_STORE = 4, FRAGMENT_TRAFFIC_AND_COSTS = 5, FRAGMENT_SIM_EVOLUTION = 8;
 
         public int lastFragmentId;
         public int dashboardStartPage;
@@ -44,6 +44,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             };
             new Synchronizer(this).Start();
             mDrawerLayout = FindViewById<MyDrawerLayout>(Resource.Id.drawer_layout);
+            FindViewById<Button>(Resource.Id.menuAppStore).Click += (sender, e) => SetFragmentBy(FRAGMENT_APP_STORE);
+            FindViewById<Button>(Resource.Id.menuFaq).Click += (sender, e) => OpenSection(FaqListFragment.NewInstance(), Resource.String.faq_title);
             FindViewById(Resource.Id.menuUserInfo).Click += (sender, e) => OpenSection(UserInfoDetailFragment.NewInstance(), Resource.String.user_info_menu_item);
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
@@ -60,6 +62,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         // Shows a main section of the drawer in the main container.
         private void OpenSection(AndroidX.Fragment.App.Fragment section, int titleResId)
         {
+            CloseDrawers();
+            fragment = null;
             SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, section).Commit();
             SetToolbarTitle(titleResId);
         }
@@ -78,6 +82,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             switch (fragmentId)
             {
                 case 1: GoToRecharge(); break;
+                case FRAGMENT_APP_STORE:
+                    ShowFragment(fragmentId, AppStoreFragment.NewInstance(this));
+                    break;
+                case FRAGMENT_TRAFFIC_AND_COSTS:
+                    ShowFragment(fragmentId, TrafficAndCostsFragment.NewInstance());
+                    break;
                 case 2: GoToActivePromotions(); break;
                 case 3: GoToAvailablePromotions(); break;
                 case FRAGMENT_SIM_EVOLUTION:
@@ -111,6 +121,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
         public void GigaRegaloClicked() => (fragment as DashboardFragment)?.GigaRegaloClicked();
 
+        public void SetAllowNextResumeRefresh(bool allowResumeRefresh) => fragment?.SetAllowNextResumeRefresh(allowResumeRefresh);
+
         public void RefreshDataAfterChangeSim() => fragment?.RefreshBySelectedSimChange();
 
         // The header shows the selected line in the toolbar's title.
@@ -120,6 +132,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
         private void ShowFragment(int fragmentId, MainChildFragment child)
         {
+            CloseDrawers();
             lastFragmentId = fragmentId;
             fragment = child;
             SupportFragmentManager.BeginTransaction().Replace(Resource.Id.main_container, child).Commit();

@@ -6,35 +6,30 @@ using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters
 {
-    /// <summary>Sections (a title and its detail rows) of the traffic and recharge lists.</summary>
+    // The sections (one per day or month) of a channel's traffic or of the recharge history.
     public class TrafficCostsChannelSectionAdapter : RecyclerView.Adapter
     {
-        readonly Activity context;
-        readonly bool hasNoCost;
+        Activity activity;
         TrafficCostsChannelSection[] items;
+        bool hasNoCost;
 
-        public TrafficCostsChannelSectionAdapter(Activity context, TrafficCostsChannelSection[] items, bool hasNoCost)
+        public TrafficCostsChannelSectionAdapter(Activity activity, TrafficCostsChannelSection[] items, bool hasNoCost)
         {
-            this.context = context;
+            this.activity = activity;
             this.items = items;
             this.hasNoCost = hasNoCost;
         }
 
         public override int ItemCount => items.Length;
 
-        public void SetItems(TrafficCostsChannelSection[] items)
-        {
-            this.items = items;
-        }
+        public void SetItems(TrafficCostsChannelSection[] sections) => items = sections;
+
+        public void SetHasNoCost(bool value) => hasNoCost = value;
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
-        {
-            return new TrafficCostsChannelSectionHolder(LayoutInflater.From(context).Inflate(Resource.Layout.item_traffic_costs_channel_section, parent, false));
-        }
+            => new TrafficCostsChannelSectionHolder(activity.LayoutInflater.Inflate(Resource.Layout.traffic_costs_channel_section_row, parent, false));
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
-        {
-            (holder as TrafficCostsChannelSectionHolder).RefreshData(items[position], context, hasNoCost);
-        }
+            => ((TrafficCostsChannelSectionHolder)holder).RefreshData(items[position], activity, hasNoCost);
     }
 }

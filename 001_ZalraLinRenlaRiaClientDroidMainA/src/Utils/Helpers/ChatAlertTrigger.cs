@@ -1,25 +1,68 @@
 using System;
+using System.Net;
+using System.Threading;
+using Android.App;
+using AndroidX.Fragment.App;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Functionality.ChatAlert;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
 {
-    // Offers the chat after the user has been idle on a section; each touch restarts the wait,
-    // and an open dialog holds it until it is dismissed.
-    public class ChatAlertTrigger : IDismissListener
+    // Offers the chat after the user has been idle on a section; each touch restarts the wait, an open dialog stops it.
+    public class ChatAlertTrigger : IDismissListener, IChatAlertView
     {
-        private DateTime lastTouch = DateTime.Now;
-        private bool stopped;
+        public static int IdleMilliseconds = 30000;
+        private const string ChatUrl = "https://n1.vivocha.com/a/renlaria/api/static/js/mhtml/?sid=YOUR_VIVOCHA_SID&datacollection=";
 
-        public void ResetTimer() => lastTouch = DateTime.Now;
+        private DateTime lastTouch = DateTime.Now;
+        private readonly string category;
+        private readonly Activity activity;
+        private readonly ChatAlertPresenter presenter;
+        private Timer timer;
+
+        public IChatViewDisplayer chatViewDisplayer;
+
+        public ChatAlertTrigger(Fragment fragment, string category, Activity activity)
+        {
+            this.category = category;
+            this.activity = activity;
+            presenter = new ChatAlertPresenter(this);
+            StartTimer();
+        }
 
         public void StartTimer()
         {
-            stopped = false;
-            ResetTimer();
+            timer?.Dispose();
+            timer = new Timer(_ => activity.RunOnUiThread(ShowChatAlert), null, IdleMilliseconds, Timeout.Infinite);
         }
 
-        public void StopTimerEvent() => stopped = true;
+        public void ResetTimer()
+        {
+            lastTouch = DateTime.Now;
+            if (timer != null) StartTimer();
+        }
+
+        public void Stop()
+        {
+            timer?.Dispose();
+            timer = null;
+        }
+
+        // The chat offer in place of the toolbar; the chat it opens knows the user and the section.
+        public void ShowChatAlert()
+        {
+            UserSimLogic.Instance.UrlChat = ChatUrl + WebUtility.UrlEncode(presenter.GenerateUrl(category));
+            (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(true, UserSimLogic.Instance.UrlChat, chatViewDisplayer);
+        }
+
+        public void DismissChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(false);
+
+        public void OpenWebView(string url) => chatViewDisplayer?.DisplayChatWebview();
 
         public void DismissDialogEvent() => StartTimer();
+
+        public void StopTimerEvent() => Stop();
     }
 }
