@@ -31,5 +31,26 @@ namespace RenlaRia.Tests
             app.Run("type editTextEmail mario.rossi", "type editTextEmailConfirm mario.rossi");
             Assert.Contains("toast: Inserisci un indirizzo e-mail valido", app.Run("tap button_confirm"));
         }
+
+        // Settings' alert rows open this screen (SettingsFragment waits for ConfirmationDialog, see the README): started here as they do.
+        [Fact]
+        public void Access_Alerts_Change_The_Channel_Of_The_Sign_In_Alert_And_Of_Each_Sim()
+        {
+            var app = new App().SignedIn();
+            var screen = app.Open("UserActivities.AccessAlertManagementActivity", "alert_type", 0);
+            Assert.Contains("== AccessAlertManagementActivity", screen);
+            Assert.Contains("tv_channel_type TextView \"SMS\"", screen);
+
+            app.Run("tap ly_channel_type_container");
+            screen = app.Run("tap text1#3");
+            Assert.Contains("tv_channel_type TextView \"E-mail\"", screen);
+
+            app.Run("back");
+            screen = app.Open("UserActivities.AccessAlertManagementActivity", "alert_type", 1);
+            Assert.Contains("tv_phone_number TextView \"" + Backend.Sim2 + "\"", screen);
+            app.Run("tap ly_channel_type_container#2");
+            screen = app.Run("tap text1#1");
+            Assert.Contains("tv_channel_type TextView \"Nessuno\"", screen);
+        }
     }
 }

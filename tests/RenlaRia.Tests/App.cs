@@ -34,6 +34,14 @@ namespace RenlaRia.Tests
             return this;
         }
 
+        /// <summary>Starts the app's activity (its name under MainApp) from the current screen, with an int extra, as its opener would.</summary>
+        public string Open(string activity, string extra = null, int value = 0)
+        {
+            var type = StandIn.Device.App.GetType("ZalraLin.RenlaRia.Client.Droid.MainApp." + activity, true);
+            StandIn.Device.Post(() => StandIn.Device.Top.StartActivity(new Android.Content.Intent(StandIn.Device.Top, type).PutExtra(extra ?? "", value)));
+            return Run("screen");
+        }
+
         /// <summary>Signs in the seeded user: the dashboard.</summary>
         public App SignedIn(bool rememberMe = false)
         {

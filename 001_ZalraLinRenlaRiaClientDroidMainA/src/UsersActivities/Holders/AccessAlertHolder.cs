@@ -78,14 +78,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities.Holders
 
 						string phoneNumber = null;
 
-						if (alertType == AlertTypeEnum.Sim)
+						if (alertType == AlertTypeEnum.OtherOperations)
 						{
 							// trovo il numero di telefono
 							phoneNumber = sim.PhoneNumber;
 						}
 
 						// trovo il canale che ho appena cliccato e lo abilito.
-						if (obj.ChannelTypeEnum != AlertChannelTypeEnum.NOTALLOWED)
+						if (obj.ChannelTypeEnum != AlertChannelTypeEnum.None)
 						{
 							obj.IsEnabled = true;
 						}
@@ -100,7 +100,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities.Holders
 			};
 			vRecipientContainer.Click += (sender, e) =>
 			{
-				if (selChannel != null && alertType == AlertTypeEnum.Access && selChannel.ChannelTypeEnum == AlertChannelTypeEnum.SMS)
+				if (selChannel != null && alertType == AlertTypeEnum.Login && selChannel.ChannelTypeEnum == AlertChannelTypeEnum.Sms)
 				{
 					// se non sono i dati dello stesso utente ne apro la modal apposita
 					SimFastSelectorDialog.NewInstance(context, Resource.String.user_number_label_alert, UserSimLogic.Instance.GetByPhoneNumber(selChannel.Recipient), async (obj) =>
@@ -179,7 +179,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities.Holders
 
 			if (selChannel != null)
 			{
-				if (alertType == AlertTypeEnum.Access && selChannel.ChannelTypeEnum == AlertChannelTypeEnum.SMS)
+				if (alertType == AlertTypeEnum.Login && selChannel.ChannelTypeEnum == AlertChannelTypeEnum.Sms)
 				{
 					vRecipientEdit.Visibility = ViewStates.Visible;
 				}
@@ -199,10 +199,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities.Holders
 		{
 			switch (alertType)
 			{
-				case AlertTypeEnum.Access:
+				case AlertTypeEnum.Login:
 					await SaveUserAlers(channels);
 					break;
-				case AlertTypeEnum.Sim:
+				case AlertTypeEnum.OtherOperations:
 					await SaveSimUserAlers(channels as IEnumerable<UserSimAlertChannel>, phoneNumber);
 					break;
 				default:
