@@ -67,7 +67,6 @@ namespace Android.Support.V7.App
         public new class Builder : AlertBuilder<Builder, AlertDialog>
         {
             public Builder(Context context) : base(context, c => new AlertDialog(c)) { }
-            public void Dispose() { }
         }
     }
 }
@@ -229,5 +228,22 @@ namespace AndroidX.RecyclerView.Widget
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
         public LinearLayoutManager(Context context) { }
+    }
+}
+
+namespace Android.App
+{
+    public partial class Activity
+    {
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable();
+        public void OverridePendingTransition(int enterAnim, int exitAnim) { }
+    }
+}
+
+namespace AndroidX.Core.Content
+{
+    public static class ResourcesCompat
+    {
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Res.Resources res, int id, Java.Lang.Object theme) => new Android.Graphics.Drawables.Drawable();
     }
 }

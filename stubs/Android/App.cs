@@ -76,7 +76,7 @@ namespace Android.App
         public virtual void OnCreate() { }
     }
 
-    public class Activity : Context
+    public partial class Activity : Context
     {
         internal Activity Caller;
         internal int RequestCode = -1;
@@ -251,6 +251,7 @@ namespace Android.App
         }
 
         public D Show() { var d = Create(); d.Show(); return d; }
+        public void Dispose() { }
     }
 }
 

@@ -45,7 +45,7 @@ namespace Android.Content
     }
 
     [Flags]
-    public enum ActivityFlags { GrantReadUriPermission = 1, ClearTask = 0x8000, ClearTop = 0x4000000, SingleTop = 0x20000000, NewTask = 0x10000000, NoHistory = 0x40000000 }
+    public enum ActivityFlags { GrantReadUriPermission = 1, ClearTask = 0x8000, ClearTop = 0x4000000, SingleTop = 0x20000000, NewTask = 0x10000000, NoHistory = 0x40000000, NoAnimation = 0x10000 }
 
     public class ActivityNotFoundException : Exception { }
 

@@ -66,6 +66,7 @@ namespace RenlaRia.Backend
             app.UsePathBase(PathBase);
             MapAccount(app);
             MapOffers(app);
+            MapSocialAccounts(app);
             app.StartAsync().GetAwaiter().GetResult();
             return app;
         }

@@ -37,7 +37,7 @@ namespace RenlaRia.Tests
         public void Access_Alerts_Change_The_Channel_Of_The_Sign_In_Alert_And_Of_Each_Sim()
         {
             var app = new App().SignedIn();
-            var screen = app.Open("UserActivities.AccessAlertManagementActivity", "alert_type", 0);
+            var screen = app.Open("UserActivities.AccessAlertManagementActivity", i => i.PutExtra("alert_type", 0));
             Assert.Contains("== AccessAlertManagementActivity", screen);
             Assert.Contains("tv_channel_type TextView \"SMS\"", screen);
 
@@ -46,11 +46,32 @@ namespace RenlaRia.Tests
             Assert.Contains("tv_channel_type TextView \"E-mail\"", screen);
 
             app.Run("back");
-            screen = app.Open("UserActivities.AccessAlertManagementActivity", "alert_type", 1);
+            screen = app.Open("UserActivities.AccessAlertManagementActivity", i => i.PutExtra("alert_type", 1));
             Assert.Contains("tv_phone_number TextView \"" + Backend.Sim2 + "\"", screen);
             app.Run("tap ly_channel_type_container#2");
             screen = app.Run("tap text1#1");
             Assert.Contains("tv_channel_type TextView \"Nessuno\"", screen);
+        }
+
+        // Settings' social row opens this screen with the list it reads (SettingsFragment waits for ConfirmationDialog, see the README).
+        [Fact]
+        public void Linked_Social_Accounts_Unlink_One_But_Not_The_Last_And_Linking_Goes_Through_The_Cancelled_Sign_In()
+        {
+            var app = new App().SignedIn();
+            var list = System.Threading.Tasks.Task.Run(() => ZalraLin.RenlaRia.Common.BusinessLogic.AuthLogic.Instance.GetSocialAccountList()).Result.List;
+            var xml = new System.IO.StringWriter();
+            new System.Xml.Serialization.XmlSerializer(list.GetType()).Serialize(xml, list);
+            var screen = app.Open("UserActivities.SocialLoginSettingsAccountActivity", i => i.PutExtra("socialList", xml.ToString()));
+            Assert.Contains("socialAccountFb TextView \"Mario Rossi\"", screen);
+            Assert.Contains("socialButtonGoogle Button \"COLLEGA\"", screen);
+
+            screen = app.Run("tap socialButtonFb");
+            Assert.Contains("socialButtonFb Button \"COLLEGA\"", screen);
+            Assert.DoesNotContain("socialAccountFb", screen);
+
+            screen = app.Run("tap socialButtonTwitter");
+            Assert.Contains("intent: android.intent.action.VIEW https://api.twitter.com/oauth/authorize", screen);
+            Assert.Contains("Errore nell'autenticazione Twitter", screen);
         }
     }
 }

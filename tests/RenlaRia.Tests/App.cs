@@ -34,11 +34,13 @@ namespace RenlaRia.Tests
             return this;
         }
 
-        /// <summary>Starts the app's activity (its name under MainApp) from the current screen, with an int extra, as its opener would.</summary>
-        public string Open(string activity, string extra = null, int value = 0)
+        /// <summary>Starts the app's activity (its name under MainApp) from the current screen, with the extras its opener puts.</summary>
+        public string Open(string activity, Action<Android.Content.Intent> extras = null)
         {
             var type = StandIn.Device.App.GetType("ZalraLin.RenlaRia.Client.Droid.MainApp." + activity, true);
-            StandIn.Device.Post(() => StandIn.Device.Top.StartActivity(new Android.Content.Intent(StandIn.Device.Top, type).PutExtra(extra ?? "", value)));
+            var intent = new Android.Content.Intent(StandIn.Device.Top, type);
+            extras?.Invoke(intent);
+            StandIn.Device.Post(() => StandIn.Device.Top.StartActivity(intent));
             return Run("screen");
         }
 
