@@ -73,5 +73,30 @@ namespace RenlaRia.Tests
             Assert.Contains("intent: android.intent.action.VIEW https://api.twitter.com/oauth/authorize", screen);
             Assert.Contains("Errore nell'autenticazione Twitter", screen);
         }
+
+        // SimSelectorFragment's "+" opens this screen (the fragment comes with the dashboard's issue): started here as it does.
+        [Fact]
+        public void Sim_Association_Refuses_A_Wrong_Code_And_Adds_The_Sim_With_The_Right_One()
+        {
+            var app = new App().SignedIn();
+            var screen = app.Open("App.SimAssociation.SimAssociationActivity");
+            Assert.Contains("tvPhoneNumber TextView \"3339998887\"", screen);
+
+            screen = app.Run("tap tvPhoneNumber");
+            Assert.Contains("Queste SIM sono intestate a te", screen);
+            screen = app.Run("type etCode 000000", "tap btConfirm");
+            Assert.Contains("toast: Codice di verifica non valido", screen);
+            Assert.Contains("== SimAssociationActivity", screen);
+
+            screen = app.Run("type etCode " + Backend.State.SmsCodeFor("3339998887"), "tap btConfirm");
+            Assert.Contains("La SIM è stata aggiunta al tuo profilo", screen);
+            Assert.Contains("== MainActivity", app.Run("tap btDone"));
+            Assert.Contains(ZalraLin.RenlaRia.Common.BusinessLogic.UserSimLogic.Instance.Get(), s => s.PhoneNumber == "3339998887");
+
+            // The SIM goes back among those not in the profile, for the other tests.
+            var sim = Backend.State.FindSim("3339998887");
+            RenlaRia.Backend.BackendState.List(Backend.State.OwnerOf(sim), "sims").Remove(sim);
+            Backend.State.Seed("otherSims").Add(sim);
+        }
     }
 }
