@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace RenlaRia.Tests
@@ -97,6 +98,30 @@ namespace RenlaRia.Tests
             var sim = Backend.State.FindSim("3339998887");
             RenlaRia.Backend.BackendState.List(Backend.State.OwnerOf(sim), "sims").Remove(sim);
             Backend.State.Seed("otherSims").Add(sim);
+        }
+
+        // Settings' "change password" opens this screen (SettingsFragment waits for ConfirmationDialog, see the README).
+        [Fact]
+        public void Password_Change_Checks_The_Fields_And_Lets_The_User_Sign_In_With_The_New_Password()
+        {
+            var app = new App().SignedIn();
+            Assert.Contains("== UserPasswordChangeActivity", app.Open("UserActivities.UserPasswordChangeActivity"));
+            Assert.Contains("toast: Le due password non coincidono", app.Run("type etOldPassword " + Backend.Password, "type etNewPassword Nuova2025!", "type etConfirmPassword Nuova2026!", "tap btChangePassword"));
+            var screen = app.Run("type etOldPassword sbagliata", "type etConfirmPassword Nuova2025!", "tap btChangePassword");
+            Assert.Contains("Password attuale errata", screen);
+            Assert.Contains("== UserPasswordChangeActivity", screen);
+            try
+            {
+                screen = app.Run("type etOldPassword " + Backend.Password, "tap btChangePassword");
+                Assert.Contains("toast: Password cambiata", screen);
+                Assert.Contains("== MainActivity", screen);
+                app.Run("tap btLogout", "type etUsername " + Backend.Username, "type etPassword Nuova2025!");
+                Assert.Contains("== MainActivity", app.Run("tap btLogin"));
+            }
+            finally
+            {
+                Backend.State.Users.First()["password"] = Backend.Password;
+            }
         }
     }
 }
