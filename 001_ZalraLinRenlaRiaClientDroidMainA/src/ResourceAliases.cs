@@ -6,6 +6,8 @@ namespace ZalraLin.RenlaRia.Client.Droid
         public static partial class Layout
         {
             public const int SocialLoginSettingsAccountActivity = socialloginsettingsaccountactivity;
+            public const int LinkAccountSocialLoginNoRegistrationActivity = linkaccountsocialloginnoregistrationactivity;
+            public const int NotifySocialAlreadyRegisteredActivity = notifysocialalreadyregisteredactivity;
         }
     }
 }

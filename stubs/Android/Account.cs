@@ -247,3 +247,19 @@ namespace AndroidX.Core.Content
         public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Res.Resources res, int id, Java.Lang.Object theme) => new Android.Graphics.Drawables.Drawable();
     }
 }
+
+namespace Java.Lang
+{
+    public interface ICharSequence { }
+}
+
+namespace Android.Text
+{
+    public interface IEditable : Java.Lang.ICharSequence { }
+    public interface ITextWatcher
+    {
+        void AfterTextChanged(IEditable s);
+        void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after);
+        void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
+    }
+}

@@ -18,7 +18,7 @@ namespace Java.Lang
         public static implicit operator Object(string s) => new String(s);
     }
 
-    public class String : Object
+    public class String : Object, ICharSequence
     {
         readonly string value;
         public String(string value) { this.value = value; }

@@ -10,6 +10,7 @@ namespace RenlaRia.Backend
     {
         private static void MapSocialAccounts(WebApplication app)
         {
+            MapSocialLink(app);
             Get(app, "users/me/social", Auth.Bearer, c => new JsonObject { ["list"] = List(c.User, "social").DeepClone() });
             // Unlinks one account; the last way left to sign in stays.
             Delete(app, "users/me/social", Auth.Bearer, c =>
@@ -32,6 +33,22 @@ namespace RenlaRia.Backend
                 return null;
             });
         }
+
+        // Links a social sign-in (its token) to the line's account, once the account's password is given; answers as a login.
+        private static void MapSocialLink(WebApplication app) => Post(app, "social/linkAccount", Auth.None, c =>
+        {
+            var sim = c.State.FindSim(c.Arg("username"));
+            var user = sim == null ? null : c.State.OwnerOf(sim);
+            if (user == null || string.IsNullOrEmpty(c.Arg("token")))
+                throw new ApiException(404, "Numero non associato a un account");
+            var (_, token, widgetToken) = c.State.Login(Str(user["username"]), c.Arg("password"));
+            return new JsonObject
+            {
+                ["cf"] = Str(user["cf"]), ["screenName"] = Str(user["screenName"]), ["foundSelfCareUser"] = true, ["tokenAuthentication"] = token, ["tokenWidget"] = widgetToken,
+                ["expiresIn"] = Num(c.State.Data["expiresIn"]), ["defaultNumber"] = Str(user["defaultNumber"]), ["sim"] = Str(sim["phone"]), ["uuid"] = Str(user["uuid"]),
+                ["numeriRegistrati"] = Array(List(user, "sims").Select(s => new JsonObject { ["numero"] = Str(s["phone"]), ["nickname"] = Str(s["nickName"]) })),
+            };
+        });
 
         private static JsonObject Social(Call c, string key) =>
             List(c.User, "social").FirstOrDefault(s => Str(s["key"]) == key)?.AsObject() ?? throw new ApiException(404, "Account social sconosciuto");

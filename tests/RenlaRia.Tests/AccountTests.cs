@@ -123,5 +123,22 @@ namespace RenlaRia.Tests
                 Backend.State.Users.First()["password"] = Backend.Password;
             }
         }
+
+        // A social sign-in of a number with an account but no link opens these screens (the sign-in SDKs answer cancelled in the host).
+        [Fact]
+        public void Social_Link_Needs_The_Account_Password_And_Lands_On_The_Dashboard()
+        {
+            var app = new App().ToLogin();
+            var screen = app.Open("SocialLoginNoRegistration.NotifySocialAlreadyRegistered.NotifySocialAlreadyRegisteredActivity", i => i.PutExtra("facebook", "Mario Rossi"));
+            Assert.Contains("SocialFacebook TextView \"Mario Rossi\"", screen);
+            Assert.DoesNotContain("SocialGoogle", screen);
+            Assert.Contains("== LoginActivity", app.Run("tap BtnGoToLogin"));
+
+            app.Open("SocialLoginNoRegistration.LinkAccountSocialLoginNoRegistrationActivity", i => i.PutExtra("uuid", "fb-uuid-1").PutExtra("phoneNumber", Backend.Sim1).PutExtra("socialType", "facebook"));
+            Assert.Contains("BtnSubmit Button \"Conferma\" (disabled)", app.Screen);
+            screen = app.Run("type EtPassword sbagliata", "tap BtnSubmit");
+            Assert.Contains("Username o password non corretti", screen);
+            Assert.Contains("== MainActivity", app.Run("type EtPassword " + Backend.Password, "tap BtnSubmit"));
+        }
     }
 }

@@ -571,6 +571,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
             });
         }
 
+        protected virtual bool AllowSemaphoreAlert => true;
+        protected virtual void SetComponentsEvents() { }
+
         // Sign-in with Google: the Play services page answers through OnActivityResult (cancelled in the host).
         protected void ConfigGoogle() => StartActivityForResult(new Intent("com.google.android.gms.auth.GOOGLE_SIGN_IN"), RQS_GOOGLE_SIGN_IN);
         public virtual void GoogleSigniCompletion(string token, string socialType, string email, string tokenVerifier = "") { }

@@ -5,11 +5,11 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.LinkAccountSocialLoginNoRegistration.MVP;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.LinkAccountSocialLoginNoRegistration.MVP;
 using Java.Lang;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.LinkAccountSocialLoginNoRegistration;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.LinkAccountSocialLoginNoRegistration;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
 using Android.Text;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
@@ -62,8 +62,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.SocialLoginNoRegistration
         
         void SetPresenterComponents()
         {
-            presenter.OnViewReady();
-            presenter.SetToken(uuid);
+            presenter.OnReady();
+            presenter.SetToken(uuid, Intent.GetStringExtra("socialType"), Intent.GetStringExtra("socialToken"), Intent.GetStringExtra("tokenVerifier"), Intent.GetStringExtra("fbToken"));
         }
 
         protected override void InitToolbarComponents()
@@ -111,7 +111,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.SocialLoginNoRegistration
 
         public void ManageException(System.Exception e)
         {
-            ExceptionProvider.Instance.ProcessServerExpection(e, true);
+            ExceptionProvider.Instance.ProcessServerExpection(e, showErrorMessage: true);
         }
 
         public void OnTextChanged(ICharSequence s, int start, int before, int count)
@@ -119,7 +119,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.SocialLoginNoRegistration
             presenter.OnChangedPassword(etPassowrd.Text);
         }
 
-        public void OnUpdateLoader(bool isShow)
+        public void NavigateToDashboard() => LinkAccountOk();
+        public void NavigateToLoginSection() => Finish();
+        public void SetTokenInApp(string tokenApp, string tokenWidget) => InterfacesResolver.Resolve<Common.Handlers.ICredentialsHandler>().SetTokenApp(tokenApp).SetTokenWidget(tokenWidget);
+        public void UpdateLoader(bool isShow)
         {
             RunOnUiThread(() =>
             {
@@ -141,7 +144,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.SocialLoginNoRegistration
         {
             btnSubmit.Click += (object b, System.EventArgs c) =>
             {
-                presenter.ActionButtonContinue(phoneNumber, uuid, etPassowrd.Text);
+                presenter.ActionButtonContinue(phoneNumber, etPassowrd.Text);
             };
         }
     }

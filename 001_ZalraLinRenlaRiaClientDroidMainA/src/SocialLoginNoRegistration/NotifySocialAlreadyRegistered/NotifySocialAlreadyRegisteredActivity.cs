@@ -4,11 +4,11 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.NotifySocialAlreadyRegistered;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.NotifySocialAlreadyRegistered.MVP;
-using ZalraLin.RenlaRia.Shared.Common.Models;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.NotifySocialAlreadyRegistered;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.NotifySocialAlreadyRegistered.MVP;
+using ZalraLin.RenlaRia.Common.Models;
 using System;
 using Android.Content.PM;
 

@@ -311,7 +311,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 				loader.Dismiss();
 				Activity.RunOnUiThread(() =>
 				{
-					ExceptionProvider.Instance.ProcessServerExpection(serviceEx, true);
+					ExceptionProvider.Instance.ProcessServerExpection(serviceEx, showErrorMessage: true);
 				});
 			}
 		}
@@ -332,7 +332,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 				loader.Dismiss();
 				Activity.RunOnUiThread(() =>
 				{
-					ExceptionProvider.Instance.ProcessServerExpection(serviceEx, true);
+					ExceptionProvider.Instance.ProcessServerExpection(serviceEx, showErrorMessage: true);
 				});
 			}
 		}
