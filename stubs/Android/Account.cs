@@ -1,5 +1,5 @@
 // Stand-in for the parts of Android, the support library and the sign-in SDKs (Facebook, Xamarin.Auth) that the
-// account screens call (issue 8): switches, progress dialogs, swipe layouts, fingerprint (none on this device),
+// account screens call (issue 8): switches, progress dialogs, swipe layouts, text watchers, drawables, fingerprint (none on this device),
 // Facebook and Twitter sign-in (they answer cancelled).
 using System;
 using System.Collections.Generic;
@@ -53,7 +53,6 @@ namespace Android.Support.V7.App
         public new class Builder : AlertBuilder<Builder, AlertDialog>
         {
             public Builder(Context context) : base(context, c => new AlertDialog(c)) { }
-            public void Dispose() { }
         }
     }
 }
@@ -143,4 +142,32 @@ namespace Xamarin.Auth
         public Task<Response> GetResponseAsync() => Task.FromResult(new Response());
     }
     public class Response { public string GetResponseText() => "{}"; }
+}
+
+namespace Android.App
+{
+    public partial class Activity
+    {
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable();
+        public void OverridePendingTransition(int enterAnim, int exitAnim) { }
+    }
+}
+
+namespace AndroidX.Core.Content
+{
+    public static class ResourcesCompat
+    {
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Res.Resources res, int id, Java.Lang.Object theme) => new Android.Graphics.Drawables.Drawable();
+    }
+}
+
+namespace Android.Text
+{
+    public interface IEditable : Java.Lang.ICharSequence { }
+    public interface ITextWatcher
+    {
+        void AfterTextChanged(IEditable s);
+        void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after);
+        void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
+    }
 }

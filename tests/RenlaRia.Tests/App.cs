@@ -34,6 +34,16 @@ namespace RenlaRia.Tests
             return this;
         }
 
+        /// <summary>Starts the app's activity (its name under MainApp) from the current screen, with the extras its opener puts.</summary>
+        public string Open(string activity, Action<Android.Content.Intent> extras = null)
+        {
+            var type = StandIn.Device.App.GetType("ZalraLin.RenlaRia.Client.Droid.MainApp." + activity, true);
+            var intent = new Android.Content.Intent(StandIn.Device.Top, type);
+            extras?.Invoke(intent);
+            StandIn.Device.Post(() => StandIn.Device.Top.StartActivity(intent));
+            return Run("screen");
+        }
+
         /// <summary>Signs in the seeded user: the dashboard.</summary>
         public App SignedIn(bool rememberMe = false)
         {
