@@ -124,7 +124,7 @@ namespace AndroidX.Fragment.App
     {
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
-        public const int StyleNoTitle = 1;
+        public const int StyleNormal = 0, StyleNoTitle = 1;
         public void SetStyle(int style, int theme) { }
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
         public virtual void OnCancel(IDialogInterface dialog) { }

@@ -31,6 +31,8 @@ namespace Android.Content
         public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public virtual void StartActivity(Intent intent) => Device.Launch(this, intent, -1);
         public void SendBroadcast(Intent intent) => Broadcasts.Send(this, intent);
+        public const string EuiccService = "euicc";
+        public Java.Lang.Object GetSystemService(string name) => name == EuiccService ? new Android.Telephony.Euicc.EuiccManager() : null;
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Broadcasts.Register(receiver, filter); return null; }
         public void UnregisterReceiver(BroadcastReceiver receiver) => Broadcasts.Unregister(receiver);
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);

@@ -141,3 +141,22 @@ namespace StandIn
         }
     }
 }
+
+namespace Android.Telephony.Euicc
+{
+    // The host's eUICC: enabled; a download goes to the system, which the host prints as sent.
+    public class EuiccManager : Java.Lang.Object
+    {
+        public bool IsEnabled => true;
+        public void DownloadSubscription(DownloadableSubscription subscription, bool switchAfterDownload, Android.App.PendingIntent callbackIntent)
+        {
+            lock (Device.Sent) Device.Sent.Add("euicc download " + subscription.EncodedActivationCode);
+        }
+    }
+
+    public class DownloadableSubscription : Java.Lang.Object
+    {
+        public string EncodedActivationCode { get; private set; }
+        public static DownloadableSubscription ForActivationCode(string code) => new DownloadableSubscription { EncodedActivationCode = code };
+    }
+}

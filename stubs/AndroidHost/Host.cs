@@ -43,11 +43,16 @@ namespace AndroidHost
                     if (push.Length < 4) error = "push ID ACTION TEXT";
                     else Notifications.Push(push[1], push[2], push[3]);
                     break;
+                case "link": // link URL: the user opens a link to the app; it starts as Android starts it
+                    var launcher = Device.App.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+                    var link = new Android.Content.Intent(Application.Context, launcher) { Action = Android.Content.Intent.ActionView, Data = Android.Net.Uri.Parse(parts.ElementAtOrDefault(1) ?? "") };
+                    Device.Post(() => Application.Context.StartActivity(link));
+                    break;
                 case "open": // opens the latest notification
                     if (!Notifications.OpenLatest()) error = "no notification";
                     break;
                 case "screen": break;
-                default: error = "commands: tap ID, type ID TEXT, back, push ID ACTION TEXT, open, screen, quit"; break;
+                default: error = "commands: tap ID, type ID TEXT, back, push ID ACTION TEXT, open, link URL, screen, quit"; break;
             }
             Device.RunPending();
             return (error == null ? "" : error + "\n") + Screen();

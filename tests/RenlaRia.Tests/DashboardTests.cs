@@ -100,6 +100,18 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void J29_An_Esim_Link_Opens_The_Esim_Modal_Whose_Button_Downloads_The_Backend_Profile()
+        {
+            var app = new App().SignedIn(rememberMe: true);
+            app.Screen = app.Host.Start();
+            if (app.Screen.Contains("btTutorialSkip")) app.Run("tap btTutorialSkip");
+
+            var screen = app.Run("link https://www.renlaria.example/esim/ES7K2Q");
+            Assert.Contains("customDialogBottomButton_button Button \"Installa eSIM\"", screen);
+            Assert.Contains("intent: euicc download LPA:1$smdp.renlaria.example$K2Q-7731-0045", app.Run("tap customDialogBottomButton_button"));
+        }
+
+        [Fact]
         public void J31_Upgrade_Required_Shows_The_Upgrade_Dialog_Whose_Button_Opens_The_Store()
         {
             var app = new App().ToLogin();

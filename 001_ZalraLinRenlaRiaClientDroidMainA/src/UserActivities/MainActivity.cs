@@ -5,12 +5,14 @@ using Android.OS;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.ESim;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.App.SimEvolution.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync;
 using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Enumerators;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
@@ -44,6 +46,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             new Synchronizer(this).Start();
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
+            if (CheckAutoNavigation() == DeepLinkTypeEnum.ESIM)
+                new EsimDialog().Show(SupportFragmentManager, EsimDialog.DialogTag);
         }
 
         // A notification opened while the app runs: the dashboard confirms its reading and opens its section.

@@ -28,7 +28,7 @@ public abstract class BaseCustomDialog<T> : DialogFragment, IGenericModalView, I
 
     public abstract System.Action bottomButtonAction { get; }
 
-    public BaseCustomDialog(GenericModalType type = GenericModalType.NONE)
+    public BaseCustomDialog(GenericModalType type = GenericModalType.DEFAULT)
     {
         this.type = type;
     }

@@ -1,4 +1,5 @@
 using Android.Content;
+using Android.Telephony.Euicc;
 using ZalraLin.RenlaRia.Common.Handlers;
 using ZalraLin.RenlaRia.Common.Utils.eSim.ESimInfo;
 
@@ -13,11 +14,16 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.ESim
             this.context = context;
         }
 
-        // The host has no eUICC, so no eSIM can be downloaded on it.
-        public bool CheckESimAvailable(IEsimHandlerDelegate eSimDelegate = null) => false;
+        private EuiccManager Euicc => context.GetSystemService(Context.EuiccService) as EuiccManager;
 
+        // eSIM is available where the device has an enabled eUICC.
+        public bool CheckESimAvailable(IEsimHandlerDelegate eSimDelegate = null) => Euicc?.IsEnabled == true;
+
+        // The system downloads the profile named by the activation code (LPA:1$server$code).
         public void ActivateEsim(EsimInfo eSimInfo)
         {
+            var code = $"LPA:1${eSimInfo.Server}${eSimInfo.ActivationCode}";
+            Euicc?.DownloadSubscription(DownloadableSubscription.ForActivationCode(code), true, null);
         }
 
         public void CloseEsimLanding()
