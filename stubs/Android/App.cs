@@ -25,6 +25,12 @@ namespace Java.Lang
         public override string ToString() => value;
     }
 
+    public class Class : Object
+    {
+        public string Name { get; private set; }
+        public static Class FromType(System.Type type) => new Class { Name = type.Name };
+    }
+
     public static class JavaSystem
     {
         public static string GetProperty(string key) => null;

@@ -266,7 +266,7 @@ namespace StandIn
         {
             var receivers = Device.App.GetTypes()
                 .Where(t => t.IsSubclassOf(typeof(BroadcastReceiver)) && !t.IsAbstract && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
-                    && t.GetCustomAttributes<Android.App.IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)))
+                    && (intent.ComponentType != null ? t == intent.ComponentType : t.GetCustomAttributes<Android.App.IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action))))
                 .Select(t => (BroadcastReceiver)Activator.CreateInstance(t, true)).ToList();
             lock (registered) receivers.AddRange(registered.Where(r => r.filter.Actions.Contains(intent.Action)).Select(r => r.receiver));
             foreach (var r in receivers) r.OnReceive(context, intent);

@@ -151,14 +151,23 @@ namespace Android.Appwidget
 {
     public class AppWidgetManager
     {
+        public const string ActionAppwidgetUpdate = "android.appwidget.action.APPWIDGET_UPDATE", ExtraAppwidgetIds = "appWidgetIds", ExtraAppwidgetId = "appWidgetId";
         public static AppWidgetManager GetInstance(Context context) => new AppWidgetManager();
-        // No widget is placed on the host's home screen.
-        public int[] GetAppWidgetIds(ComponentName provider) => new int[0];
+        // The host's home screen has one widget of each provider of the app.
+        public int[] GetAppWidgetIds(ComponentName provider) => StandIn.Widgets.Ids(provider.ClassName);
+        public void UpdateAppWidget(int[] appWidgetIds, Android.Widget.RemoteViews views) => StandIn.Widgets.Update(appWidgetIds, views);
     }
 
+    // Widget broadcasts: an update calls OnUpdate with the provider's widgets.
     public class AppWidgetProvider : BroadcastReceiver
     {
-        public override void OnReceive(Context context, Intent intent) { }
+        public override void OnReceive(Context context, Intent intent)
+        {
+            if (intent.Action == AppWidgetManager.ActionAppwidgetUpdate)
+                OnUpdate(context, AppWidgetManager.GetInstance(context), StandIn.Widgets.Ids(GetType().Name));
+        }
+
+        public virtual void OnUpdate(Context context, AppWidgetManager appWidgetManager, int[] appWidgetIds) { }
     }
 }
 
@@ -176,7 +185,7 @@ namespace Android
             public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION", Camera = "android.permission.CAMERA",
                 ReadSms = "android.permission.READ_SMS", ReceiveSms = "android.permission.RECEIVE_SMS",
                 ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE", WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE",
-                ReadContacts = "android.permission.READ_CONTACTS", WriteContacts = "android.permission.WRITE_CONTACTS";
+                ReadContacts = "android.permission.READ_CONTACTS", WriteContacts = "android.permission.WRITE_CONTACTS", BindRemoteViews = "android.permission.BIND_REMOTEVIEWS";
         }
     }
 

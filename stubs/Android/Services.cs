@@ -19,10 +19,17 @@ namespace Android.App
         public string Label { get; set; }
     }
 
+    public enum StartCommandResult { NotSticky = 2, Sticky = 1 }
+    [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
+
     public class Service : Context
     {
         public virtual void OnCreate() { }
         public virtual void OnDestroy() { }
+        public virtual Android.OS.IBinder OnBind(Intent intent) => null;
+        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.NotSticky;
+        public void StartForeground(int id, Notification notification) { }
+        public void StopForeground(bool removeNotification) { }
         public void StopSelf() { }
     }
 
@@ -36,11 +43,16 @@ namespace Android.App
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent { Intent = intent, Context = context };
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent { Intent = intent, Context = context };
         public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent { Intent = intent, Context = context };
-        internal void Send() => Context.StartActivity(Intent);
+        internal void Send()
+        {
+            if (Intent.ComponentType != null && typeof(BroadcastReceiver).IsAssignableFrom(Intent.ComponentType)) Context.SendBroadcast(Intent);
+            else Context.StartActivity(Intent);
+        }
     }
 
     public class Notification : Java.Lang.Object
     {
+        public Notification() { }
         internal string Title, Text;
         internal PendingIntent ContentIntent;
         public override string ToString() => Title + " - " + Text;
@@ -158,5 +170,99 @@ namespace Android.Telephony.Euicc
     {
         public string EncodedActivationCode { get; private set; }
         public static DownloadableSubscription ForActivationCode(string code) => new DownloadableSubscription { EncodedActivationCode = code };
+    }
+}
+
+namespace Android.OS
+{
+    public interface IBinder { }
+}
+
+namespace Android.Widget
+{
+    // A view tree described for another process (the launcher): the layout, then the texts, clicks and list adapters set on it.
+    public class RemoteViews : Java.Lang.Object
+    {
+        readonly int layoutId;
+        readonly List<(int id, string text)> texts = new List<(int, string)>();
+        readonly Dictionary<int, Android.App.PendingIntent> clicks = new Dictionary<int, Android.App.PendingIntent>();
+        readonly Dictionary<int, Intent> adapters = new Dictionary<int, Intent>();
+
+        public RemoteViews(string packageName, int layoutId) { this.layoutId = layoutId; }
+        public void SetTextViewText(int viewId, string text) { texts.RemoveAll(t => t.id == viewId); texts.Add((viewId, text)); }
+        public void SetOnClickPendingIntent(int viewId, Android.App.PendingIntent pendingIntent) => clicks[viewId] = pendingIntent;
+        public void SetPendingIntentTemplate(int viewId, Android.App.PendingIntent pendingIntent) { }
+        public void SetRemoteAdapter(int viewId, Intent intent) => adapters[viewId] = intent;
+        public void SetEmptyView(int viewId, int emptyViewId) { }
+        public void SetViewVisibility(int viewId, Android.Views.ViewStates visibility) { }
+
+        // As the launcher shows it: the layout's name, the texts, the rows of its lists.
+        public override string ToString()
+        {
+            var lines = new List<string> { AppResources.Name(layoutId) };
+            lines.AddRange(texts.Select(t => "  " + AppResources.Name(t.id) + " \"" + t.text + "\""));
+            foreach (var (listId, intent) in adapters)
+            {
+                var service = (RemoteViewsService)Activator.CreateInstance(intent.ComponentType);
+                var factory = service.OnGetViewFactory(intent);
+                factory.OnCreate();
+                factory.OnDataSetChanged();
+                for (int i = 0; i < factory.Count; i++) lines.Add("  " + AppResources.Name(listId) + "[" + i + "] " + factory.GetViewAt(i).ToString().Replace("\n  ", " "));
+            }
+            return string.Join("\n", lines);
+        }
+
+        internal Android.App.PendingIntent Click(string idName) => clicks.FirstOrDefault(c => AppResources.Name(c.Key) == idName).Value;
+    }
+
+    public abstract class RemoteViewsService : Android.App.Service
+    {
+        public abstract IRemoteViewsFactory OnGetViewFactory(Intent intent);
+
+        public interface IRemoteViewsFactory
+        {
+            int Count { get; }
+            bool HasStableIds { get; }
+            RemoteViews LoadingView { get; }
+            int ViewTypeCount { get; }
+            long GetItemId(int position);
+            RemoteViews GetViewAt(int position);
+            void OnCreate();
+            void OnDataSetChanged();
+            void OnDestroy();
+        }
+    }
+}
+
+namespace StandIn
+{
+    // The host's home screen: one widget of each of the app's widget providers; the latest views of each are printed.
+    public static class Widgets
+    {
+        public static readonly List<string> Updated = new List<string>();
+        static readonly Dictionary<int, Android.Widget.RemoteViews> views = new Dictionary<int, Android.Widget.RemoteViews>();
+
+        internal static List<Type> Providers => Device.App.GetTypes().Where(t => t.IsSubclassOf(typeof(Android.Appwidget.AppWidgetProvider)) && !t.IsAbstract).OrderBy(t => t.Name).ToList();
+
+        internal static int[] Ids(string providerName) => Providers.Select((t, i) => (t, i)).Where(p => p.t.Name == providerName || p.t.FullName == providerName).Select(p => p.i + 1).ToArray();
+
+        internal static void Update(int[] ids, Android.Widget.RemoteViews remoteViews)
+        {
+            lock (Updated)
+                foreach (var id in ids)
+                {
+                    views[id] = remoteViews;
+                    Updated.Add(Providers[id - 1].Name + " " + remoteViews);
+                }
+        }
+
+        // A tap on a view of a placed widget: its pending intent is sent.
+        public static bool Tap(string idName)
+        {
+            Android.App.PendingIntent click;
+            lock (Updated) click = views.Values.Select(v => v.Click(idName)).FirstOrDefault(c => c != null);
+            click?.Send();
+            return click != null;
+        }
     }
 }

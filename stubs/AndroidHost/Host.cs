@@ -90,6 +90,7 @@ namespace AndroidHost
             Drain("toast", Device.Toasts, s);
             Drain("intent", Device.Sent, s);
             Drain("notification", Notifications.Posted, s);
+            Drain("widget", Widgets.Updated, s);
             Drain("crash", Device.Crashes, s);
             return s.ToString();
         }

@@ -9,11 +9,20 @@ namespace RenlaRia.Tests
     [Collection("App")]
     public class DashboardTests
     {
+        // The screens until one matches: data that arrives from the backend a little later (the home, a banner picture, the widgets).
+        private static string Until(App app, string pattern)
+        {
+            var seen = app.Screen;
+            for (int i = 0; i < 20 && !Regex.IsMatch(seen, pattern); i++)
+                seen += app.Run("screen");
+            return seen;
+        }
+
         [Fact]
         public void J4_Dashboard_Shows_Line_Credit_Counters_And_Promotions_And_The_Credit_Detail()
         {
             var app = new App().SignedIn();
-            var screen = app.Screen;
+            var screen = Until(app, "tvPromotionTitle");
             Assert.Contains("tvNickname TextView \"Il mio numero\"", screen);
             Assert.Matches("tvCredit TextView \"\\d+,\\d\\d €\"", screen);
             Assert.Contains("tv_title TextView \"Smart 50\"", screen);
@@ -65,7 +74,9 @@ namespace RenlaRia.Tests
         public void J16_GigaRegalo_Refuses_An_Invalid_Number_And_The_Gift_Lowers_The_Counter()
         {
             var app = new App().SignedIn();
-            int left = int.Parse(Regex.Match(app.Screen, "tvCounterLeft TextView \"(\\d+) GB di 50 GB\"").Groups[1].Value);
+            var counter = Regex.Match(Until(app, "tvCounterLeft TextView \"\\d+ GB di 50 GB"), "tvCounterLeft TextView \"(\\d+) GB di 50 GB\"");
+            Assert.True(counter.Success, app.Screen);
+            int left = int.Parse(counter.Groups[1].Value);
             app.Run("tap btn_regala_giga");
             Assert.Contains("btGigaRegaloCheck Button \"Verifica numero\" (disabled)", app.Run("type etGigaRegaloNumber 12345"));
             Assert.Contains("toast: Il numero non può ricevere Giga", app.Run("type etGigaRegaloNumber 3339999999", "tap btGigaRegaloCheck"));
@@ -80,10 +91,20 @@ namespace RenlaRia.Tests
         public void J28_The_Migration_Banner_Opens_The_Sim_Evolution_State_Of_Each_Line()
         {
             var app = new App().SignedIn();
+            Until(app, "IV_BannerImage");
             var screen = app.Run("tap IV_BannerImage");
             Assert.Contains("toolbarTitle TextView \"Evoluzione SIM\"", screen);
             Assert.Matches("\"[^\"]* 3337654321\"\\s+tvSimStateValue TextView \"DA MIGRARE\"", screen);
             Assert.DoesNotContain("tv_title", screen);
+        }
+
+        [Fact]
+        public void J26_After_Sign_In_The_Widgets_Show_The_Default_Line_From_The_Widget_Counters()
+        {
+            var screen = Until(new App().SignedIn(), "lv_counters\\[0\\]");
+            Assert.Matches("widget: CountersSmallWidget widget_counters_small\\s+tv_balance_label \"Il tuo credito\"\\s+tv_balance_value \"\\d+,\\d\\d €\"", screen);
+            Assert.Contains("widget: CountersLargeWidget widget_counters_large", screen);
+            Assert.Matches("lv_counters\\[0\\] widget_counter_item tv_counter_channel \"voce\" tv_counter_value \"\\d+ min di 1000 min\"", screen);
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Support.V4.Util;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
 {

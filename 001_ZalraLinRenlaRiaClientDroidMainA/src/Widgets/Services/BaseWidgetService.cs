@@ -1,10 +1,11 @@
 using Android.App;
 using Android.Content;
 using Android.Widget;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Utils;
 using Android.Appwidget;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Splash;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
 {

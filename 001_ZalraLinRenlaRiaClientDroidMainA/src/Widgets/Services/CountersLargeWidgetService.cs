@@ -5,14 +5,15 @@ using System.Threading.Tasks;
 using System;
 using Android.Net;
 using Newtonsoft.Json;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Widgets;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Widgets;
 using Android.Appwidget;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Widgets.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Extensions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Utils.Extensions;
+using ZalraLin.RenlaRia.Common.Utils;
 using Android.Content.PM;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Adapters;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
+using ZalraLin.RenlaRia.Common.Handlers;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
 {

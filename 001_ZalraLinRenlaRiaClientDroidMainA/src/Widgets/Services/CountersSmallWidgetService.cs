@@ -5,12 +5,13 @@ using System.Threading.Tasks;
 using System;
 using Android.Net;
 using Android.Appwidget;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Widgets.Components;
 using Newtonsoft.Json;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Widgets;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Widgets;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Adapters;
 using System.Linq;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
 {

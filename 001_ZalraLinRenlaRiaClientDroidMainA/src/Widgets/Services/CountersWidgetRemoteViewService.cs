@@ -1,6 +1,6 @@
 using Android.Content;
 using Android.Widget;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 using Newtonsoft.Json;
 using Android.App;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Adapters;
