@@ -67,6 +67,12 @@ namespace RenlaRia.Tests
             Assert.Contains("== MainActivity", app.Run("tap confirmation_dialog_btn_continue"));
             var secondaries = Backend.State.FindSim(Backend.Sim1)["walletSecondaries"].AsArray();
             Assert.Equal(Backend.Sim2, Assert.Single(secondaries).ToString());
+
+            // J4: the other line's dashboard now shows the shared credit, and its info icon the wallet dialog.
+            app.Run("tap contact_layout#2", "tap btnClose");
+            Until(app, "IV_HeaderContainer_WalletSecondaryInfo");
+            Assert.Contains("descriptionTextView TextView \"Questa SIM usa il credito condiviso della SIM principale\"", app.Run("tap IV_HeaderContainer_WalletSecondaryInfo"));
+            app.Run("tap ivClose", "tap ivDropDown", "tap contact_layout#1", "tap btnClose");
             Backend.State.FindSim(Backend.Sim1)["walletSecondaries"] = new JsonArray();
         }
 
