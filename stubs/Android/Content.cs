@@ -31,10 +31,12 @@ namespace Android.Content
         public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public virtual void StartActivity(Intent intent) => Device.Launch(this, intent, -1);
         public void SendBroadcast(Intent intent) => Broadcasts.Send(this, intent);
+        public const string EuiccService = "euicc";
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Broadcasts.Register(receiver, filter); return null; }
         public void UnregisterReceiver(BroadcastReceiver receiver) => Broadcasts.Unregister(receiver);
         public const string InputMethodService = "input_method";
-        public Java.Lang.Object GetSystemService(string name) => name == InputMethodService ? new Android.Views.InputMethods.InputMethodManager() : null;
+        public Java.Lang.Object GetSystemService(string name) => name == InputMethodService ? new Android.Views.InputMethods.InputMethodManager()
+            : name == EuiccService ? new Android.Telephony.Euicc.EuiccManager() : null;
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
     }
 
@@ -89,6 +91,8 @@ namespace Android.Content
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
         public Intent SetComponent(ComponentName component) { return this; }
+        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
+        public string ToUri(IntentUriType flags) => "intent:" + ToString();
         public Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
         public Intent PutExtra(string name, bool value) { E.PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, int value) { E.PutInt(name, value); return this; }
@@ -106,6 +110,8 @@ namespace Android.Content
     }
 
     public interface IParcelable { }
+
+    public enum IntentUriType { None = 0, Scheme = 1, AndroidAppScheme = 2 }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class BroadcastReceiverAttribute : Attribute
