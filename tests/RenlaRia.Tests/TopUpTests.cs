@@ -137,5 +137,17 @@ namespace RenlaRia.Tests
             Assert.True(Backend.State.MarkPaid(id));
             Assert.Equal(cards + 1, Backend.State.Users.First()["cards"].AsArray().Count);
         }
+
+        [Fact]
+        public void Single_Top_Up_Checks_The_Typed_Number()
+        {
+            var app = Recharge();
+            app.Run("tap chk_boxManual", "tap rechargeSingle_btn_amount");
+            Assert.Contains("(disabled)", app.Screen.Split('\n').First(l => l.Contains("rechargeSingle_btn_amount")));
+            var screen = app.Run("type etPhoneNumber 3900000000", "tap rechargeSingle_btn_amount", "tap text1#0", "tap rechargeSingle_btn_pay_card");
+            Assert.Contains("Il numero non è un numero RenlaRia", screen);
+            Assert.Contains("3401112233", app.Run("tap button1", "type etPhoneNumber 3401112233", "tap rechargeSingle_btn_pay_card"));
+            Assert.Contains("== RechargeWebviewRegisterActivity", app.Run("tap confirmation_dialog_btn_continue"));
+        }
     }
 }

@@ -80,9 +80,11 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.Single
             presenter.OnInit();
         }
 
-        void Pay(bool paypal, RechargeCardDto savedCard = null)
+        async void Pay(bool paypal, RechargeCardDto savedCard = null)
         {
             if (!numberSelector.TryGetPhoneNumber(out var phoneNumber))
+                return;
+            if (UserSimLogic.Instance.GetByPhoneNumber(phoneNumber) == null && !await RechargeAmountLogic.Instance.CheckPhoneNumber(phoneNumber))
                 return;
             if (selectedAmount == null)
             {
