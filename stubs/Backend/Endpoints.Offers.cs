@@ -429,6 +429,9 @@ namespace RenlaRia.Backend
                 ["showListaPromoAttivabili"] = success && affordable.Count > 0, ["promosAttivabiliTitle"] = "Promozioni che puoi attivare",
                 ["promosAttivabili"] = Array(affordable.Select(p => new JsonObject { ["promoId"] = Str(p["id"]), ["title"] = Str(p["title"]), ["description"] = Str(p["description"]), ["type"] = "promo" })),
                 ["showSezioneRicaricaAutomatica"] = success && sim["automatic"] == null, ["ricaricaFacileAttivabile"] = false,
+                ["panCarta"] = contractId == null ? null : Str(List(c.User, "cards").FirstOrDefault(k => Str(k["contractId"]) == contractId)?["numeroCarta"]),
+                ["rechargesSectionTitle"] = "Non restare senza credito",
+                ["autoricarica"] = new JsonObject { ["title"] = "Ricarica automatica", ["description"] = "Ricarica da sola quando il credito scende sotto la soglia", ["type"] = "automatic" },
             };
         }
 

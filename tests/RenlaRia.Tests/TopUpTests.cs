@@ -52,8 +52,10 @@ namespace RenlaRia.Tests
             app.Run("tap rechargeSingle_btn_amount", "tap text1#0", "tap rechargeSingle_btn_pay_saved");
             var screen = app.Run("tap confirmation_dialog_btn_continue");
             Assert.Contains("Ricarica effettuata", screen);
-            Assert.Contains("************4242", screen);
+            Assert.Contains("success_tv_card_number TextView \"************4242\"", screen);
             Assert.Equal(credit + 5, Credit(Backend.Sim1));
+            // The dialog offers the automatic top-up to a SIM without one: it opens that tab.
+            Assert.Contains("rechargeAutomaticFragmentContainer", app.Run("tap itemRechargeCompleted_ll_container#3"));
         }
     
         [Fact]
