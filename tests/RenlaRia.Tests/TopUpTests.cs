@@ -46,18 +46,20 @@ namespace RenlaRia.Tests
         [Fact]
         public void Single_Top_Up_With_The_Saved_Card_Needs_An_Amount_And_Pays_At_Once()
         {
+            const string friend = "3401112233";
             var app = Recharge();
-            var credit = Credit(Backend.Sim1);
+            var credit = Credit(friend);
             Assert.Contains("Scegli l'importo", app.Run("tap rechargeSingle_btn_pay_saved"));
-            app.Run("tap rechargeSingle_btn_amount", "tap text1#0", "tap rechargeSingle_btn_pay_saved");
+            app.Run("tap chk_boxManual", "type etPhoneNumber " + friend, "tap rechargeSingle_btn_amount", "tap text1#0", "tap rechargeSingle_btn_pay_saved");
             var screen = app.Run("tap confirmation_dialog_btn_continue");
             Assert.Contains("Ricarica effettuata", screen);
             Assert.Contains("success_tv_card_number TextView \"************4242\"", screen);
-            Assert.Equal(credit + 5, Credit(Backend.Sim1));
-            // The dialog offers the automatic top-up to a SIM without one: it opens that tab.
-            Assert.Contains("rechargeAutomaticFragmentContainer", app.Run("tap itemRechargeCompleted_ll_container#3"));
+            Assert.Equal(credit + 5, Credit(friend));
+            // The dialog offers the automatic top-up (its last row) to a SIM without one: it opens that tab.
+            var last = Regex.Matches(screen, "itemRechargeCompleted_ll_container").Count - 1;
+            Assert.Contains("rechargeAutomaticFragmentContainer", app.Run("tap itemRechargeCompleted_ll_container#" + last));
         }
-    
+
         [Fact]
         public void Cash_Desk_Tab_Creates_The_Bar_Code_For_The_Chosen_Amount()
         {
