@@ -58,16 +58,20 @@ namespace RenlaRia.Tests
         [Fact]
         public void Single_Top_Up_With_The_Saved_Card_Needs_An_Amount_And_Pays_At_Once()
         {
+            const string friend = "3401112233";
             var app = Recharge();
-            var credit = Credit(Backend.Sim1);
+            var credit = Credit(friend);
             Assert.Contains("Scegli l'importo", app.Run("tap rechargeSingle_btn_pay_saved"));
-            app.Run("tap rechargeSingle_btn_amount", "tap text1#1", "tap rechargeSingle_btn_pay_saved");
+            app.Run("tap chk_boxManual", "type etPhoneNumber " + friend, "tap rechargeSingle_btn_amount", "tap text1#1", "tap rechargeSingle_btn_pay_saved");
             var screen = app.Run("tap confirmation_dialog_btn_continue");
             Assert.Contains("Ricarica effettuata", screen);
-            Assert.Contains("************4242", screen);
-            Assert.Equal(credit + 5, Credit(Backend.Sim1));
+            Assert.Contains("success_tv_card_number TextView \"************4242\"", screen);
+            Assert.Equal(credit + 5, Credit(friend));
+            // The dialog offers the automatic top-up (its last row) to a SIM without one: it opens that tab.
+            var last = Regex.Matches(screen, "itemRechargeCompleted_ll_container").Count;
+            Assert.Contains("rechargeAutomaticFragmentContainer", app.Run("tap itemRechargeCompleted_ll_container#" + last));
         }
-    
+
         [Fact]
         public void Cash_Desk_Tab_Creates_The_Bar_Code_For_The_Chosen_Amount()
         {
@@ -148,6 +152,18 @@ namespace RenlaRia.Tests
 
             Assert.True(Backend.State.MarkPaid(id));
             Assert.Equal(cards + 1, Backend.State.Users.First()["cards"].AsArray().Count);
+        }
+
+        [Fact]
+        public void Single_Top_Up_Checks_The_Typed_Number()
+        {
+            var app = Recharge();
+            app.Run("tap chk_boxManual", "tap rechargeSingle_btn_amount");
+            Assert.Contains("(disabled)", app.Screen.Split('\n').First(l => l.Contains("rechargeSingle_btn_amount")));
+            var screen = app.Run("type etPhoneNumber 3900000000", "tap rechargeSingle_btn_amount", "tap text1#1", "tap rechargeSingle_btn_pay_card");
+            Assert.Contains("Il numero non è un numero RenlaRia", screen);
+            Assert.Contains("3401112233", app.Run("tap button1", "type etPhoneNumber 3401112233", "tap rechargeSingle_btn_pay_card"));
+            Assert.Contains("== RechargeWebviewRegisterActivity", app.Run("tap confirmation_dialog_btn_continue"));
         }
     }
 }
