@@ -129,8 +129,8 @@ namespace AndroidX.Fragment.App
             Dialog.Cancelable = Cancelable;
             View = OnCreateView(LayoutInflater, null, null);
             if (View != null) { Dialog.SetContentView(View); OnViewCreated(View, null); }
-            // As on Android, the fragment is removed after the dismiss, in a later turn of the UI queue.
-            Dialog.DismissEvent += (s, e) => Device.Post(() => { if (Activity != null) Destroy(); });
+            // As on Android, the fragment is removed after the dismiss, on a later frame of the UI thread.
+            Dialog.DismissEvent += (s, e) => System.Threading.Tasks.Task.Delay(16).ContinueWith(_ => Device.Post(() => { if (Activity != null) Destroy(); }));
             Dialog.Show();
             Resume();
         }
