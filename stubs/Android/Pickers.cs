@@ -95,3 +95,12 @@ namespace Java.Util.Jar { public static class Attributes { } }
 namespace Android.Telephony { public class TelephonyManager : Java.Lang.Object { } }
 namespace Android.InputMethodServices { public class InputMethodService : Java.Lang.Object { } }
 namespace Android.Views.InputMethods { public class InputMethodManager : Java.Lang.Object { } }
+
+namespace Android.Views
+{
+    // The host lays nothing out: no global layout pass is ever announced.
+    public class ViewTreeObserver : Java.Lang.Object
+    {
+        public event System.EventHandler GlobalLayout { add { } remove { } }
+    }
+}

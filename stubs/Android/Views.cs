@@ -56,6 +56,9 @@ namespace Android.Views
             return true;
         }
         public void SetPadding(int left, int top, int right, int bottom) { }
+        public ViewTreeObserver ViewTreeObserver { get; } = new ViewTreeObserver();
+        public int Left => 0;
+        public void GetLocationInWindow(int[] location) { location[0] = 0; location[1] = 0; }
         public void SetBackgroundColor(Color color) { }
         public void SetBackgroundResource(int resid) { }
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
@@ -115,6 +118,7 @@ namespace Android.Views
         public void SetStatusBarColor(Color color) { }
         public void SetBackgroundDrawable(Drawable drawable) { }
         public void SetSoftInputMode(SoftInput mode) { }
+        public void SetBackgroundDrawableResource(int resId) { }
         public void SetDimAmount(float amount) { }
         public bool RequestFeature(WindowFeatures featureId) => true;
     }

@@ -1,4 +1,7 @@
+using System;
 using Android.Content;
+using Android.Graphics;
+using Android.Views;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
 {
@@ -9,6 +12,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
         public static int GetDisplayHeight(Context context) => context.Resources.DisplayMetrics.HeightPixels;
 
         public static int GetPixelsFromDPs(Context context, int dps) => (int)(dps * context.Resources.DisplayMetrics.Density);
+
+        public static Bitmap GetScreenshot(View view) => Bitmap.CreateBitmap(Math.Max(1, view.Width), Math.Max(1, view.Height), Bitmap.Config.Argb8888);
 
         public static int GetStatusBarHeight(Android.Content.Res.Resources resources) => (int)(24 * resources.DisplayMetrics.Density);
     }
