@@ -99,6 +99,7 @@ namespace Android.App
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
         public MenuInflater MenuInflater => new MenuInflater();
         public string Title { get; set; }
+        public View CurrentFocus => null;
 
         internal void PerformCreate() => OnCreate(null);
         internal virtual void PerformPause() { if (!resumed) return; resumed = false; OnPause(); }
@@ -113,7 +114,7 @@ namespace Android.App
         }
         internal bool IsResumed => resumed;
         internal virtual void PerformDestroy() { PerformPause(); if (!stopped) OnStop(); OnDestroy(); }
-        internal void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+        internal virtual void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
         internal void DeliverNewIntent(Intent intent) { PerformPause(); OnNewIntent(intent); PerformResume(); }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }

@@ -33,6 +33,8 @@ namespace Android.Content
         public void SendBroadcast(Intent intent) => Broadcasts.Send(this, intent);
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Broadcasts.Register(receiver, filter); return null; }
         public void UnregisterReceiver(BroadcastReceiver receiver) => Broadcasts.Unregister(receiver);
+        public const string InputMethodService = "input_method";
+        public Java.Lang.Object GetSystemService(string name) => name == InputMethodService ? new Android.Views.InputMethods.InputMethodManager() : null;
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
     }
 
@@ -80,6 +82,9 @@ namespace Android.Content
         public Intent SetType(string type) { Type = type; return this; }
         public Intent AddCategory(string category) => this;
         public string Type { get; private set; }
+        public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
+        public Intent PutExtra(string name, long value) { E.Put(name, value); return this; }
+        public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.Get(name, defaultValue);
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
@@ -87,14 +92,12 @@ namespace Android.Content
         public Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
         public Intent PutExtra(string name, bool value) { E.PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, int value) { E.PutInt(name, value); return this; }
-        public Intent PutExtra(string name, long value) { E.Put(name, value); return this; }
         public Intent PutExtra(string name, int[] value) { E.Put(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { E.Put(name, value); return this; }
         public Intent PutExtra(string name, IParcelable[] value) { E.Put(name, value); return this; }
         public Intent PutExtras(Bundle bundle) { E.PutAll(bundle); return this; }
         public string GetStringExtra(string name) => extras?.GetString(name);
         public bool GetBooleanExtra(string name, bool defaultValue) => extras == null ? defaultValue : extras.GetBoolean(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.GetLong(name, defaultValue);
         public int GetIntExtra(string name, int defaultValue) => extras == null ? defaultValue : extras.GetInt(name, defaultValue);
 
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraTitle, title).PutExtra(ExtraIntent, target.ToString());

@@ -7,18 +7,6 @@ namespace Android.Webkit
 {
     public interface IValueCallback { void OnReceiveValue(Java.Lang.Object value); }
 
-    public class WebSettings
-    {
-        public bool JavaScriptEnabled { get; set; }
-        public bool DomStorageEnabled { get; set; }
-        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
-    }
-
-    public class WebViewClient : Java.Lang.Object
-    {
-        public virtual void OnPageFinished(WebView view, string url) { }
-    }
-
     public class WebChromeClient : Java.Lang.Object
     {
         public virtual bool OnShowFileChooser(WebView webView, IValueCallback filePathCallback, FileChooserParams fileChooserParams) => false;

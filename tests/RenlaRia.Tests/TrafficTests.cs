@@ -33,7 +33,7 @@ namespace RenlaRia.Tests
 
             screen = app.Run("tap llSummaryRow#2");
             Assert.Contains("== TrafficAndCostsChannelDetailsActivity", screen);
-            Assert.Contains("tvLeft TextView \"SMS estero\"", screen);
+            Assert.Contains("tv_left TextView \"SMS estero\"", screen);
 
             app.Run("back");
             screen = app.Run("tap llSummaryRow#4");
@@ -46,11 +46,11 @@ namespace RenlaRia.Tests
         {
             var app = OpenTraffic();
             app.Run("tap trafficFilterEndDateBtn");
-            var screen = app.Run("type edit " + DateTime.Today.AddDays(-10).ToString("yyyy-MM-dd"), "tap button1");
+            var screen = app.Run("type input " + DateTime.Today.AddDays(-10).ToString("dd/MM/yyyy"), "tap button1");
             Assert.Contains("toast: La data di fine non può precedere quella di inizio", screen);
 
             app.Run("tap trafficFilterStartDateBtn");
-            screen = app.Run("type edit " + DateTime.Today.AddDays(-20).ToString("yyyy-MM-dd"), "tap button1");
+            screen = app.Run("type input " + DateTime.Today.AddDays(-20).ToString("dd/MM/yyyy"), "tap button1");
             Assert.Contains("trafficFilterByPeriodBtn Button \"Periodo personalizzato\"", screen);
             Assert.Contains("trafficFilterStartDateBtn Button \"" + DateTime.Today.AddDays(-20).ToString("dd-MM-yyyy") + "\"", screen);
         }

@@ -24,5 +24,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
             RunOnUiThread(() => PromotionAddOnsSelectionDialog.NewInstance(this, UserSimLogic.Instance.SelectedSim, promotions, null, channelType)
                 .Show(SupportFragmentManager, PromotionAddOnsSelectionDialog.DialogTag));
         }
+        // Whether the screen may show the backend's "data not valid" alert (payment and set-up screens opt out).
+        protected virtual bool AllowSemaphoreAlert => true;
     }
 }

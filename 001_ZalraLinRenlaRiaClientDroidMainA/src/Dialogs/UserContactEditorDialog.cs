@@ -95,7 +95,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
                 mContact.Value = email;
 
-                Utility.ShowLoader(true, RequireActivity(), "", nameof(SetupComponents));
+                var activity = RequireActivity(); // the dialog may be gone when the update ends
+                Utility.ShowLoader(true, activity, "", nameof(SetupComponents));
 
                 UserInfoLogic.Instance.UpdateContact(mContact).ContinueWith(arg =>
                 {
@@ -110,7 +111,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                     }
                     finally
                     {
-                        Utility.ShowLoader(false, RequireActivity(), "", nameof(SetupComponents));
+                        Utility.ShowLoader(false, activity, "", nameof(SetupComponents));
                     }
                 });
             };

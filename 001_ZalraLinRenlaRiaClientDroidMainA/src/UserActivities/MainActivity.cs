@@ -87,6 +87,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 case FRAGMENT_TRAFFIC_AND_COSTS:
                     ShowFragment(fragmentId, TrafficAndCostsFragment.NewInstance());
                     break;
+                case 1: GoToRecharge(); break;
                 case 2: GoToActivePromotions(); break;
                 case 3: GoToAvailablePromotions(); break;
                 case FRAGMENT_SIM_EVOLUTION:
@@ -115,8 +116,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         }
 
         public void OpenSectionFromInternalAction(string action) => OpenSectionWithAction(action);
-
-        public void GoToRecharge() => SetFragmentBy(1);
 
         public void GoToTrafficAndCosts() => SetFragmentBy(5);
 

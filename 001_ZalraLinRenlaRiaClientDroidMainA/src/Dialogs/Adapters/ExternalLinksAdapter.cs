@@ -7,26 +7,30 @@ using ZalraLin.RenlaRia.Common.Proxies.Dtos.GenericPopUp;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.Adapters
 {
-    // The links under a confirmation dialog's body; a tap opens the link in the browser.
     public class ExternalLinksAdapter : RecyclerView.Adapter
     {
         public List<GenericPopUpDto.ExternalLink> Items { get; } = new List<GenericPopUpDto.ExternalLink>();
 
         public override int ItemCount => Items.Count;
 
-        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType) => new Holder(new TextView(parent.Context));
+        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
+        {
+            return new ExternalLinkHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_external_link, parent, false));
+        }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
-            var link = Items[position];
-            var view = (TextView)holder.ItemView;
-            view.Text = link.Label;
-            view.Click += (sender, e) => Utility.OpenWebUrl(link.Url);
+            var item = Items[position];
+            var label = holder.ItemView.FindViewById<TextView>(Resource.Id.itemExternalLink_tv_label);
+            label.Text = item.Label;
+            label.Click += (sender, e) => Utility.OpenWebUrl(item.Url);
         }
 
-        private class Holder : RecyclerView.ViewHolder
+        class ExternalLinkHolder : RecyclerView.ViewHolder
         {
-            public Holder(View itemView) : base(itemView) { }
+            public ExternalLinkHolder(View itemView) : base(itemView)
+            {
+            }
         }
     }
 }

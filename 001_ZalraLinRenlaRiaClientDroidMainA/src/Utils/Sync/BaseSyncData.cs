@@ -4,7 +4,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync
 {
-    // Loads one kind of the user's data, then tells the screens (the broadcast IntentName) that it is there.
+    /// <summary>One set of the user's data fetched from the backend; when the screens show it, a broadcast tells them it changed.</summary>
     public abstract class BaseSyncData : ISyncData
     {
         protected readonly BaseRenlaRiaActivity activity;
@@ -25,7 +25,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync
         public async Task<bool> Execute()
         {
             var result = await SyncData();
-            if (result && RefreshUi)
+            if (result && RefreshUi && IntentName != null)
                 activity?.SendBroadcast(new Intent(IntentName));
             return result;
         }
