@@ -1,7 +1,6 @@
-// Stand-in for radio groups (a tapped radio button checks itself and unchecks the others), and the platform
+// Stand-in for radio groups (a tapped radio button checks itself and unchecks the others) and the platform
 // namespaces the traffic screens import.
 using System;
-using System.Globalization;
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -43,7 +42,6 @@ namespace Android.Widget
             public int CheckedId { get; }
         }
     }
-
 }
 
 namespace Java.Util.Jar { public static class Attributes { } }

@@ -1,5 +1,5 @@
-// Stand-in for Android.Webkit's page clients and cookies, as the chat page uses them:
-// the page "loads" at once (the client hears OnPageFinished), cookies are kept by nobody.
+// Stand-in for Android.Webkit's chrome client, value callbacks and cookies, as the chat page uses them
+// (the web view and its client are in Widget.cs and Input.cs): cookies are kept by nobody.
 using Android.Content;
 using Android.Webkit;
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace RenlaRia.Tests
@@ -30,6 +31,114 @@ namespace RenlaRia.Tests
             Assert.Contains("toast: Le due e-mail non coincidono", app.Run("tap button_confirm"));
             app.Run("type editTextEmail mario.rossi", "type editTextEmailConfirm mario.rossi");
             Assert.Contains("toast: Inserisci un indirizzo e-mail valido", app.Run("tap button_confirm"));
+        }
+
+        // Settings' alert rows open this screen (SettingsFragment waits for ConfirmationDialog, see the README): started here as they do.
+        [Fact]
+        public void Access_Alerts_Change_The_Channel_Of_The_Sign_In_Alert_And_Of_Each_Sim()
+        {
+            var app = new App().SignedIn();
+            var screen = app.Open("UserActivities.AccessAlertManagementActivity", i => i.PutExtra("alert_type", 0));
+            Assert.Contains("== AccessAlertManagementActivity", screen);
+            Assert.Contains("tv_channel_type TextView \"SMS\"", screen);
+
+            app.Run("tap ly_channel_type_container");
+            screen = app.Run("tap text1#3");
+            Assert.Contains("tv_channel_type TextView \"E-mail\"", screen);
+
+            app.Run("back");
+            screen = app.Open("UserActivities.AccessAlertManagementActivity", i => i.PutExtra("alert_type", 1));
+            Assert.Contains("tv_phone_number TextView \"" + Backend.Sim2 + "\"", screen);
+            app.Run("tap ly_channel_type_container#2");
+            screen = app.Run("tap text1#1");
+            Assert.Contains("tv_channel_type TextView \"Nessuno\"", screen);
+        }
+
+        // Settings' social row opens this screen with the list it reads (SettingsFragment waits for ConfirmationDialog, see the README).
+        [Fact]
+        public void Linked_Social_Accounts_Unlink_One_But_Not_The_Last_And_Linking_Goes_Through_The_Cancelled_Sign_In()
+        {
+            var app = new App().SignedIn();
+            var list = System.Threading.Tasks.Task.Run(() => ZalraLin.RenlaRia.Common.BusinessLogic.AuthLogic.Instance.GetSocialAccountList()).Result.List;
+            var xml = new System.IO.StringWriter();
+            new System.Xml.Serialization.XmlSerializer(list.GetType()).Serialize(xml, list);
+            var screen = app.Open("UserActivities.SocialLoginSettingsAccountActivity", i => i.PutExtra("socialList", xml.ToString()));
+            Assert.Contains("socialAccountFb TextView \"Mario Rossi\"", screen);
+            Assert.Contains("socialButtonGoogle Button \"COLLEGA\"", screen);
+
+            screen = app.Run("tap socialButtonFb");
+            Assert.Contains("socialButtonFb Button \"COLLEGA\"", screen);
+            Assert.DoesNotContain("socialAccountFb", screen);
+
+            screen = app.Run("tap socialButtonTwitter");
+            Assert.Contains("intent: android.intent.action.VIEW https://api.twitter.com/oauth/authorize", screen);
+            Assert.Contains("Errore nell'autenticazione Twitter", screen);
+        }
+
+        // SimSelectorFragment's "+" opens this screen (the fragment comes with the dashboard's issue): started here as it does.
+        [Fact]
+        public void Sim_Association_Refuses_A_Wrong_Code_And_Adds_The_Sim_With_The_Right_One()
+        {
+            var app = new App().SignedIn();
+            var screen = app.Open("App.SimAssociation.SimAssociationActivity");
+            Assert.Contains("tvPhoneNumber TextView \"3339998887\"", screen);
+
+            screen = app.Run("tap tvPhoneNumber");
+            Assert.Contains("Queste SIM sono intestate a te", screen);
+            screen = app.Run("type etCode 000000", "tap btConfirm");
+            Assert.Contains("toast: Codice di verifica non valido", screen);
+            Assert.Contains("== SimAssociationActivity", screen);
+
+            screen = app.Run("type etCode " + Backend.State.SmsCodeFor("3339998887"), "tap btConfirm");
+            Assert.Contains("La SIM è stata aggiunta al tuo profilo", screen);
+            Assert.Contains("== MainActivity", app.Run("tap btDone"));
+            Assert.Contains(ZalraLin.RenlaRia.Common.BusinessLogic.UserSimLogic.Instance.Get(), s => s.PhoneNumber == "3339998887");
+
+            // The SIM goes back among those not in the profile, for the other tests.
+            var sim = Backend.State.FindSim("3339998887");
+            RenlaRia.Backend.BackendState.List(Backend.State.OwnerOf(sim), "sims").Remove(sim);
+            Backend.State.Seed("otherSims").Add(sim);
+        }
+
+        // Settings' "change password" opens this screen (SettingsFragment waits for ConfirmationDialog, see the README).
+        [Fact]
+        public void Password_Change_Checks_The_Fields_And_Lets_The_User_Sign_In_With_The_New_Password()
+        {
+            var app = new App().SignedIn();
+            Assert.Contains("== UserPasswordChangeActivity", app.Open("UserActivities.UserPasswordChangeActivity"));
+            Assert.Contains("toast: Le due password non coincidono", app.Run("type etOldPassword " + Backend.Password, "type etNewPassword Nuova2025!", "type etConfirmPassword Nuova2026!", "tap btChangePassword"));
+            var screen = app.Run("type etOldPassword sbagliata", "type etConfirmPassword Nuova2025!", "tap btChangePassword");
+            Assert.Contains("Password attuale errata", screen);
+            Assert.Contains("== UserPasswordChangeActivity", screen);
+            try
+            {
+                screen = app.Run("type etOldPassword " + Backend.Password, "tap btChangePassword");
+                Assert.Contains("toast: Password cambiata", screen);
+                Assert.Contains("== MainActivity", screen);
+                app.Run("tap btLogout", "type etUsername " + Backend.Username, "type etPassword Nuova2025!");
+                Assert.Contains("== MainActivity", app.Run("tap btLogin"));
+            }
+            finally
+            {
+                Backend.State.Users.First()["password"] = Backend.Password;
+            }
+        }
+
+        // A social sign-in of a number with an account but no link opens these screens (the sign-in SDKs answer cancelled in the host).
+        [Fact]
+        public void Social_Link_Needs_The_Account_Password_And_Lands_On_The_Dashboard()
+        {
+            var app = new App().ToLogin();
+            var screen = app.Open("SocialLoginNoRegistration.NotifySocialAlreadyRegistered.NotifySocialAlreadyRegisteredActivity", i => i.PutExtra("facebook", "Mario Rossi"));
+            Assert.Contains("SocialFacebook TextView \"Mario Rossi\"", screen);
+            Assert.DoesNotContain("SocialGoogle", screen);
+            Assert.Contains("== LoginActivity", app.Run("tap BtnGoToLogin"));
+
+            app.Open("SocialLoginNoRegistration.LinkAccountSocialLoginNoRegistrationActivity", i => i.PutExtra("uuid", "fb-uuid-1").PutExtra("phoneNumber", Backend.Sim1).PutExtra("socialType", "facebook"));
+            Assert.Contains("BtnSubmit Button \"Conferma\" (disabled)", app.Screen);
+            screen = app.Run("type EtPassword sbagliata", "tap BtnSubmit");
+            Assert.Contains("Username o password non corretti", screen);
+            Assert.Contains("== MainActivity", app.Run("type EtPassword " + Backend.Password, "tap BtnSubmit"));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace RenlaRia.Tests
 
             screen = app.Run("tap llSummaryRow#2");
             Assert.Contains("== TrafficAndCostsChannelDetailsActivity", screen);
-            Assert.Contains("tv_left TextView \"SMS estero\"", screen);
+            Assert.Contains("tvLeft TextView \"SMS estero\"", screen);
 
             app.Run("back");
             screen = app.Run("tap llSummaryRow#4");

@@ -81,13 +81,13 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         {
             switch (fragmentId)
             {
+                case 1: GoToRecharge(); break;
                 case FRAGMENT_APP_STORE:
                     ShowFragment(fragmentId, AppStoreFragment.NewInstance(this));
                     break;
                 case FRAGMENT_TRAFFIC_AND_COSTS:
                     ShowFragment(fragmentId, TrafficAndCostsFragment.NewInstance());
                     break;
-                case 1: GoToRecharge(); break;
                 case 2: GoToActivePromotions(); break;
                 case 3: GoToAvailablePromotions(); break;
                 case FRAGMENT_SIM_EVOLUTION:

@@ -5,16 +5,16 @@ using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters
 {
-    /// <summary>The rows of one traffic or recharge section: four corner labels and the main pair.</summary>
+    // The entries of one section: the six labels of each traffic event or recharge.
     public class TrafficCostsChannelDetailsAdapter : BaseAdapter<TrafficCostsChannelSectionDetails>
     {
-        readonly Activity context;
-        readonly TrafficCostsChannelSectionDetails[] items;
+        Activity activity;
+        TrafficCostsChannelSectionDetails[] items;
 
-        public TrafficCostsChannelDetailsAdapter(Activity context, TrafficCostsChannelSectionDetails[] items)
+        public TrafficCostsChannelDetailsAdapter(Activity activity, TrafficCostsChannelSectionDetails[] items)
         {
-            this.context = context;
-            this.items = items ?? new TrafficCostsChannelSectionDetails[0];
+            this.activity = activity;
+            this.items = items;
         }
 
         public override int Count => items.Length;
@@ -25,14 +25,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
+            var view = convertView ?? activity.LayoutInflater.Inflate(Resource.Layout.traffic_costs_channel_detail_row, null);
             var item = items[position];
-            var view = convertView ?? LayoutInflater.From(context).Inflate(Resource.Layout.item_traffic_costs_channel_detail, parent, false);
-            view.FindViewById<TextView>(Resource.Id.tv_top_left).Text = item.LabelTopLeft;
-            view.FindViewById<TextView>(Resource.Id.tv_top_right).Text = item.LabelTopRight;
-            view.FindViewById<TextView>(Resource.Id.tv_left).Text = item.LabelLeft;
-            view.FindViewById<TextView>(Resource.Id.tv_right).Text = item.LabelRight;
-            view.FindViewById<TextView>(Resource.Id.tv_bottom_left).Text = item.LabelBottomLeft;
-            view.FindViewById<TextView>(Resource.Id.tv_bottom_right).Text = item.LabelBottomRight;
+            view.FindViewById<TextView>(Resource.Id.tvTopLeft).Text = item.LabelTopLeft;
+            view.FindViewById<TextView>(Resource.Id.tvTopRight).Text = item.LabelTopRight;
+            view.FindViewById<TextView>(Resource.Id.tvLeft).Text = item.LabelLeft;
+            view.FindViewById<TextView>(Resource.Id.tvRight).Text = item.LabelRight;
+            view.FindViewById<TextView>(Resource.Id.tvBottomLeft).Text = item.LabelBottomLeft;
+            view.FindViewById<TextView>(Resource.Id.tvBottomRight).Text = item.LabelBottomRight;
             return view;
         }
     }
