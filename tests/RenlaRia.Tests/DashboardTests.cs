@@ -13,15 +13,37 @@ namespace RenlaRia.Tests
         private static string Until(App app, string pattern)
         {
             var seen = app.Screen;
-            for (int i = 0; i < 20 && !Regex.IsMatch(seen, pattern); i++)
+            for (int i = 0; i < 40 && !Regex.IsMatch(seen, pattern); i++)
+            {
+                System.Threading.Thread.Sleep(100);
                 seen += app.Run("screen");
+            }
             return seen;
+        }
+
+        // Signed in, with the home and the lines loaded.
+        private static App Home()
+        {
+            // A new start of the app: no line chosen yet (the library's singletons outlive the host's restarts in one test run).
+            ZalraLin.RenlaRia.Common.BusinessLogic.UserSimLogic.Instance.SetSelectedSim(null);
+            var app = new App().SignedIn();
+            app.Screen = Until(app, "tv_title TextView") + Until(app, "tvNickname TextView \"[^\"0-9]");
+            return app;
+        }
+
+        private static void Until(App app, System.Func<bool> done)
+        {
+            for (int i = 0; i < 40 && !done(); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                app.Run("screen");
+            }
         }
 
         [Fact]
         public void J4_Dashboard_Shows_Line_Credit_Counters_And_Promotions_And_The_Credit_Detail()
         {
-            var app = new App().SignedIn();
+            var app = Home();
             var screen = Until(app, "tvPromotionTitle");
             Assert.Contains("tvNickname TextView \"Il mio numero\"", screen);
             Assert.Matches("tvCredit TextView \"\\d+,\\d\\d €\"", screen);
@@ -29,25 +51,29 @@ namespace RenlaRia.Tests
             Assert.Contains("di 1000 min", screen);
             Assert.Contains("tvPromotionTitle TextView \"Smart 50\"", screen);
 
-            Assert.Contains("tvTitle TextView \"Dettaglio credito\"", app.Run("tap llSimCredit"));
+            app.Run("tap llSimCredit");
+            Assert.Contains("tvTitle TextView \"Dettaglio credito\"", Until(app, "Dettaglio credito"));
         }
 
         [Fact]
         public void J5_Sim_Selector_Switches_The_Line_Renames_It_And_Sets_The_Default()
         {
             var nickname = Backend.State.FindSim(Backend.Sim2)["nickName"].ToString();
-            var app = new App().SignedIn();
+            var app = Home();
             app.Run("tap ivDropDown");
+            Until(app, "sim_selector_number TextView \"3337654321\"");
             Assert.Contains($"tvNickname TextView \"{nickname}\"", app.Run("tap contact_layout#2"));
-            Assert.Contains("tv_title TextView \"Giga 100\"", app.Run("tap btnClose"));
+            app.Run("tap btnClose");
+            Assert.Contains("tv_title TextView \"Giga 100\"", Until(app, "Giga 100"));
 
             app.Run("tap ivDropDown", "tap btnEditNickname", "type editTextNickname  ");
             Assert.Contains("toast: Inserisci un nome per la SIM", app.Run("tap button_confirm"));
             Assert.Contains("sim_selector_name TextView \"Lavoro\"", app.Run("type editTextNickname Lavoro", "tap button_confirm"));
             Assert.Equal("Lavoro", Backend.State.FindSim(Backend.Sim2)["nickName"].ToString());
 
+            app.Run("tap filter_checkbox#2");
             Assert.Matches("\"Lavoro\"\\s+sim_selector_number TextView \"3337654321\"\\s+image_sim_select_selector ImageView\\s+filter_checkbox CheckBox \"Preferita\" \\[x\\]",
-                app.Run("tap filter_checkbox#2"));
+                Until(app, "\"3337654321\"\\s+image_sim_select_selector ImageView\\s+filter_checkbox CheckBox \"Preferita\" \\[x\\]"));
             Assert.Equal(Backend.Sim2, Backend.State.Users.First()["defaultNumber"].ToString());
 
             app.Run("tap btnEditNickname", "type editTextNickname " + nickname, "tap button_confirm", "tap filter_checkbox#1", "tap contact_layout#1", "tap btnClose");
@@ -57,14 +83,15 @@ namespace RenlaRia.Tests
         [Fact]
         public void J15_Wallet_Sharing_From_The_Sim_Selector_Makes_The_Other_Line_Use_The_Credit()
         {
-            var app = new App().SignedIn();
+            var app = Home();
             app.Run("tap ivDropDown");
             var screen = app.Run("tap btnWalletShared");
             Assert.Contains("== WalletSharingActivity", screen);
             Assert.Contains("btWalletConfirm Button \"Conferma\" (disabled)", screen);
 
-            app.Run("tap cbWalletSim", "tap btWalletConfirm");
-            Assert.Contains("== MainActivity", app.Run("tap confirmation_dialog_btn_continue"));
+            Until(app, "cbWalletSim");
+            app.Run("tap cbWalletSim", "tap btWalletConfirm", "tap confirmation_dialog_btn_continue");
+            Assert.Contains("== MainActivity", Until(app, "== MainActivity"));
             var secondaries = Backend.State.FindSim(Backend.Sim1)["walletSecondaries"].AsArray();
             Assert.Equal(Backend.Sim2, Assert.Single(secondaries).ToString());
 
@@ -79,24 +106,31 @@ namespace RenlaRia.Tests
         [Fact]
         public void J16_GigaRegalo_Refuses_An_Invalid_Number_And_The_Gift_Lowers_The_Counter()
         {
-            var app = new App().SignedIn();
+            var app = Home();
             var counter = Regex.Match(Until(app, "tvCounterLeft TextView \"\\d+ GB di 50 GB"), "tvCounterLeft TextView \"(\\d+) GB di 50 GB\"");
             Assert.True(counter.Success, app.Screen);
             int left = int.Parse(counter.Groups[1].Value);
             app.Run("tap btn_regala_giga");
             Assert.Contains("btGigaRegaloCheck Button \"Verifica numero\" (disabled)", app.Run("type etGigaRegaloNumber 12345"));
-            Assert.Contains("toast: Il numero non può ricevere Giga", app.Run("type etGigaRegaloNumber 3339999999", "tap btGigaRegaloCheck"));
+            app.Run("type etGigaRegaloNumber 3339999999", "tap btGigaRegaloCheck");
+            Assert.Contains("toast: Il numero non può ricevere Giga", Until(app, "toast: "));
 
-            var screen = app.Run("type etGigaRegaloNumber " + Backend.Sim2, "tap btGigaRegaloCheck", "tap confirmation_dialog_btn_continue");
+            app.Run("type etGigaRegaloNumber " + Backend.Sim2, "tap btGigaRegaloCheck");
+            Until(app, "confirmation_dialog_btn_continue");
+            app.Run("tap confirmation_dialog_btn_continue");
+            var screen = Until(app, "Hai regalato");
+            screen += Until(app, $"tvCounterLeft TextView \"{left - 1} GB di 50 GB\"");
             Assert.Contains("Hai regalato 1 GB al numero " + Backend.Sim2, screen);
             Assert.Contains($"tvCounterLeft TextView \"{left - 1} GB di 50 GB\"", screen);
-            Assert.DoesNotContain("btn_regala_giga", app.Run("tap button1"));
+            app.Run("tap button1");
+            Until(app, () => !app.Screen.Contains("btn_regala_giga"));
+            Assert.DoesNotContain("btn_regala_giga", app.Screen);
         }
     
         [Fact]
         public void J28_The_Migration_Banner_Opens_The_Sim_Evolution_State_Of_Each_Line()
         {
-            var app = new App().SignedIn();
+            var app = Home();
             Until(app, "IV_BannerImage");
             var screen = app.Run("tap IV_BannerImage");
             Assert.Contains("toolbarTitle TextView \"Evoluzione SIM\"", screen);
@@ -107,7 +141,7 @@ namespace RenlaRia.Tests
         [Fact]
         public void J26_After_Sign_In_The_Widgets_Show_The_Default_Line_From_The_Widget_Counters()
         {
-            var screen = Until(new App().SignedIn(), "lv_counters\\[0\\]");
+            var screen = Until(Home(), "lv_counters\\[0\\]");
             Assert.Matches("widget: CountersSmallWidget widget_counters_small\\s+tv_balance_label \"Il tuo credito\"\\s+tv_balance_value \"\\d+,\\d\\d €\"", screen);
             Assert.Contains("widget: CountersLargeWidget widget_counters_large", screen);
             Assert.Matches("lv_counters\\[0\\] widget_counter_item tv_counter_channel \"voce\" tv_counter_value \"\\d+ min di 1000 min\"", screen);
@@ -118,11 +152,13 @@ namespace RenlaRia.Tests
         {
             var notification = Backend.State.Users.First()["notifications"].AsArray().First(n => n["id"].ToString() == "N-1");
             notification["read"] = false;
-            var app = new App().SignedIn();
+            var app = Home();
+            Until(app, () => Backend.State.Users.First()["pushTokens"]?.AsArray().Count > 0);
             Assert.NotEmpty(Backend.State.Users.First()["pushTokens"].AsArray());
 
             Assert.Contains("notification: Promo rinnovata", app.Run("push N-1 active_promotions Promo rinnovata"));
             Assert.Contains("== MainActivity", app.Run("open"));
+            Until(app, () => notification["read"].ToString() == "true");
             Assert.Equal("true", notification["read"].ToString());
         }
 
@@ -133,9 +169,10 @@ namespace RenlaRia.Tests
             app.Screen = app.Host.Start();
             if (app.Screen.Contains("btTutorialSkip")) app.Run("tap btTutorialSkip");
 
-            var screen = app.Run("link https://www.renlaria.example/esim/ES7K2Q");
-            Assert.Contains("customDialogBottomButton_button Button \"Installa eSIM\"", screen);
-            Assert.Contains("intent: euicc download LPA:1$smdp.renlaria.example$K2Q-7731-0045", app.Run("tap customDialogBottomButton_button"));
+            app.Run("link https://www.renlaria.example/esim/ES7K2Q");
+            Assert.Contains("customDialogBottomButton_button Button \"Installa eSIM\"", Until(app, "customDialogBottomButton_button"));
+            app.Run("tap customDialogBottomButton_button");
+            Assert.Contains("intent: euicc download LPA:1$smdp.renlaria.example$K2Q-7731-0045", Until(app, "intent: euicc"));
         }
 
         [Fact]
@@ -145,8 +182,8 @@ namespace RenlaRia.Tests
             lock (Backend.State.Lock) Backend.State.Data["upgradeRequired"] = "Questa versione dell'app non è più supportata";
             try
             {
-                var screen = app.Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password, "tap btLogin");
-                Assert.Contains("Questa versione dell'app non è più supportata", screen);
+                app.Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password, "tap btLogin");
+                Assert.Contains("Questa versione dell'app non è più supportata", Until(app, "non è più supportata"));
                 Assert.Contains("intent: android.intent.action.VIEW market://details", app.Run("tap button1"));
             }
             finally
