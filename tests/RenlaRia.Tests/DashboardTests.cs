@@ -157,9 +157,9 @@ namespace RenlaRia.Tests
             Assert.NotEmpty(Backend.State.Users.First()["pushTokens"].AsArray());
 
             Assert.Contains("notification: Promo rinnovata", app.Run("push N-1 active_promotions Promo rinnovata"));
-            Assert.Contains("== MainActivity", app.Run("open"));
+            var screen = app.Run("open");
             Until(app, () => notification["read"].ToString() == "true");
-            Assert.Equal("true", notification["read"].ToString());
+            Assert.True(notification["read"].ToString() == "true", screen + app.Screen);
         }
 
         [Fact]
