@@ -42,6 +42,7 @@ namespace StandIn
         public static void Start(Assembly app)
         {
             App = app;
+            if (uiThread != 0) RunPending(); // the previous start's work ends before this one begins
             Activities.Clear(); Dialogs.Clear(); Toasts.Clear(); Sent.Clear(); Crashes.Clear();
             uiThread = Environment.CurrentManagedThreadId;
             SynchronizationContext.SetSynchronizationContext(new UiContext());
