@@ -8,6 +8,7 @@ namespace ZalraLin.RenlaRia.Client.Droid
             public const int SocialLoginSettingsAccountActivity = socialloginsettingsaccountactivity;
             public const int LinkAccountSocialLoginNoRegistrationActivity = linkaccountsocialloginnoregistrationactivity;
             public const int NotifySocialAlreadyRegisteredActivity = notifysocialalreadyregisteredactivity;
+            public const int SimListRow = simlistrow;
         }
     }
 }

@@ -64,6 +64,8 @@ namespace AndroidSwipeLayout
         public SwipeLayout(Context context) : base(context) { }
         public SwipeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void Close() { }
+        public bool SwipeEnabled { get; set; } = true;
+        public event EventHandler Opening;
     }
 }
 

@@ -83,6 +83,7 @@ namespace Android.Content
         public Intent AddCategory(string category) => this;
         public string Type { get; private set; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
+        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent PutExtra(string name, long value) { E.Put(name, value); return this; }
         public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.Get(name, defaultValue);
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }

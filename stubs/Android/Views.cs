@@ -51,6 +51,7 @@ namespace Android.Views
         public bool RequestFocus() => Focusable;
         public View FocusSearch(FocusSearchDirection direction) => this;
         public event EventHandler Click;
+        public bool HasOnClickListeners => Click != null || listener != null;
 
         public static int GenerateViewId() => nextId++;
         public void SetOnClickListener(IOnClickListener l) { listener = l; }

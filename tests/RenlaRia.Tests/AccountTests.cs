@@ -33,12 +33,36 @@ namespace RenlaRia.Tests
             Assert.Contains("toast: Inserisci un indirizzo e-mail valido", app.Run("tap button_confirm"));
         }
 
-        // Settings' alert rows open this screen (SettingsFragment waits for ConfirmationDialog, see the README): started here as they do.
+        [Fact]
+        public void Settings_Keep_The_Start_Page_And_The_Tutorial_Choice_Across_A_Restart_And_Remove_A_Sim()
+        {
+            var app = new App().SignedIn(rememberMe: true);
+            app.Screen = app.Host.Start();
+            app.Run("tap btTutorialSkip", "tap menuSettings");
+            Assert.Contains("cbShowTutorial CheckBox \"\" [ ]", app.Screen);
+            Assert.Contains("tvAppVersion TextView \"1.0.1\"", app.Screen);
+            app.Run("tap vShowTutorial", "tap vSelectHomePageMainMenu");
+
+            app.Screen = app.Host.Start();
+            var screen = app.Run("tap btTutorialSkip", "tap menuSettings");
+            Assert.Contains("ivSelectHomePageMainMenu ImageView", screen);
+            Assert.DoesNotContain("ivSelectHomePageYourLine", screen);
+
+            app.Run("tap settings_card_network_container#2");
+            screen = app.Run("tap button1");
+            Assert.DoesNotContain("cellTxtPhoneNumber TextView \"" + Backend.Sim2 + "\"", screen);
+            Assert.Contains("cellTxtPhoneNumber TextView \"" + Backend.Sim1 + "\"", screen);
+
+            var sim = Backend.State.Seed("otherSims").First(s => (string)s["phone"] == Backend.Sim2);
+            Backend.State.Seed("otherSims").Remove(sim);
+            RenlaRia.Backend.BackendState.List(Backend.State.Users.First(), "sims").Add(sim);
+        }
+
         [Fact]
         public void Access_Alerts_Change_The_Channel_Of_The_Sign_In_Alert_And_Of_Each_Sim()
         {
             var app = new App().SignedIn();
-            var screen = app.Open("UserActivities.AccessAlertManagementActivity", i => i.PutExtra("alert_type", 0));
+            var screen = app.Run("tap menuSettings", "tap vAlertAccessLogin");
             Assert.Contains("== AccessAlertManagementActivity", screen);
             Assert.Contains("tv_channel_type TextView \"SMS\"", screen);
 
@@ -46,23 +70,18 @@ namespace RenlaRia.Tests
             screen = app.Run("tap text1#3");
             Assert.Contains("tv_channel_type TextView \"E-mail\"", screen);
 
-            app.Run("back");
-            screen = app.Open("UserActivities.AccessAlertManagementActivity", i => i.PutExtra("alert_type", 1));
+            screen = app.Run("back", "tap vAlertAccessOthersOperations");
             Assert.Contains("tv_phone_number TextView \"" + Backend.Sim2 + "\"", screen);
             app.Run("tap ly_channel_type_container#2");
             screen = app.Run("tap text1#1");
             Assert.Contains("tv_channel_type TextView \"Nessuno\"", screen);
         }
 
-        // Settings' social row opens this screen with the list it reads (SettingsFragment waits for ConfirmationDialog, see the README).
         [Fact]
         public void Linked_Social_Accounts_Unlink_One_But_Not_The_Last_And_Linking_Goes_Through_The_Cancelled_Sign_In()
         {
             var app = new App().SignedIn();
-            var list = System.Threading.Tasks.Task.Run(() => ZalraLin.RenlaRia.Common.BusinessLogic.AuthLogic.Instance.GetSocialAccountList()).Result.List;
-            var xml = new System.IO.StringWriter();
-            new System.Xml.Serialization.XmlSerializer(list.GetType()).Serialize(xml, list);
-            var screen = app.Open("UserActivities.SocialLoginSettingsAccountActivity", i => i.PutExtra("socialList", xml.ToString()));
+            var screen = app.Run("tap menuSettings", "tap llSocialLogin");
             Assert.Contains("socialAccountFb TextView \"Mario Rossi\"", screen);
             Assert.Contains("socialButtonGoogle Button \"COLLEGA\"", screen);
 
@@ -75,12 +94,11 @@ namespace RenlaRia.Tests
             Assert.Contains("Errore nell'autenticazione Twitter", screen);
         }
 
-        // SimSelectorFragment's "+" opens this screen (the fragment comes with the dashboard's issue): started here as it does.
         [Fact]
         public void Sim_Association_Refuses_A_Wrong_Code_And_Adds_The_Sim_With_The_Right_One()
         {
             var app = new App().SignedIn();
-            var screen = app.Open("App.SimAssociation.SimAssociationActivity");
+            var screen = app.Run("tap menuSettings", "tap vNotificationsAddSim");
             Assert.Contains("tvPhoneNumber TextView \"3339998887\"", screen);
 
             screen = app.Run("tap tvPhoneNumber");
@@ -100,12 +118,11 @@ namespace RenlaRia.Tests
             Backend.State.Seed("otherSims").Add(sim);
         }
 
-        // Settings' "change password" opens this screen (SettingsFragment waits for ConfirmationDialog, see the README).
         [Fact]
         public void Password_Change_Checks_The_Fields_And_Lets_The_User_Sign_In_With_The_New_Password()
         {
             var app = new App().SignedIn();
-            Assert.Contains("== UserPasswordChangeActivity", app.Open("UserActivities.UserPasswordChangeActivity"));
+            Assert.Contains("== UserPasswordChangeActivity", app.Run("tap menuSettings", "tap llSocialLoginType"));
             Assert.Contains("toast: Le due password non coincidono", app.Run("type etOldPassword " + Backend.Password, "type etNewPassword Nuova2025!", "type etConfirmPassword Nuova2026!", "tap btChangePassword"));
             var screen = app.Run("type etOldPassword sbagliata", "type etConfirmPassword Nuova2025!", "tap btChangePassword");
             Assert.Contains("Password attuale errata", screen);

@@ -105,6 +105,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
         protected ICredentialsHandler CredentialHandler => InterfacesResolver.Resolve<ICredentialsHandler>();
         protected IRenlaRiaServices RenlaRiaServices => InterfacesResolver.Resolve<IRenlaRiaServices>();
         protected IDeviceHandler DeviceHandler => InterfacesResolver.Resolve<IDeviceHandler>();
+        public void TryStartFingerPrintAuthentication(string message, SettingsFragment settings) => Dialogs.FingerprintManagerApiDialogFragment.NewInstance(message, settings).Show(SupportFragmentManager, nameof(Dialogs.FingerprintManagerApiDialogFragment));
         internal AnalyticsHandler AnalyticsHandler => (AnalyticsHandler)InterfacesResolver.Resolve<IAnalyticsHandler>();
         protected virtual int WindowBackgroundId => Resource.Drawable.app_background;
         protected virtual string TAG => BaseRenlaRiaActivity.ALBUM_FOLDER_NOME;

@@ -47,6 +47,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             FindViewById<Button>(Resource.Id.menuAppStore).Click += (sender, e) => SetFragmentBy(FRAGMENT_APP_STORE);
             FindViewById<Button>(Resource.Id.menuFaq).Click += (sender, e) => OpenSection(FaqListFragment.NewInstance(), Resource.String.faq_title);
             FindViewById(Resource.Id.menuUserInfo).Click += (sender, e) => OpenSection(UserInfoDetailFragment.NewInstance(), Resource.String.user_info_menu_item);
+            FindViewById(Resource.Id.menuSettings).Click += (sender, e) => OpenSection(SettingsFragment.NewInstance(this), Resource.String.title_activity_settings);
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
         }

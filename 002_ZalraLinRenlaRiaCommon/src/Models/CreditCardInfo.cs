@@ -18,6 +18,8 @@ namespace ZalraLin.RenlaRia.Common.Models
 
         public bool HasRechargeAutomaticConfigs => RechargeAutomaticConfigs.Count() > 0;
         public IEnumerable<RechargeAutomaticConfig> RechargeAutomaticConfigs => RechargeAutomaticConfigLogic.Instance.GetByContractId(ContractId);
+        public bool HasRechargeFastConfigs => RechargeFastConfigs.Count() > 0;
+        public IEnumerable<RechargeFastConfig> RechargeFastConfigs => RechargeFastConfigLogic.Instance.GetByContractId(ContractId);
 
         public static IEnumerable<CreditCardInfo> Create(IEnumerable<CreditCardDto> list)
         {

@@ -1,31 +1,25 @@
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Recharges.GetFastRechargeAvailable;
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges.GetFastRechargeAvailable;
+using ZalraLin.RenlaRia.Common.Models.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
-using SQLite.Net.Attributes;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 
-namespace ZalraLin.RenlaRia.Shared.Common.Models
+namespace ZalraLin.RenlaRia.Common.Models
 {
     /// <summary>
     /// Defines a base object for a recharge's configuration (automatic or basic)
     /// </summary>
-    [Table("TopUpFastConfig")]
-    public class RechargeFastConfig : ISqliteObj, IBaseRecharge
+    public class RechargeFastConfig : IBaseRecharge
     {
         #region Properties
-        [Column("Id"), AutoIncrement, PrimaryKey]
         public int Id { get; set; }
-        [Column("PhoneNumber")]
         public string PhoneNumber { get; set; }
 
-        [Column("ContractId")]
         public string ContractId { get; set; }
 
         /// <summary>
         /// Returns the sim associated to this entity, if exists
         /// </summary>
-        [Ignore]
         public UserSim Sim
         {
             get { return UserSimLogic.Instance.GetByPhoneNumber(PhoneNumber); }
@@ -34,7 +28,6 @@ namespace ZalraLin.RenlaRia.Shared.Common.Models
         /// <summary>
         /// Returns the credit card associated to this entity, if exists
         /// </summary>
-        [Ignore]
         public CreditCardInfo CreditCard
         {
             get { return CreditCardLogic.Instance.GetByContract(ContractId); }

@@ -84,9 +84,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
 		private bool _isEnableStandard;
 
-		protected override RenlaRiaTheme Theme
+		protected override Utils.Enumerators.RenlaRiaThemeEnum Theme
 		{
-			get { return RenlaRiaTheme.Light; }
+			get { return Utils.Enumerators.RenlaRiaThemeEnum.Light; }
 		}
 
 		public override int TitleResId
@@ -118,7 +118,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 		async Task GetSimList()
 		{
 			await UserSimLogic.Instance.SyncLocalData();
-			mSimListAdapeter = new SettingsSimListAdapter(Activity, UserSimLogic.Instance.Get().ToArray());
+			mSimListAdapeter = new SettingsSimListAdapter(Activity, UserSimLogic.Instance.Get().ToArray(), lvNotificationsManagement);
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -244,7 +244,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 		}
 		void VNotificationsAddSim_Click(object sender, EventArgs e)
 		{
-			var addNewSimAssociation = new Intent(Activity, typeof(NewSimAssociationActivity));
+			var addNewSimAssociation = new Intent(Activity, typeof(App.SimAssociation.SimAssociationActivity));
 
 			StartActivity(addNewSimAssociation);
 		}
@@ -423,7 +423,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 				}
 
 				AddCreditCards(lvCreditCards, creditCards);
-				tvAppVersion.Text = DeviceHandler.GetAppVersion() + '.' + DeviceHandler.GetAppBuild();
+				tvAppVersion.Text = InterfacesResolver.Resolve<IDeviceHandler>().GetAppVersion() + '.' + InterfacesResolver.Resolve<IDeviceHandler>().GetAppBuild();
 			});
 		}
 
@@ -469,7 +469,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 							.SetButtonText(Resource.String.ok_maiusc)
 							.SetBodyPosition((int)GravityFlags.CenterHorizontal)
 							.Create()
-							.Show(((Android.Support.V4.App.FragmentActivity)Activity).SupportFragmentManager, "ConfirmationDialog");
+							.Show(((AndroidX.Fragment.App.FragmentActivity)Activity).SupportFragmentManager, "ConfirmationDialog");
 
 						return;
 					}
@@ -501,7 +501,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 					};
 
 					dialog.SetButtonAction(buttonAction);
-					dialog.Show(((Android.Support.V4.App.FragmentActivity)Activity).SupportFragmentManager, "ConfirmationDialog");
+					dialog.Show(((AndroidX.Fragment.App.FragmentActivity)Activity).SupportFragmentManager, "ConfirmationDialog");
 				};
 
 				var vConfigurationSection = vItem.FindViewById(Resource.Id.vConfigurationSection);
