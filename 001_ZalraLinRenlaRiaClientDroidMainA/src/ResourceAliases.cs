@@ -9,6 +9,7 @@ namespace ZalraLin.RenlaRia.Client.Droid
             public const int LinkAccountSocialLoginNoRegistrationActivity = linkaccountsocialloginnoregistrationactivity;
             public const int NotifySocialAlreadyRegisteredActivity = notifysocialalreadyregisteredactivity;
             public const int SimListRow = simlistrow;
+            public const int NewSIMAssociation = newsimassociation;
         }
     }
 }

@@ -173,3 +173,38 @@ namespace Android.Text
         void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
     }
 }
+
+namespace Android.Gms.Auth.Api.Phone
+{
+    // The SMS retriever starts and waits; an SMS reaches the app only as a broadcast (StandIn.Broadcasts).
+    public static class SmsRetriever
+    {
+        public const string ExtraStatus = "com.google.android.gms.auth.api.phone.EXTRA_STATUS", ExtraSmsMessage = "com.google.android.gms.auth.api.phone.EXTRA_SMS_MESSAGE";
+        public static SmsRetrieverClient GetClient(Context context) => new SmsRetrieverClient();
+    }
+    public class SmsRetrieverClient : Java.Lang.Object
+    {
+        public Android.Gms.Tasks.Task StartSmsRetriever() => new Android.Gms.Tasks.Task(null);
+    }
+}
+
+namespace Android.Gms.Common.Apis
+{
+    public class Statuses : Java.Lang.Object { public int StatusCode { get; set; } }
+    public static class CommonStatusCodes { public const int Success = 0, Timeout = 15; }
+}
+
+namespace Android.App
+{
+    public static class IntentFilterPriority { public const int HighPriority = 1000; }
+}
+
+namespace Java.Lang
+{
+    public class Exception : System.Exception { }
+}
+
+namespace Android.Text
+{
+    [Flags] public enum InputTypes { ClassText = 1, ClassNumber = 2 }
+}

@@ -15,6 +15,7 @@ namespace AndroidX.Fragment.App
 {
     public class Fragment : Java.Lang.Object
     {
+        public virtual bool UserVisibleHint { get; set; }
         internal int ContainerId;
         internal bool Resumed, Pending;
         internal FragmentManager childManager;

@@ -16,6 +16,7 @@ namespace Java.Lang
         public IntPtr Handle => IntPtr.Zero;
         public void Dispose() { }
         public static implicit operator Object(string s) => new String(s);
+        public static explicit operator string(Object o) => o?.ToString();
     }
 
     public class String : Object, ICharSequence

@@ -114,6 +114,7 @@ namespace Android.Content
         public string Label { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Exported { get; set; }
+        public string Name { get; set; }
     }
 
     public abstract class BroadcastReceiver : Java.Lang.Object

@@ -36,6 +36,8 @@ namespace Android.Widget
         readonly int resource, textViewId;
         readonly T[] items;
         public ArrayAdapter(Context context, int resource, int textViewResourceId, T[] objects) { this.context = context; this.resource = resource; textViewId = textViewResourceId; items = objects; }
+        public ArrayAdapter(Context context, int resource, T[] objects) : this(context, resource, Android.Resource.Id.Text1, objects) { }
+        public new T GetItem(int position) => items[position];
         public override int Count => items.Length;
         public override T this[int position] => items[position];
         public override long GetItemId(int position) => position;
@@ -139,7 +141,7 @@ namespace AndroidX.ViewPager.Widget
         public int CurrentItem
         {
             get => current;
-            set { if (current == value) return; current = value; PageSelected?.Invoke(this, new PageSelectedEventArgs(value)); foreach (var l in listeners.ToList()) l.OnPageSelected(value); }
+            set { if (current == value) return; current = value; Hint(); PageSelected?.Invoke(this, new PageSelectedEventArgs(value)); foreach (var l in listeners.ToList()) l.OnPageSelected(value); }
         }
 
         public int OffscreenPageLimit { get; set; }
@@ -157,7 +159,15 @@ namespace AndroidX.ViewPager.Widget
             Clear();
             if (Id == 0) Id = GenerateViewId();
             for (int i = 0; i < adapter.Count; i++) pages.Add(adapter.InstantiateItem(this, i));
+            Hint();
             Changed?.Invoke();
+        }
+
+        // The fragment of the current page is the one the user sees.
+        void Hint()
+        {
+            for (int i = 0; i < pages.Count; i++)
+                if (pages[i] is AndroidX.Fragment.App.Fragment f && f.UserVisibleHint != (i == current)) f.UserVisibleHint = i == current;
         }
 
         public interface IOnPageChangeListener
@@ -354,6 +364,7 @@ namespace Android.Text.Method
 
 namespace Android.Text.Style
 {
+    public class UnderlineSpan : Java.Lang.Object { }
     public class TextAppearanceSpan : Java.Lang.Object
     {
         public TextAppearanceSpan(Android.Content.Context context, int appearance) { }
@@ -382,6 +393,7 @@ namespace Android.App
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
         public string[] Categories { get; set; }
+        public int Priority { get; set; }
     }
 }
 
@@ -453,6 +465,7 @@ namespace Android.Content
 namespace Android.Gms.Tasks
 {
     public interface IOnSuccessListener { void OnSuccess(Java.Lang.Object result); }
+    public interface IOnFailureListener { void OnFailure(Java.Lang.Exception e); }
 
     // A finished task: its listeners run on the UI thread.
     public class Task : Java.Lang.Object
@@ -460,6 +473,7 @@ namespace Android.Gms.Tasks
         readonly Java.Lang.Object result;
         public Task(Java.Lang.Object result) { this.result = result; }
         public Task AddOnSuccessListener(IOnSuccessListener listener) { StandIn.Device.Post(() => listener.OnSuccess(result)); return this; }
+        public Task AddOnFailureListener(IOnFailureListener listener) => this;
     }
 }
 

@@ -22,6 +22,7 @@ namespace Android.OS
         public bool GetBoolean(string key, bool defaultValue = false) => Get(key, defaultValue);
         public long GetLong(string key, long defaultValue = 0) => Get(key, defaultValue);
         public bool ContainsKey(string key) => map.ContainsKey(key);
+        public Java.Lang.Object Get(string key) => map.TryGetValue(key, out var v) ? v as Java.Lang.Object ?? (v is string s ? new Java.Lang.String(s) : null) : null;
         public override string ToString() => string.Join(" ", map.Select(kv => kv.Key + "=" + kv.Value));
     }
 
@@ -192,6 +193,7 @@ namespace Android
     // The framework's own ids (values as in android.R).
     public static class Resource
     {
+        public static class Layout { public const int SimpleListItem1 = 0x01090003; }
         public static class Id
         {
             public const int Content = 0x01020002, Message = 0x0102000b, Progress = 0x0102000d, Title = 0x01020016,

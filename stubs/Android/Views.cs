@@ -169,6 +169,7 @@ namespace Android.Views
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
+            if (resource == Android.Resource.Layout.SimpleListItem1) return new Android.Widget.TextView(context) { Id = Android.Resource.Id.Text1 };
             var doc = Device.Xml("layout/" + AppResources.Name(resource) + ".xml") ?? Device.Xml("layout/" + AppResources.Alias("layout", resource) + ".xml") ?? throw new InvalidOperationException("no layout " + AppResources.Name(resource));
             var view = Build(doc.Root, root != null && attachToRoot ? root : null);
             if (root != null && !attachToRoot) view.LayoutParameters ??= root.GenerateLayoutParams();

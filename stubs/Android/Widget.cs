@@ -57,6 +57,7 @@ namespace Android.Widget
 
     public class EditText : TextView
     {
+        public Android.Text.InputTypes InputType { get; set; }
         public EditText(Context context) : base(context) { }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }

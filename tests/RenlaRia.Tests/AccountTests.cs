@@ -98,7 +98,7 @@ namespace RenlaRia.Tests
         public void Sim_Association_Refuses_A_Wrong_Code_And_Adds_The_Sim_With_The_Right_One()
         {
             var app = new App().SignedIn();
-            var screen = app.Run("tap menuSettings", "tap vNotificationsAddSim");
+            var screen = app.Run("tap ivAdd");
             Assert.Contains("tvPhoneNumber TextView \"3339998887\"", screen);
 
             screen = app.Run("tap tvPhoneNumber");
@@ -139,6 +139,27 @@ namespace RenlaRia.Tests
             {
                 Backend.State.Users.First()["password"] = Backend.Password;
             }
+        }
+
+        [Fact]
+        public void Settings_Add_Sim_Asks_The_Sms_Code_Of_The_Chosen_Number_And_Adds_The_Sim()
+        {
+            var app = new App().SignedIn();
+            var screen = app.Run("tap menuSettings", "tap vNotificationsAddSim");
+            Assert.Contains("== NewSimAssociationActivity", screen);
+            Assert.Contains("text1 TextView \"3339998887\"", screen);
+
+            app.Run("tap text1#1");
+            Assert.Contains("toast: Inserisci il codice ricevuto via SMS", app.Run("tap btnSubmit"));
+            screen = app.Run("type etVerificationCode 000000", "tap btnSubmit");
+            Assert.Contains("Codice di verifica non valido", screen);
+            screen = app.Run("type etVerificationCode " + Backend.State.SmsCodeFor("3339998887"), "tap btnSubmit");
+            Assert.Contains("La SIM è stata aggiunta al tuo profilo", screen);
+            Assert.Contains("cellTxtPhoneNumber TextView \"3339998887\"", app.Run("tap btDone"));
+
+            var sim = Backend.State.FindSim("3339998887");
+            RenlaRia.Backend.BackendState.List(Backend.State.OwnerOf(sim), "sims").Remove(sim);
+            Backend.State.Seed("otherSims").Add(sim);
         }
 
         // A social sign-in of a number with an account but no link opens these screens (the sign-in SDKs answer cancelled in the host).

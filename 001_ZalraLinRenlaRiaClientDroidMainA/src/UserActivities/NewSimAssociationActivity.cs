@@ -1,10 +1,9 @@
 using System;
 using Android.App;
-using Android.App.Job;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Android.Support.V4.View;
+using AndroidX.ViewPager.Widget;
 using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Abstracts;
@@ -12,16 +11,15 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Interfaces;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Enums;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Extensions;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Utils.Extensions;
 
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
     [Activity(Label = "@string/ApplicationName", ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
-    public class NewSimAssociationActivity : BaseProgressActivity
+    public class NewSimAssociationActivity : BaseProgressActivityOld
     {
         const int REQUEST_START_VIVOCHA = 20;
 
@@ -70,7 +68,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            foreach (Android.Support.V4.App.Fragment fragment in SupportFragmentManager.Fragments)
+            foreach (AndroidX.Fragment.App.Fragment fragment in SupportFragmentManager.Fragments)
             {
                 if (requestCode == REQUEST_START_VIVOCHA && resultCode == Result.Ok)
                 {

@@ -32,7 +32,7 @@ using AccessToken = Xamarin.Facebook.AccessToken;
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
     [Activity(Exported = false)]
-    public class SocialLoginSettingsAccountActivity : Abstracts.BaseUserActivity, IFacebookCallback, GraphRequest.IGraphJSONObjectCallback
+    public class SocialLoginSettingsAccountActivity : MainApp.Abstracts.BaseUserActivity, IFacebookCallback, GraphRequest.IGraphJSONObjectCallback
     {
         #region Const
 

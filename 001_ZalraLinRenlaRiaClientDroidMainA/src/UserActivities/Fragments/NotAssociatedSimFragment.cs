@@ -4,15 +4,14 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.Content;
 using Android.OS;
-using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {
@@ -120,7 +119,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
             catch (Exception ex)
             {
                 Activity.RunOnUiThread(() => {
-                    ExceptionProvider.Instance.ProcessServerExpection(ex, true);
+                    ExceptionProvider.Instance.ProcessServerExpection(ex, null, true);
                     Activity.Finish();
                 });
             }

@@ -2,7 +2,6 @@ using System;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Support.V4.App;
 using Android.Text;
 using Android.Text.Style;
 using Android.Views;
@@ -10,7 +9,7 @@ using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Receivers;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {

@@ -244,7 +244,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 		}
 		void VNotificationsAddSim_Click(object sender, EventArgs e)
 		{
-			var addNewSimAssociation = new Intent(Activity, typeof(App.SimAssociation.SimAssociationActivity));
+			var addNewSimAssociation = new Intent(Activity, typeof(NewSimAssociationActivity));
 
 			StartActivity(addNewSimAssociation);
 		}

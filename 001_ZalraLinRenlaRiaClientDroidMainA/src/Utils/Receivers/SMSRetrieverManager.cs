@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Gms.Auth.Api.Phone;
 using Android.Gms.Common.Apis;
 using Android.Gms.Tasks;
-using Java.Interop;
 using System;
 using System.Threading.Tasks;
 
