@@ -1,10 +1,9 @@
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Notifications;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Utils.Exstensions;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Notifications;
+using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -12,29 +11,21 @@ using System.Threading.Tasks;
 
 namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 {
-    public class PushNotificationLogic : BaseLogic<PushNotification, IPushNotificationRepository, IRenlaRiaServices>
+    public class PushNotificationLogic : BaseLogic<PushNotification>
     {
         private static readonly Lazy<PushNotificationLogic> instance = new Lazy<PushNotificationLogic>(() => new PushNotificationLogic());
 
         public static PushNotificationLogic Instance { get { return instance.Value; } }
 
 
-        private PushNotificationLogic()
-            : this(InterfacesResolver.Resolve<IRenlaRiaServices>(),
-                   new PushNotificationRepository())
-        { }
-
-        protected PushNotificationLogic(
-            IRenlaRiaServices remoteService,
-            IPushNotificationRepository localService) : base(remoteService, localService)
-        { }
+        private PushNotificationLogic() { }
 
         public async Task<bool> RegisterToken(string token, string userId)
         {
             try
             {
                 var request = RegisterNotificationToken.Request.Create(token, DeviceHandler.GetUniqueIdentifier(), userId);
-                var response = await RemoteDataService.RegisterNtfToken(request);
+                await RemoteDataService.RegisterNtfToken(request);
                 return true;
             }
             catch (Exception)
@@ -62,7 +53,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
                 PreferencesHandler.Set(prefKey, DateTimeExt.ToSeconds(currentDateTime));
             }
 
-            return LocalDataService.Find();
+            return objList;
         }
 
         public async Task<bool> UpdateStatus(PushNotification entity)
@@ -86,7 +77,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
         public async Task SyncLocalData(GetNotificationsHistory.Response dto)
         {
             var result = PushNotification.Create(dto.List.Where(e => !e.IsRemoved));
-            await AddAsync(result);
+            Add(result);
         }
     }
 }

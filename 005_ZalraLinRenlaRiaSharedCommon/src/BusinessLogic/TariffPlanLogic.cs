@@ -1,9 +1,8 @@
 using System;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Sqlite;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 {
@@ -17,14 +16,12 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
     /// </summary>
     /// <see cref="https://codereview.stackexchange.com/questions/175983/singleton-pattern-that-prevents-subclassing/175986#175986"/>
     /// <remarks>Look at this code review for implementation details for singleton that prevents subclassing in C#</remarks>
-    public class TariffPlanLogic : BaseLogic<TariffPlan, ITariffPlanRepository, IRenlaRiaServices>
+    public class TariffPlanLogic : BaseLogic<TariffPlan>
     {
         public static TariffPlanLogic Instance => instance.Value;
 
         private static readonly Lazy<TariffPlanLogic> instance = new Lazy<TariffPlanLogic>(() => new TariffPlanLogic());
 
-        private TariffPlanLogic() : this(InterfacesResolver.Resolve<IRenlaRiaServices>(), new TariffPlanRepository()) { }
-
-        protected TariffPlanLogic(IRenlaRiaServices remoteService, ITariffPlanRepository localService) : base(remoteService, localService) { }
+        private TariffPlanLogic() { }
     }
 }

@@ -1,27 +1,17 @@
 using System.Collections.Generic;
-using SQLite.Net.Attributes;
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.TrafficCosts.GetBalance;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.TrafficCosts.GetBalance;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Models
 {
-    [Table(nameof(Balance))]
-    public class Balance : ISqliteObj
+    public class Balance
     {
-        [PrimaryKey, AutoIncrement, Column(nameof(Id))]
         public int Id { get; set; }
-        [Column(nameof(PhoneNumber))]
         public string PhoneNumber { get; set; }
-        [Column(nameof(Type))]
         public string Type { get; set; }
-        [Column(nameof(Description))]
         public string Description { get; set; }
-        [Column(nameof(AmountValue))]
         public string AmountValue { get; set; }
-        [Column(nameof(AmountCurrency))]
         public string AmountCurrency { get; set; }
-        [Ignore]
         public string Amount => AmountValue + AmountCurrency;
 
         public static IEnumerable<Balance> Create(Response dto, string phoneNumber)

@@ -1,6 +1,4 @@
-using SQLite.Net.Attributes;
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Shared;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -8,26 +6,16 @@ using System.Linq;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Models
 {
-    [Table(nameof(PushNotification))]
-    public class PushNotification : ISqliteObj
+    public class PushNotification
     {
-        [PrimaryKey, AutoIncrement, Column(nameof(Id))]
         public int Id { get; set; }
-        [Column(nameof(RemoteId))]
         public string RemoteId { get; set; }
-        [Column(nameof(Title))]
         public string Title { get; set; }
-        [Column(nameof(Body))]
         public string Body { get; set; }
-        [Column(nameof(Timestamp))]
         public DateTime Timestamp { get; set; }
-        [Column(nameof(IsRead))]
         public bool IsRead { get; set; }
-        [Column(nameof(IsRemoved))]
         public bool IsRemoved { get; set; }
-        [Column(nameof(NotificationType))]
         public string NotificationType { get; set; }
-        [Column(nameof(Data))]
         public string Data { get; set; }
 
         public T GetData<T>()

@@ -1,12 +1,12 @@
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.Threading.Tasks;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login
 {
     using ZalraLin.RenlaRia.Shared.Common.Functionality.Login.MVP;
-    using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login.LoginPreferences;
+    using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.LoginPreferences;
 
 
     public class LoginPreferencesModel : ILoginPreferencesModel
@@ -19,7 +19,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login
             }
         }
 
-        public async Task<ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login.LoginPreferences.Response> ChatStart()
+        public async Task<ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.LoginPreferences.Response> ChatStart()
         {
             try
             {

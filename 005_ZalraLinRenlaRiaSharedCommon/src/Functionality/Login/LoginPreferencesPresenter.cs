@@ -18,7 +18,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login
             try
             {
              
-                ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login.LoginPreferences.Response response = await this.loginPreferencesModel.ChatStart();
+                ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.LoginPreferences.Response response = await this.loginPreferencesModel.ChatStart();
                   delay = response.TimerMilliseconds;  
             }
             catch (System.Exception ex)

@@ -1,10 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Shared.Common.BaseInterfaces;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.MVP;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendUsername;
-using RetrieveCredentialsVerifyNumber = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsVerifyNumber;
+using ZalraLin.RenlaRia.Common.BaseInterfaces;
+using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.MVP;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendUsername;
+using RetrieveCredentialsVerifyNumber = ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsVerifyNumber;
 using Newtonsoft.Json;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials

@@ -1,4 +1,4 @@
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Login.LoginPreferences;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Login.LoginPreferences;
 using System.Threading.Tasks;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login.MVP

@@ -1,5 +1,5 @@
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SendOtpSocialLoginNoRegistration.MVP;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.SocialLoginNoRegistration.SocialSendOtpNoRegistration;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.SendOtpSocialLoginNoRegistration.MVP;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendOtpNoRegistration;
 using System;
 using System.Threading.Tasks;
 
@@ -27,12 +27,12 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SendOtpSoci
             }
         }
 
-        public async Task<global::ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.SocialLoginNoRegistration.SocialSendPhoneNoRegistration.Response> ControlNumber(global::ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.SocialLoginNoRegistration.SocialSendPhoneNoRegistration.Request request)
+        public async Task<global::ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendPhoneNoRegistration.Response> ControlNumber(global::ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendPhoneNoRegistration.Request request)
         {
             try
             {
                 await Task.Delay(1000);
-                var response = new global::ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.SocialLoginNoRegistration.SocialSendPhoneNoRegistration.Response() { GoToLogin = true };
+                var response = new global::ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendPhoneNoRegistration.Response() { GoToLogin = true };
                 return response;
 
             }

@@ -1,14 +1,14 @@
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.Standard.MVP;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.Standard.MVP;
 using System.Threading.Tasks;
-using RegistrationSendOtpFromLoginIconSocialResponse = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationSendOtpFromLoginIconSocial.Response;
-using RegistrationCheckVerifyCodeResponse = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationCheckVerifyCode.Response;
-using RegistrationVerifyNumberResponse = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.RegistrationVerifyNumber.Response;
-using RegistrationVerifyNumberRequestFacebook = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestFacebook;
-using RegistrationVerifyNumberRequestGoogle = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestGoogle;
-using RegistrationVerifyNumberRequestStandard = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestStandard;
-using RegistrationVerifyNumberRequestTwitter = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestTwitter;
+using RegistrationSendOtpFromLoginIconSocialResponse = ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationSendOtpFromLoginIconSocial.Response;
+using RegistrationCheckVerifyCodeResponse = ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationCheckVerifyCode.Response;
+using RegistrationVerifyNumberResponse = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber.Response;
+using RegistrationVerifyNumberRequestFacebook = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestFacebook;
+using RegistrationVerifyNumberRequestGoogle = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestGoogle;
+using RegistrationVerifyNumberRequestStandard = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestStandard;
+using RegistrationVerifyNumberRequestTwitter = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestTwitter;
 using System;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationGetPrivacy;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationGetPrivacy;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SendPhoneNumber
 {
@@ -46,6 +46,8 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SendPhoneNu
                 throw e;
             }
         }
+
+        public async Task<RegistrationVerifyNumberResponse> RegistrationAppleVerifyNumber(ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber.RequestApple request) { await Task.Delay(1000); return new RegistrationVerifyNumberResponse(); }
 
         public async Task<RegistrationVerifyNumberResponse> RegistrationGoogleVerifyNumber(RegistrationVerifyNumberRequestGoogle request)
         {

@@ -1,5 +1,5 @@
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SendPhoneNumberSocialLoginNoRegistration.MVP;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.SocialLoginNoRegistration.SocialSendPhoneNoRegistration;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.SendPhoneNumberSocialLoginNoRegistration.MVP;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.SocialLoginNoRegistration.SocialSendPhoneNoRegistration;
 using System;
 using System.Threading.Tasks;
 
@@ -22,12 +22,12 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SendPhoneNu
             }
         }
 
-        public async Task<global::ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationGetPrivacy.Response> RegistrationGetPrivacyURL()
+        public async Task<global::ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationGetPrivacy.Response> RegistrationGetPrivacyURL()
         {
             try
             {
 
-                return new global::ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationGetPrivacy.Response();
+                return new global::ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationGetPrivacy.Response();
             }
             catch (Exception ex)
             {

@@ -1,11 +1,11 @@
 using System;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SetPassword.MVP;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.InsertEmail.MVP;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationDoRegistration;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.NewPassword.MVP;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.SetPassword.MVP;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.InsertEmail.MVP;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationDoRegistration;
+using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NewPassword.MVP;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SetPassword
 {
@@ -16,13 +16,13 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.SetPassword
 
         }
 
-        public async void CheckNewPassword(ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.UserRegistrationCheckPwd.Request request, Action<ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.UserRegistrationCheckPwd.Response> OnPasswordChecked)
+        public async void CheckNewPassword(ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.UserRegistrationCheckPwd.Request request, Action<ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.UserRegistrationCheckPwd.Response> OnPasswordChecked)
         {
             await Task.Delay(1000);
-            OnPasswordChecked(new ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.UserRegistrationCheckPwd.Response());
+            OnPasswordChecked(new ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.UserRegistrationCheckPwd.Response());
         }
 
-        public async Task<bool> RecoverChangePassword(ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.UserRecoverPasswordChange.Request request, bool rememberMe)
+        public async Task<bool> RecoverChangePassword(ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.UserRecoverPasswordChange.Request request, bool rememberMe)
         {
             await Task.Delay(1000);
             return true;

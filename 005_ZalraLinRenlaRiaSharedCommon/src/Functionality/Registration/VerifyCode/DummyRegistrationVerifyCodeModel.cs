@@ -1,9 +1,9 @@
 using System;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.VerifyCode.MVP;
-using CheckVerifyCodeDtos = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationCheckVerifyCode;
-using SendOtpFromLoginIconSocialDtos = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationSendOtpFromLoginIconSocial;
-using SendOtpDtos = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationSendOtp;
-using VerifyNumberDtos = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.RegistrationVerifyNumber;
+using ZalraLin.RenlaRia.Common.Functionality.Registration.VerifyCode.MVP;
+using CheckVerifyCodeDtos = ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationCheckVerifyCode;
+using SendOtpFromLoginIconSocialDtos = ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationSendOtpFromLoginIconSocial;
+using SendOtpDtos = ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationSendOtp;
+using VerifyNumberDtos = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.RegistrationVerifyNumber;
 using System.Threading.Tasks;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.VerifyCode
@@ -48,6 +48,8 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.VerifyCode
                 throw ex;
             }
         }
+
+        public async Task<SendOtpDtos.Response> RegistrationAppleSendOtp(SendOtpDtos.Request request) { await Task.Delay(1000); return new SendOtpDtos.Response(); }
 
         public async Task<SendOtpDtos.Response> RegistrationGoogleSendOtp(SendOtpDtos.Request request)
         {

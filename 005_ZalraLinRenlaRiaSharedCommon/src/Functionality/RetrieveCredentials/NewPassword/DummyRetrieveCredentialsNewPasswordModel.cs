@@ -1,8 +1,8 @@
 using System;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.NewPassword.MVP;
-using UserRecoverPasswordChange = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.UserRecoverPasswordChange;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users.UserRegistrationCheckPwd;
+using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.NewPassword.MVP;
+using UserRecoverPasswordChange = ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.UserRecoverPasswordChange;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Users.UserRegistrationCheckPwd;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.NewPassword
 {

@@ -1,9 +1,9 @@
 using Newtonsoft.Json;
-using ZalraLin.RenlaRia.Shared.Common.Functionality.RetrieveCredentials.OTPView.MVP;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos;
-using ResetPasswordDtos = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsResetPassword;
-using SendOTPDtos = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP;
-using SendVerifyCodeOnMailDtos = ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendVerifyCodeOnMail;
+using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.OTPView.MVP;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos;
+using ResetPasswordDtos = ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsResetPassword;
+using SendOTPDtos = ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP;
+using SendVerifyCodeOnMailDtos = ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendVerifyCodeOnMail;
 using System;
 using System.Threading.Tasks;
 

@@ -1,4 +1,4 @@
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationSendOtp;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationSendOtp;
 using System.Threading.Tasks;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.RegistrationPrivacy.MVP

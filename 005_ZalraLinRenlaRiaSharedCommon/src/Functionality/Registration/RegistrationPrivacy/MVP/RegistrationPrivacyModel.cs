@@ -1,6 +1,6 @@
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Registration.RegistrationSendOtp;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Proxies;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Registration.RegistrationSendOtp;
+using ZalraLin.RenlaRia.Common.Utils;
 using System;
 using System.Threading.Tasks;
 
@@ -12,7 +12,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Registration.Registratio
         {
             get
             {
-                return Utils.InterfacesResolver.Resolve<IRenlaRiaServices>();
+                return InterfacesResolver.Resolve<IRenlaRiaServices>();
             }
         }
 
