@@ -92,7 +92,6 @@ namespace Android.Content
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
         public Intent SetComponent(ComponentName component) { return this; }
-        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public string ToUri(IntentUriType flags) => "intent:" + ToString();
         public Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
         public Intent PutExtra(string name, bool value) { E.PutBoolean(name, value); return this; }
