@@ -74,7 +74,7 @@ namespace StandIn
         }
 
         // Runs queued UI work until the queue stays empty, no HTTP request is open and no thread-pool work is waiting.
-        public static void RunPending(int quietMs = 1000, int maxMs = 60000)
+        public static void RunPending(int quietMs = 250, int maxMs = 60000)
         {
             var clock = Stopwatch.StartNew();
             long idleSince = 0;
