@@ -44,6 +44,7 @@ namespace Android.Widget
         public void SetText(int resid) => Text = Context.GetString(resid);
         public void SetTextColor(Color color) { }
         public void SetAllCaps(bool allCaps) { }
+        public void SetCompoundDrawablesRelativeWithIntrinsicBounds(int start, int top, int end, int bottom) { }
         // The watcher hears each change of the text, after the TextChanged handlers.
         public void AddTextChangedListener(Android.Text.ITextWatcher watcher) =>
             TextChanged += (s, e) => { var t = new Java.Lang.String(e.Text); watcher.OnTextChanged(t, 0, 0, e.Text.Length); watcher.AfterTextChanged(null); };

@@ -69,6 +69,7 @@ namespace RenlaRia.Backend
             MapDashboard(app);
             MapTopUp(app);
             MapSocialAccounts(app);
+            MapRegistration(app);
             app.StartAsync().GetAwaiter().GetResult();
             return app;
         }

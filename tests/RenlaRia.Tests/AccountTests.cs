@@ -119,6 +119,35 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void Sign_Up_Checks_The_Number_The_Consent_The_Sms_Code_And_The_Password_And_The_New_Account_Signs_In()
+        {
+            var app = new App().ToLogin();
+            Assert.Contains("btContinue Button \"Continua\" (disabled)", app.Run("tap tvSignUp", "type etPhoneNumber 12345"));
+            Assert.Contains("toast: Il numero è già registrato", app.Run("type etPhoneNumber " + Backend.Sim1, "tap btContinue"));
+            app.Run("type etPhoneNumber 3475556677", "tap btContinue");
+            Assert.Contains("btAcceptPrivacy Button \"Continua\" (disabled)", app.Screen);
+            app.Run("tap cbPrivacy1", "tap btAcceptPrivacy");
+            Assert.Contains("toast: Codice di verifica non valido", app.Run("type etVerificationCode 000000", "tap btConfirmCode"));
+            app.Run("type etVerificationCode " + Backend.State.SmsCodeFor("3475556677"), "tap btConfirmCode");
+            Assert.Contains("La password deve avere almeno 8 caratteri", app.Run("type etNewPassword abc1", "type etConfirmPassword abc1", "tap btConfirmPassword"));
+            try
+            {
+                Assert.Contains("Accedi con il tuo numero e la password scelta", app.Run("type etNewPassword Giulia2024!", "type etConfirmPassword Giulia2024!", "tap btConfirmPassword"));
+                Assert.Contains("== LoginActivity", app.Run("tap confirmation_dialog_btn_continue"));
+                Assert.Contains("== MainActivity", app.Run("type etUsername 3475556677", "type etPassword Giulia2024!", "tap btLogin"));
+            }
+            finally
+            {
+                var user = Backend.State.Users.FirstOrDefault(u => RenlaRia.Backend.BackendState.Str(u["username"]) == "3475556677");
+                if (user != null)
+                {
+                    Backend.State.Seed("users").Remove(user);
+                    Backend.State.Seed("otherSims").Insert(0, Backend.State.FindSim("3475556677") ?? RenlaRia.Backend.BackendState.List(user, "sims")[0].DeepClone());
+                }
+            }
+        }
+
+        [Fact]
         public void Password_Change_Checks_The_Fields_And_Lets_The_User_Sign_In_With_The_New_Password()
         {
             var app = new App().SignedIn();

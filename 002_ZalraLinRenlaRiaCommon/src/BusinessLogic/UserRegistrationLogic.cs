@@ -38,9 +38,10 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
 
             try
             {
-                await this.RemoteDataService.RegistrationInsertYourData(request);
+                var response = await this.RemoteDataService.RegistrationInsertYourData(request);
 
                 // On success, continue 
+                data.SetTicket(response.UIDVerifyCode);
                 data.PhoneNumber = phoneNumber;
                 data.Status = UserRegistrationStatusEnum.PrivacyPolicy;
             }

@@ -38,6 +38,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login
             cbRememberMe = view.FindViewById<CheckBox>(Resource.Id.cbRememberMe);
             btLogin = view.FindViewById<Button>(Resource.Id.btLogin);
             tvLiteLogin = view.FindViewById<TextView>(Resource.Id.tvLiteLogin);
+            view.FindViewById(Resource.Id.tvSignUp).Click += (sender, e) => StartActivity(new Android.Content.Intent(Activity, typeof(PublicActivities.SignUpActivity)));
         }
 
         protected override void SetupComponents()
