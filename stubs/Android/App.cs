@@ -201,6 +201,7 @@ namespace Android.App
         public class Builder : AlertBuilder<Builder, AlertDialog>
         {
             public Builder(Context context) : base(context, c => new AlertDialog(c)) { }
+            public Builder(Context context, int themeResId) : this(context) { }
         }
     }
 

@@ -104,6 +104,7 @@ namespace Android.Content
         public bool GetBooleanExtra(string name, bool defaultValue) => extras == null ? defaultValue : extras.GetBoolean(name, defaultValue);
         public int GetIntExtra(string name, int defaultValue) => extras == null ? defaultValue : extras.GetInt(name, defaultValue);
 
+        public ComponentName ResolveActivity(PackageManager pm) => pm.QueryIntentActivities(this, 0).Select(r => new ComponentName(r.ActivityInfo.PackageName, r.ActivityInfo.Name)).FirstOrDefault();
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraTitle, title).PutExtra(ExtraIntent, target.ToString());
 
         public override string ToString() => string.Join(" ", new[] { Action, DataString, ComponentType?.Name, extras?.ToString() }.Where(s => !string.IsNullOrEmpty(s)));

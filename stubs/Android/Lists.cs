@@ -260,6 +260,7 @@ namespace AndroidX.RecyclerView.Widget
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
             public virtual int GetItemViewType(int position) => 0;
+            public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
             public void NotifyDataSetChanged() => Changed?.Invoke();
         }
 

@@ -71,6 +71,7 @@ namespace Android.Views
         public void RequestLayout() { }
         public void Invalidate() { }
         public bool Post(Action action) { Device.Post(action); return true; }
+        public void StartAnimation(Android.Views.Animations.Animation animation) => animation.Run();
 
         public virtual View FindViewById(int id) => Id == id && id != 0 ? this : null;
         public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;

@@ -104,6 +104,7 @@ namespace Android.Widget
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void SetImageResource(int resId) { }
         public void SetImageBitmap(Bitmap bm) { }
+        public Drawable Drawable { get; } = new Drawable();
         public void SetScaleType(ScaleType scaleType) { }
         public sealed class ScaleType { public static readonly ScaleType FitCenter = new ScaleType(), CenterCrop = new ScaleType(); }
     }
@@ -267,21 +268,25 @@ namespace Android.Graphics
 
     public struct Color
     {
-        public static readonly Color Transparent = new Color(0);
+        public static readonly Color Transparent = new Color(0), White = new Color(unchecked((int)0xFFFFFFFF));
         public Color(int argb) { ToArgb = argb; }
         public int ToArgb { get; }
         public static Color ParseColor(string colorString) => new Color(AppResources.Color(colorString));
+        public static Color Rgb(int red, int green, int blue) => new Color(unchecked((int)0xFF000000) | red << 16 | green << 8 | blue);
+        public static explicit operator int(Color color) => color.ToArgb;
     }
 
     public class Bitmap : Java.Lang.Object
     {
         public class Config { public static readonly Config Argb8888 = new Config(); }
+        public enum CompressFormat { Jpeg = 0, Png = 1, Webp = 2 }
         public int Width { get; private set; }
         public int Height { get; private set; }
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) => new Bitmap { Width = width, Height = height };
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap { Width = dstWidth, Height = dstHeight };
         public void Recycle() { }
+        public bool Compress(CompressFormat format, int quality, System.IO.Stream stream) => true;
     }
 
     public static class ImageDecoder
