@@ -192,6 +192,13 @@ namespace ZalraLin.RenlaRia.Proxy.Mock
 			return obj;
 		}
 
+		public override async Task<DoFastRecharge.Response> DoFastRecharge(DoFastRecharge.Request req)
+		{
+			await Task.Delay(600);
+			var obj = await base.DoFastRecharge(req);
+			return obj;
+		}
+
 		public override async Task<UserRegistrationData.Response> RegistrationInsertYourData(UserRegistrationData.Request req)
 		{
             using (var handler = this.CreateHandler(false))

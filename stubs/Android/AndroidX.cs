@@ -73,6 +73,7 @@ namespace AndroidX.Fragment.App
         readonly List<Fragment> fragments = new List<Fragment>();
         internal FragmentManager(FragmentActivity host, Func<View> root) { this.host = host; this.root = root; }
         internal FragmentActivity Host => host;
+        bool creating;
 
         public IList<Fragment> Fragments => fragments.ToList();
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
@@ -87,19 +88,23 @@ namespace AndroidX.Fragment.App
             f.Activity = host; f.FragmentManager = this; f.Tag = tag; f.ContainerId = containerId;
             f.OnAttach(host);
             f.OnCreate(f.Arguments);
-            if (root() == null) f.Pending = true; // a child added before its parent's view: attached with that view
+            // a child added before its parent's view, or a fragment added into the view another one is making: attached with that view
+            if (root() == null || (container == null && creating)) f.Pending = true;
             else Attach(f, container);
         }
 
         internal void AttachPending()
         {
-            foreach (var f in fragments.Where(f => f.Pending).ToList()) { f.Pending = false; Attach(f, root()?.FindViewById(f.ContainerId) as ViewGroup); }
+            foreach (var f in fragments.Where(f => f.Pending).ToList()) if (f.Pending) { f.Pending = false; Attach(f, root()?.FindViewById(f.ContainerId) as ViewGroup); }
         }
 
         internal void Attach(Fragment f, ViewGroup container)
         {
+            var wasCreating = creating;
+            creating = true;
             f.View = f.OnCreateView(LayoutInflater.From(host), container, null);
-            if (f.View != null) { container?.AddView(f.View); f.OnViewCreated(f.View, null); f.childManager?.AttachPending(); }
+            creating = wasCreating;
+            if (f.View != null) { container?.AddView(f.View); f.OnViewCreated(f.View, null); f.childManager?.AttachPending(); AttachPending(); }
             f.OnActivityCreated(null);
             if (host.IsResumed) f.Resume();
         }
@@ -149,6 +154,7 @@ namespace AndroidX.Fragment.App
         }
 
         public virtual void Dismiss() => Dialog?.Dismiss();
+        public void DismissAllowingStateLoss() => Dialog?.Dismiss();
     }
 
     public class FragmentActivity : Activity

@@ -68,6 +68,7 @@ namespace RenlaRia.Backend
             MapOffers(app);
             MapDashboard(app);
             MapTopUp(app);
+            MapFastTopUp(app);
             MapSocialAccounts(app);
             app.StartAsync().GetAwaiter().GetResult();
             return app;

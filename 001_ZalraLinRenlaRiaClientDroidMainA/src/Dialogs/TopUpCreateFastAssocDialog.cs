@@ -29,7 +29,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
         private Action mCallBack;
         private int paymentId;
 
-        private TopUpCompletedDialog mActivity;
+        private App.Recharge.Tabs.Single.Payment.Dialog.RechargeCompletedDialog mActivity;
 
         private Action evaluateCallback;
 
@@ -51,7 +51,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         protected override string Title => string.Empty;
 
-        protected override RenlaRiaTheme DialogTheme => RenlaRiaTheme.Dark;
+        protected override Utils.Enumerators.RenlaRiaThemeEnum DialogTheme => Utils.Enumerators.RenlaRiaThemeEnum.Dark;
 
         #endregion
 
@@ -172,12 +172,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
         {
             Activity.RunOnUiThread(() =>
             {
-                Intent goTo = new Intent(ade, typeof(RechargeGeneralConditionActivity));
+                Intent goTo = new Intent(Activity, typeof(RechargeGeneralConditionActivity));
                 goTo.PutExtra("generalCondition", description);
                 goTo.PutExtra("paymentId", paymentId);
                 goTo.PutExtra("token", token);
                 goTo.PutExtra("mPhoneNumber", mPhoneNumber);
-                ade.StartActivity(goTo);
+                Activity.StartActivity(goTo);
             });
             
 

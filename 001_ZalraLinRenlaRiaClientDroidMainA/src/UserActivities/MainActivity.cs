@@ -50,6 +50,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             FindViewById<Button>(Resource.Id.menuFaq).Click += (sender, e) => OpenSection(FaqListFragment.NewInstance(), Resource.String.faq_title);
             FindViewById(Resource.Id.menuUserInfo).Click += (sender, e) => OpenSection(UserInfoDetailFragment.NewInstance(), Resource.String.user_info_menu_item);
             FindViewById(Resource.Id.menuSettings).Click += (sender, e) => OpenSection(SettingsFragment.NewInstance(this), Resource.String.title_activity_settings);
+            FindViewById(Resource.Id.menuFastTopUp).Click += (sender, e) => OpenSection(TopUpFastFragment.NewInstance(), Resource.String.menu_fast_top_up);
+            FindViewById(Resource.Id.menuFastTopUpSettings).Click += (sender, e) => OpenSection(TopUpSettingsFastFragment.NewInstance(), Resource.String.menu_fast_top_up_settings);
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
             if (CheckAutoNavigation() == DeepLinkTypeEnum.ESIM)

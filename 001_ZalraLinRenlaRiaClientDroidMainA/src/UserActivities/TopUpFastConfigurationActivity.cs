@@ -3,20 +3,20 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Android.Support.V4.View;
+using AndroidX.ViewPager.Widget;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Interfaces;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils.Extensions;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Utils.Extensions;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
     [Activity(Label = "@string/ApplicationName", ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = Android.Views.SoftInput.AdjustResize)]
-    public class TopUpFastConfigurationActivity : BaseProgressActivity, ITopUpConfigurationActivity
+    public class TopUpFastConfigurationActivity : BaseProgressActivityOld, ITopUpConfigurationActivity
     {
         #region --- FIELDS ---
 

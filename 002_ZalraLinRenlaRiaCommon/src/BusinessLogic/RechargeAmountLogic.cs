@@ -88,6 +88,10 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
                         case RechargeTypeEnum.Automatic:
                             dto = await GetResponseFromRechargeAutomatic(phoneNumber, threshold);
                             break;
+                        case RechargeTypeEnum.Fast:
+                            dto = await RemoteDataService.GetRechargesFastAmounts(GetRechargesAmounts.Request.Create(phoneNumber));
+                            isThresholdType = false;
+                            break;
                         default:
                             return GetDefaultAmounts(rechargeType);
                     }
@@ -106,6 +110,10 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
                     else if (rechargeType == RechargeTypeEnum.CashDesk && _cashDeskAmountsCache != null)
                     {
                         dto = _cashDeskAmountsCache;
+                    }
+                    else if (rechargeType == RechargeTypeEnum.Fast)
+                    {
+                        return Get().Where(a => a.RechargeType == rechargeType).ToList();
                     }
                     else
                     {
@@ -165,6 +173,9 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
                     break;
                 case RechargeTypeEnum.CashDesk:
                     prefKey = "sync_recharges_cash_desk_amounts";
+                    break;
+                case RechargeTypeEnum.Fast:
+                    prefKey = "sync_recharges_fast_amounts";
                     break;
                 default:
                     throw new NotImplementedException("Unhandler recharge type for recharge amounts.");

@@ -88,6 +88,20 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
             }
         }
 
+        public virtual async Task<DoFastRecharge.Response> ExecFastRecharge(string phoneNumber, string contractId, string RechargeAmount)
+        {
+            var result = await RenlaRiaServices.DoFastRecharge(DoFastRecharge.Request.Create(phoneNumber, contractId, RechargeAmount));
+            await SyncUserSimList();
+            LogAnalyticsEvent(() => AnalyticsHandler.LogRechargeExecution("fast", result.Amount?.Value));
+            LogAnalyticsEvent(() => AnalyticsHandler.LogRechargeExecution("RicFac_Step2"));
+            return result;
+        }
+
+        public virtual async Task<DoFastRechargeActivateAndRegister.Response> FastRechargeActivateAndRegister(int paymentId, string tokenId)
+        {
+            return await RenlaRiaServices.DoFastRechargeActivateAndRegister(DoFastRechargeActivateAndRegister.Request.Create(paymentId, tokenId));
+        }
+
         public virtual async Task<GetRechargeCardPrivacy.Response> GetCardPrivacyDescription()
         {
             return await RenlaRiaServices.GetRechargeCardPrivacy();

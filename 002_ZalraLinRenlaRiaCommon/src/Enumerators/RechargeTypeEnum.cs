@@ -6,7 +6,8 @@ namespace ZalraLin.RenlaRia.Common.Enumerators
         Pin = 2,
         CashDesk = 3,
         Automatic = 4,
-        CreditoCardSim = 5
+        CreditoCardSim = 5,
+        Fast = 6
     }
 
 }

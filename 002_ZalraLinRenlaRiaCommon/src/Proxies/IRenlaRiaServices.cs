@@ -224,6 +224,13 @@ namespace ZalraLin.RenlaRia.Common.Proxies
 
         Task<GetRechargeCardPrivacy.Response> GetRechargeCardPrivacy();
 
+        Task ActiveFastRecharge(ActiveFastRecharge.Request req);
+        Task<DeleteFastRecharge.Response> DeleteFastRecharge(DeleteFastRecharge.Request req);
+        Task<GetFastRechargeAvailable.Response> GetRechargesFastAvailable();
+        Task<GetRechargesAmounts.Response> GetRechargesFastAmounts(GetRechargesAmounts.Request req);
+        Task<DoFastRecharge.Response> DoFastRecharge(DoFastRecharge.Request req);
+        Task<DoFastRechargeActivateAndRegister.Response> DoFastRechargeActivateAndRegister(DoFastRechargeActivateAndRegister.Request req);
+
         #endregion Recharges
 
         #region Store

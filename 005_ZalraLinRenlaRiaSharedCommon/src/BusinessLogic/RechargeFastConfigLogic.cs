@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
+using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Models;
+using DeleteFastRechargeRequest = ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges.DeleteFastRecharge.Request;
 using GetFastRechargeAvailableResponse = ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges.GetFastRechargeAvailable.Response;
 
 namespace ZalraLin.RenlaRia.Common.BusinessLogic
@@ -30,9 +33,42 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
             return objList.FirstOrDefault(x => x.Id == id);
         }
 
+        public async Task<bool> RemoveAsync(RechargeFastConfig entity)
+        {
+            try
+            {
+
+                var request = DeleteFastRechargeRequest.Create(entity.PhoneNumber,entity.ContractId);
+
+                await RemoteDataService.DeleteFastRecharge(request);
+
+                Remove(entity);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ExceptionProvider.Instance.ProcessServerExpection(ex);
+
+                return false;
+            }
+        }
+
         public IEnumerable<RechargeFastConfig> GetByContractId(string contractId)
         {
             return objList.Where(x => x.ContractId == contractId);
+        }
+
+        public async Task<bool> SyncLocalData()
+        {
+            try
+            {
+                SyncLocalData(await base.RemoteDataService.GetRechargesFastAvailable());
+                return true;
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
         }
 
         public void SyncLocalData(GetFastRechargeAvailableResponse dto)

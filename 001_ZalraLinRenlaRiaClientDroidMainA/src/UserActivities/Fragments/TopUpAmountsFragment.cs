@@ -10,15 +10,13 @@ using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities.Holders;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.ExtensionMethods;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.Common.Models.Collections;
-using ZalraLin.RenlaRia.Shared.Common.Models.Enums;
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Models.Interfaces;
+using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {
@@ -28,7 +26,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
         private BaseUserActivity mActivity;
 
-        private RechargeType mRechargeType;
+        private RechargeTypeEnum mRechargeType;
 
         private IEnumerable<RechargeAmount> mAmounts;
 
@@ -42,7 +40,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
         private TopUpAmountHolder lastClickedAmount;
         private string _phoneNumber;
 
-        public static TopUpAmountsFragment NewInstance(RechargeType rechargeType, BaseUserActivity activity)
+        public static TopUpAmountsFragment NewInstance(RechargeTypeEnum rechargeType, BaseUserActivity activity)
         {
             var fragment = new TopUpAmountsFragment()
             { mRechargeType = rechargeType, mActivity = activity };
@@ -102,19 +100,19 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
             IEnumerable<IBaseRecharge> baseRechargeConfigs = null;
 
-            if(mRechargeType.Equals(RechargeType.Fast))
+            if(mRechargeType.Equals(RechargeTypeEnum.Fast))
             {
                 baseRechargeConfigs = RechargeFastConfigLogic.Instance.Get();
                 shouldCheckPermanenceState = true;
             }
-            else if (mRechargeType.Equals(RechargeType.Automatic))
+            else if (mRechargeType.Equals(RechargeTypeEnum.Automatic))
             {
                 baseRechargeConfigs = RechargeAutomaticConfigLogic.Instance.Get();
             }
 
             if (baseRechargeConfigs != null && baseRechargeConfigs.Count() > 0)
             {
-                var rechargeConfig = shouldCheckPermanenceState 
+                IBaseRecharge rechargeConfig = shouldCheckPermanenceState 
                     ? (RechargeFastConfig)baseRechargeConfigs.ElementAt(0)
                     : (RechargeAutomaticConfig)baseRechargeConfigs.ElementAt(0);
 

@@ -7,25 +7,21 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using Android.App;
-using Android.Support.V4.View;
+using AndroidX.ViewPager.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Interfaces;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync.Concretes;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.DataAccess.Interfaces;
-using ZalraLin.RenlaRia.Shared.Common.MyApplication;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Recharges;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Proxies;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components.Crypto;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others.CreditCard;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Users;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Users;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {
@@ -126,8 +122,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
                     {
                         arg.Wait();
 
-                        await new Synchronizer(Activity, new TopUpFastConfigsSync(Activity))
-                            .Start();
+                        await new TopUpFastConfigsSync(Activity)
+                            .Execute();
 
                         Activity.RunOnUiThread(() => {
                             (Activity as ITopUpConfigurationActivity).SetCreditCard(creditCard);

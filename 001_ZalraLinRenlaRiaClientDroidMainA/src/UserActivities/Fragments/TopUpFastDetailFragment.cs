@@ -9,18 +9,17 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.Single.Payment.Dialog;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.ExtensionMethods;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.Common.Models.Collections;
-using ZalraLin.RenlaRia.Shared.Common.Models.Enums;
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Models.Interfaces;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {
@@ -41,7 +40,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
         private ProgressDialog _progressDialog;
 
-        public RechargeType RechargeType => RechargeType.Fast;
+        public RechargeTypeEnum RechargeType => RechargeTypeEnum.Fast;
 
         public static TopUpFastDetailFragment NewInstance(BaseUserActivity activity, IEnumerable<RechargeFastConfig> list)
         {
@@ -124,10 +123,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
                         var result = arg.Result;
 
-                        TopUpCompletedDialog.NewInstance(mActivity, () =>
-                        {
-                            (Activity as MainActivity).GoToDashboard();
-                        }, result, RechargeType, -1).Show(mActivity.SupportFragmentManager, nameof(TopUpCompletedDialog));
+                        Activity.RunOnUiThread(() => RechargeCompletedDialog.NewInstance(mActivity, result, RechargeType, -1).Show(mActivity.SupportFragmentManager, nameof(RechargeCompletedDialog)));
                     }
                     catch (Exception ex)
                     {
@@ -135,7 +131,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
                         {
                             Activity.RunOnUiThread(() =>
                             {
-                                ExceptionProvider.Instance.ProcessServerExpection(ex, true);
+                                ExceptionProvider.Instance.ProcessServerExpection(ex, null, true);
                             });
                         }
 

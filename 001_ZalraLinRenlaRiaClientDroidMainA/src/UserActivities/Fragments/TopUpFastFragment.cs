@@ -4,11 +4,11 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Models.Enums;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Enumerators;
 using System.Linq;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.Common.Models;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using ZalraLin.RenlaRia.Common.Models;
 using System.Threading;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
@@ -21,7 +21,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
             return fragment;
         }
 
-        public RechargeType RechargeType => RechargeType.Fast;
+        public RechargeTypeEnum RechargeType => RechargeTypeEnum.Fast;
 
         private CancellationTokenSource ctsEvaluateView;
         private LinearLayout mLoader;
@@ -76,7 +76,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
             {
                 Activity.RunOnUiThread(() =>
                 {
-                    ExceptionProvider.Instance.ProcessServerExpection(ex, true);
+                    ExceptionProvider.Instance.ProcessServerExpection(ex, null, true);
                 });
             }
             finally

@@ -7,12 +7,12 @@ using Android.Widget;
 
 using Android.OS;
 using Android.Provider;
-using Android.Support.V4.Content;
+using AndroidX.Core.Content;
 
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Shared.Common.Models.Enums;
-using ZalraLin.RenlaRia.Shared.Common.Models;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Models;
 
 using Android.Content;
 
@@ -23,7 +23,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments {
 
         #region Class Constructors
 
-        public static TopUpNumberSelectorFragment NewInstance(RechargeType rechargeType, UserSim startSelectedSim) {
+        public static TopUpNumberSelectorFragment NewInstance(RechargeTypeEnum rechargeType, UserSim startSelectedSim) {
             return new TopUpNumberSelectorFragment {
                 rechargeType = rechargeType,
                 selectedSim = startSelectedSim
@@ -38,7 +38,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments {
 
         #region Instance Fields
 
-        RechargeType rechargeType;
+        RechargeTypeEnum rechargeType;
         UserSim selectedSim;
         TopUpNumberSelectorType currType;
 

@@ -7,15 +7,13 @@ using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities.Holders;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UsersActivities;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.ExtensionMethods;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.Common.Models.Collections;
-using ZalraLin.RenlaRia.Shared.Common.Models.Enums;
-using ZalraLin.RenlaRia.Shared.Common.Models.Interfaces;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Handlers;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Models.Interfaces;
+using ZalraLin.RenlaRia.Common.Handlers;
+using ZalraLin.RenlaRia.Common.Utils;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {
@@ -73,7 +71,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
                 case TopUpPreConfigType.Automatic:
                     btnConfigure.Click += (sender, e) =>
                     {
-                        var nextActivity = new Intent(Context, typeof(TopUpAutomaticConfigurationActivity));
+                        var nextActivity = new Intent(Context, typeof(App.Recharge.Tabs.Automatic.RechargeAutomaticConfigurationActivity));
                         StartActivity(nextActivity);
                     };
 

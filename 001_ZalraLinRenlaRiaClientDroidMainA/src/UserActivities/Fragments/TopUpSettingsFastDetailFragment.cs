@@ -4,18 +4,15 @@ using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.Common.Models.Enums;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Proxies;
 using Android.Content;
-using Android.Support.V7.Widget;
 using Android.Graphics;
 using System.Linq;
 using System.Collections.Generic;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.ResponsesContracts;
-using Android.Support.V4.App;
-using ZalraLin.RenlaRia.Shared.Common;
+using AndroidX.Fragment.App;
 using Newtonsoft.Json;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
@@ -24,7 +21,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
     {
         #region - Properties
 
-        public RechargeType RechargeType { get { return RechargeType.Fast; } }
+        public RechargeTypeEnum RechargeType { get { return RechargeTypeEnum.Fast; } }
 
         #endregion
 

@@ -1,12 +1,12 @@
 using Android.OS;
-using Android.Support.V4.App;
+using AndroidX.Fragment.App;
 using Android.Views;
 using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
-using ZalraLin.RenlaRia.Shared.Common.Models;
-using ZalraLin.RenlaRia.Shared.Common.Models.Enums;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.Models;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Exceptions;
 using System;
 using System.Linq;
 using System.Threading;
@@ -85,7 +85,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments {
         public void CallbackFromPhonebook(string number) {
         }
 
-        public RechargeType RechargeType => RechargeType.Fast;
+        public RechargeTypeEnum RechargeType => RechargeTypeEnum.Fast;
 
         private CancellationTokenSource ctsEvaluateView;
 

@@ -1,4 +1,4 @@
-using ZalraLin.RenlaRia.Shared.Common.Models;
+using ZalraLin.RenlaRia.Common.Models;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Interfaces
 {

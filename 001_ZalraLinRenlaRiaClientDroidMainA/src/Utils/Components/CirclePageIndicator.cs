@@ -17,6 +17,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components
         {
             pager = viewPager;
             pager.PageSelected += (sender, e) => Invalidate();
+            // A tap on the dots turns to the page before (the first page: the next one), as a tap on their left half does.
+            Click += (sender, e) => pager.CurrentItem = pager.CurrentItem > 0 ? pager.CurrentItem - 1 : System.Math.Min(1, pager.Adapter.Count - 1);
             Invalidate();
         }
     }

@@ -5,5 +5,6 @@ namespace ZalraLin.RenlaRia.Common.Models.Interfaces
     /// </summary>
     public interface IBaseRecharge
     {
+        string PhoneNumber { get; }
     }
 }

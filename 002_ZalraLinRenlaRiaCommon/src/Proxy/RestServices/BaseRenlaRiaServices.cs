@@ -126,6 +126,11 @@ namespace ZalraLin.RenlaRia.Common.Proxy.RestServices
             public const string AutomaticAmounts = "recharge/automatic/amounts";
             public const string AutomaticThresholds = "recharge/automatic/thresholds";
             public const string RechargesHistory = "recharge/history";
+            public const string FastRecharge = "recharge/fast";
+            public const string FastAvailable = "recharge/fast/available";
+            public const string FastAmounts = "recharge/fast/amounts";
+            public const string FastRechargeExecute = "recharge/fast/execute";
+            public const string FastActivateAndRegister = "recharge/fast/activateAndRegister";
             public const string StoreApps = "store/apps";
             public const string TariffPlans = "tariffPlans/available";
             public const string TariffPlanChange = "tariffPlans/change";
@@ -625,6 +630,18 @@ namespace ZalraLin.RenlaRia.Common.Proxy.RestServices
         public virtual async Task<GetRechargesHistory.Response> GetRechargesHistory(GetRechargesHistory.Request obj) => await Get<GetRechargesHistory.Response>(Paths.RechargesHistory, true, obj);
 
         public virtual async Task<GetRechargeCardPrivacy.Response> GetRechargeCardPrivacy() => await Get<GetRechargeCardPrivacy.Response>(Paths.RechargeCardPrivacy, true, null);
+
+        public virtual async Task ActiveFastRecharge(ActiveFastRecharge.Request req) => await Post<EmptyResponse>(Paths.FastRecharge, true, req);
+
+        public virtual async Task<DeleteFastRecharge.Response> DeleteFastRecharge(DeleteFastRecharge.Request req) => await Delete<DeleteFastRecharge.Response>(Paths.FastRecharge, true, req);
+
+        public virtual async Task<GetFastRechargeAvailable.Response> GetRechargesFastAvailable() => await Get<GetFastRechargeAvailable.Response>(Paths.FastAvailable, true, null);
+
+        public virtual async Task<GetRechargesAmounts.Response> GetRechargesFastAmounts(GetRechargesAmounts.Request req) => await Get<GetRechargesAmounts.Response>(Paths.FastAmounts, true, req);
+
+        public virtual async Task<DoFastRecharge.Response> DoFastRecharge(DoFastRecharge.Request req) => await Post<DoFastRecharge.Response>(Paths.FastRechargeExecute, true, req);
+
+        public virtual async Task<DoFastRechargeActivateAndRegister.Response> DoFastRechargeActivateAndRegister(DoFastRechargeActivateAndRegister.Request req) => await Post<DoFastRechargeActivateAndRegister.Response>(Paths.FastActivateAndRegister, true, req);
 
         #endregion Recharges
 

@@ -1,10 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Shared.Common.Functionality.Recharge.MVP;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Recharges.DoFastRechargeActivateAndRegister;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Recharges;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges.DoFastRechargeActivateAndRegister;
+using ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Recharge
 {
@@ -34,9 +34,9 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Recharge
             {
                 return await RechargeLogic.Instance.FastRechargeActivateAndRegister(paymentId, token);
             }
-            catch (RenlaRiaServicesException<GeneralPurposesUtils.Proxies.Dtos.Recharges.DoFastRechargeActivate.Response> cex)
+            catch (RenlaRiaServicesException<DoFastRechargeActivate.Response> cex)
             {
-                GeneralPurposesUtils.Exceptions.ExceptionProvider.Instance.ProcessServerExpection(cex, true);
+                ExceptionProvider.Instance.ProcessServerExpection(cex);
             }
             catch (Exception ex)
             {
@@ -57,7 +57,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Recharge
             view.GoToPrivacyController(response?.Description, paymentId, token);
         }
 
-        private async Task<GeneralPurposesUtils.Proxies.Dtos.Recharges.GetRechargeCardPrivacy.Response> GetPrivacyDescription()
+        private async Task<GetRechargeCardPrivacy.Response> GetPrivacyDescription()
         {
             try
             {

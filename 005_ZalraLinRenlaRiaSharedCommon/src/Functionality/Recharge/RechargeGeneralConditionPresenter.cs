@@ -1,10 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using ZalraLin.RenlaRia.Shared.Common.BusinessLogic;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Shared.Common.Functionality.Recharge.MVP;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Exceptions;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Proxies.Dtos.Recharges.DoFastRechargeActivateAndRegister;
-using ZalraLin.RenlaRia.Shared.GeneralPurposesUtils.Utils;
+using ZalraLin.RenlaRia.Common.Exceptions;
+using static ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges.DoFastRechargeActivateAndRegister;
+using ZalraLin.RenlaRia.Common.Functionality.Recharge.Tabs.Recharge.PrivacyAndCondition.MVP;
 
 namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Recharge
 {
@@ -47,9 +47,9 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Recharge
             {
                 return await RechargeLogic.Instance.FastRechargeActivateAndRegister(paymentId, token);
             }
-            catch (RenlaRiaServicesException<GeneralPurposesUtils.Proxies.Dtos.Recharges.DoFastRechargeActivate.Response> cex)
+            catch (RenlaRiaServicesException<ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges.DoFastRechargeActivate.Response> cex)
             {
-                GeneralPurposesUtils.Exceptions.ExceptionProvider.Instance.ProcessServerExpection(cex, true);
+                ExceptionProvider.Instance.ProcessServerExpection(cex);
             }
             catch (Exception ex)
             {
