@@ -5,7 +5,6 @@ using Android.Widget;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.ProgressBarAnimation;
-using ZalraLin.RenlaRia.Common.Bases;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest
 {
