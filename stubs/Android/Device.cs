@@ -87,10 +87,10 @@ namespace StandIn
             }
         }
 
-        // The back key: closes the open dialog, else goes back in the current activity.
+        // The back key: closes the open dialog of the activity in front, else goes back in that activity.
         public static void Back()
         {
-            var dialog = TopDialog;
+            var dialog = Dialogs.LastOrDefault(d => d.Context == Top);
             if (dialog != null) { if (dialog.Cancelable) dialog.Cancel(); return; }
             Top?.OnBackPressed();
         }

@@ -51,6 +51,10 @@ namespace RenlaRia.Tests
             if (rememberMe) Run("tap cbRememberMe");
             Run("tap btLogin");
             Assert.Contains("== MainActivity", Screen);
+            // The dashboard's tour of a new device: its steps are dismissed as the user does, once; Screen keeps all they drew.
+            var seen = Screen;
+            while (Screen.Contains("btTourGuideOk")) seen += Run("tap btTourGuideOk");
+            Screen = seen;
             return this;
         }
     }

@@ -176,6 +176,27 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void J30_The_Tour_Shows_Once_On_The_Dashboard_And_Again_Only_When_The_Settings_Switch_Is_On()
+        {
+            ZalraLin.RenlaRia.Common.BusinessLogic.UserSimLogic.Instance.SetSelectedSim(null);
+            var app = new App().ToLogin();
+            app.Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password, "tap cbRememberMe", "tap btLogin");
+            Assert.Contains("tvTourGuideDescription TextView \"Ricarica la tua SIM da qui\"", app.Screen);
+            Assert.Contains("tvTourGuideDescription TextView \"Scorri per vedere i tuoi contatori e le tue offerte\"", app.Run("tap btTourGuideOk"));
+            Assert.DoesNotContain("-- dialog", app.Run("tap btTourGuideOk"));
+
+            app.Screen = app.Host.Start();
+            if (app.Screen.Contains("btTutorialSkip")) app.Run("tap btTutorialSkip");
+            Assert.DoesNotContain("btTourGuideOk", app.Screen);
+            Assert.Contains("cbShowTour CheckBox \"\" [ ]", app.Run("tap menuSettings"));
+            app.Run("tap vShowTour");
+
+            app.Screen = app.Host.Start();
+            if (app.Screen.Contains("btTutorialSkip")) app.Run("tap btTutorialSkip");
+            Assert.Contains("tvTourGuideDescription TextView \"Ricarica la tua SIM da qui\"", app.Screen);
+        }
+
+        [Fact]
         public void J31_Upgrade_Required_Shows_The_Upgrade_Dialog_Whose_Button_Opens_The_Store()
         {
             var app = new App().ToLogin();
