@@ -34,7 +34,6 @@ namespace StandIn
 
         public static bool OnUiThread => Environment.CurrentManagedThreadId == uiThread;
         public static Activity Top => Activities.LastOrDefault(a => !a.IsFinishing);
-        public static Dialog TopDialog => Dialogs.LastOrDefault();
 
         public static void Post(Action action) { queue.Enqueue(action); posted.Set(); }
 
