@@ -188,6 +188,20 @@ namespace Android.Gms.Auth.Api.Phone
     }
 }
 
+namespace StandIn
+{
+    public static class Sms
+    {
+        // An SMS reaches the phone: the retriever broadcasts it, as Play services do, to the app's receivers.
+        public static void Deliver(string text)
+        {
+            var intent = new Intent("com.google.android.gms.auth.api.phone.SMS_RETRIEVED").PutExtra(Android.Gms.Auth.Api.Phone.SmsRetriever.ExtraSmsMessage, text);
+            intent.Extras.Put(Android.Gms.Auth.Api.Phone.SmsRetriever.ExtraStatus, new Android.Gms.Common.Apis.Statuses { StatusCode = Android.Gms.Common.Apis.CommonStatusCodes.Success });
+            Broadcasts.Send(Android.App.Application.Context, intent);
+        }
+    }
+}
+
 namespace Android.Gms.Common.Apis
 {
     public class Statuses : Java.Lang.Object { public int StatusCode { get; set; } }

@@ -1,5 +1,5 @@
 // The device's part for the app: starts it on the Android stand-in, takes typed commands (tap ID, tap ID#N, type ID TEXT,
-// back, screen, quit) and prints the screen after each. Tests can drive it in-process through Host.
+// back, sms TEXT, screen, quit) and prints the screen after each. Tests can drive it in-process through Host.
 using System;
 using System.IO;
 using System.Linq;
@@ -48,11 +48,14 @@ namespace AndroidHost
                     var link = new Android.Content.Intent(Application.Context, launcher) { Action = Android.Content.Intent.ActionView, Data = Android.Net.Uri.Parse(parts.ElementAtOrDefault(1) ?? "") };
                     Device.Post(() => Application.Context.StartActivity(link));
                     break;
+                case "sms": // sms TEXT: an SMS reaches the phone
+                    Sms.Deliver(command.Trim().Substring(3).Trim());
+                    break;
                 case "open": // opens the latest notification
                     if (!Notifications.OpenLatest()) error = "no notification";
                     break;
                 case "screen": break;
-                default: error = "commands: tap ID, type ID TEXT, back, push ID ACTION TEXT, open, link URL, screen, quit"; break;
+                default: error = "commands: tap ID, type ID TEXT, back, push ID ACTION TEXT, open, link URL, sms TEXT, screen, quit"; break;
             }
             Device.RunPending();
             return (error == null ? "" : error + "\n") + Screen();

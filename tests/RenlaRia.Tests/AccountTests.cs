@@ -128,7 +128,8 @@ namespace RenlaRia.Tests
             Assert.Contains("btAcceptPrivacy Button \"Continua\" (disabled)", app.Screen);
             app.Run("tap cbPrivacy1", "tap btAcceptPrivacy");
             Assert.Contains("toast: Codice di verifica non valido", app.Run("type etVerificationCode 000000", "tap btConfirmCode"));
-            app.Run("type etVerificationCode " + Backend.State.SmsCodeFor("3475556677"), "tap btConfirmCode");
+            Assert.Contains("etVerificationCode EditText \"" + Backend.State.SmsCodeFor("3475556677"), app.Run("sms RenlaRia: il tuo codice di verifica è " + Backend.State.SmsCodeFor("3475556677")));
+            app.Run("tap btConfirmCode");
             Assert.Contains("La password deve avere almeno 8 caratteri", app.Run("type etNewPassword abc1", "type etConfirmPassword abc1", "tap btConfirmPassword"));
             try
             {
