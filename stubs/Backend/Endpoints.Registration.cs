@@ -1,5 +1,6 @@
 // Stand-in for the operator's backend: sign-up of the holder of a line with no account (issue 8). The number gets a ticket,
 // the SMS code sent to it confirms it, and the password creates the account, whose username is the number.
+using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
@@ -46,10 +47,13 @@ namespace RenlaRia.Backend
                 var phone = Str(registration["phone"]);
                 var sim = c.State.Seed("otherSims").First(s => Str(s["phone"]) == phone);
                 c.State.Seed("otherSims").Remove(sim);
+                var uuid = c.State.NewId("u-");
                 c.State.Seed("users").Add(new JsonObject
                 {
-                    ["username"] = phone, ["password"] = c.Arg("password"), ["cf"] = Str(sim["cf"]), ["screenName"] = Str(sim["nickName"]), ["uuid"] = c.State.NewId("u-"),
-                    ["defaultNumber"] = phone, ["sims"] = new JsonArray(sim),
+                    ["username"] = phone, ["password"] = c.Arg("password"), ["cf"] = Str(sim["cf"]), ["screenName"] = Str(sim["nickName"]), ["uuid"] = uuid,
+                    ["defaultNumber"] = phone, ["sims"] = new JsonArray(sim), ["avatar"] = new JsonObject { ["url"] = $"{c.BaseUrl}/avatar/{uuid}.png", ["timestamp"] = DateTime.UtcNow.ToString("s") },
+                    ["registry"] = new JsonArray(new JsonObject { ["key"] = "cf", ["label"] = "Codice fiscale", ["value"] = Str(sim["cf"]) }), ["contacts"] = new JsonArray(),
+                    ["alerts"] = new JsonObject { ["sms"] = new JsonObject { ["enable"] = true, ["sim"] = phone }, ["mail"] = new JsonObject { ["enable"] = false } },
                     ["preferences"] = new JsonArray(new JsonObject { ["key"] = "privacy_marketing", ["type"] = "bool", ["value"] = Bool(c.Body?["privacy1"]) ? "1" : "0" }),
                 });
                 c.State.Data["registrations"].AsObject().Remove(c.Arg("token"));

@@ -135,7 +135,9 @@ namespace RenlaRia.Tests
             {
                 Assert.Contains("Accedi con il tuo numero e la password scelta", app.Run("type etNewPassword Giulia2024!", "type etConfirmPassword Giulia2024!", "tap btConfirmPassword"));
                 Assert.Contains("== LoginActivity", app.Run("tap confirmation_dialog_btn_continue"));
-                Assert.Contains("== MainActivity", app.Run("type etUsername 3475556677", "type etPassword Giulia2024!", "tap btLogin"));
+                var home = app.Run("type etUsername 3475556677", "type etPassword Giulia2024!", "tap btLogin");
+                Assert.Contains("== MainActivity", home);
+                Assert.DoesNotContain("toast:", home);
             }
             finally
             {
