@@ -18,8 +18,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments
         private EditText etPhoneNumber;
         private Button btContinue;
         private IRegistrationSendPhoneNumberPresenter presenter;
-        private RegistrationTypeEnum registrationType = RegistrationTypeEnum.Standard;
-        private string email, oauthToken, oauthVerifier;
 
         public SignUpActivity signUpActivity;
 
@@ -43,12 +41,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments
             return view;
         }
 
+        // The page signs up a number alone: a social sign-in's data and tokens have no field here.
         public void SetFields(string email, string socialType, string oauthToken, string oauthVerifier)
         {
-            this.email = email;
-            this.oauthToken = oauthToken;
-            this.oauthVerifier = oauthVerifier;
-            if (Enum.TryParse(socialType, true, out RegistrationTypeEnum type)) registrationType = type;
         }
 
         public void EnableSendButton(bool enable) => btContinue.Enabled = enable;
@@ -61,17 +56,25 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments
 
         public void RegistrationGetVerifyCodeOK() => GoToNextPage();
 
-        public void UpdateToken(string token) => oauthToken = token;
+        public void UpdateToken(string token)
+        {
+        }
 
-        public void SetRegistrationType(RegistrationTypeEnum registrationType) => this.registrationType = registrationType;
+        public void SetRegistrationType(RegistrationTypeEnum registrationType)
+        {
+        }
 
         public void UpdateViewFor(RegistrationTypeEnum registrationType)
         {
         }
 
-        public void SetOAuthToken(string OAuthToken) => oauthToken = OAuthToken;
+        public void SetOAuthToken(string OAuthToken)
+        {
+        }
 
-        public void SetOAuthVerifier(string OAuthVerifier) => oauthVerifier = OAuthVerifier;
+        public void SetOAuthVerifier(string OAuthVerifier)
+        {
+        }
 
         public void ManageException(Exception e) => ExceptionProvider.Instance.ProcessServerExpection(e);
 
