@@ -56,6 +56,15 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void Single_Top_Up_Tab_Picks_The_Other_Line()
+        {
+            var app = Recharge();
+            Assert.Contains("text1 TextView \"Tablet  " + Backend.Sim2, app.Run("tap v_sim_dropDown"));
+            Assert.Contains("tv_mySimDropDown TextView \"Tablet\"", app.Run("tap text1#2"));
+            Assert.Contains("10,00€ sul numero " + Backend.Sim2, app.Run("tap rechargeSingle_btn_amount", "tap text1#2", "tap rechargeSingle_btn_pay_card"));
+        }
+
+        [Fact]
         public void Single_Top_Up_With_The_Saved_Card_Needs_An_Amount_And_Pays_At_Once()
         {
             const string friend = "3401112233";

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using Xunit;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
 
 namespace RenlaRia.Tests
 {
@@ -88,7 +87,7 @@ namespace RenlaRia.Tests
         [Fact]
         public void J24_Chat_Offered_After_Idle_Time_Opens_The_Chat_With_The_Users_Data()
         {
-            ChatAlertTrigger.IdleMilliseconds = 300;
+            Backend.State.Data["globalInfo"]["timerMillisecondiChat"] = 300;
             try
             {
                 var app = new App().SignedIn();
@@ -102,8 +101,16 @@ namespace RenlaRia.Tests
             }
             finally
             {
-                ChatAlertTrigger.IdleMilliseconds = 30000;
+                Backend.State.Data["globalInfo"]["timerMillisecondiChat"] = 60000;
             }
+        }
+
+        [Fact]
+        public void J24_Faq_Chat_Action_Opens_The_Chat_With_The_Users_Number()
+        {
+            var screen = new App().SignedIn().Run("tap menuFaq", "tap faq_child_row#4");
+            Assert.Contains("== VivochaActivity", screen);
+            Assert.Matches("webView_webView WebView https://n1.vivocha.com/\\S+datacollection=\\S*" + Backend.Sim1, screen);
         }
     
         [Fact]

@@ -34,7 +34,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
         public void GoToActivityChat(bool fromRecharge)
         {
-            StartActivity(VivochaActivity.CreateIntentForSection(this, fromRecharge, Common.BusinessLogic.UserSimLogic.Instance.UrlChat, true));
+            var category = Utils.Helpers.ChatAlertHelper.GetIdForCurrentFragment(SupportFragmentManager.FindFragmentById(Resource.Id.main_container));
+            StartActivity(VivochaActivity.CreateIntentForSection(this, fromRecharge, Utils.Helpers.ChatAlertTrigger.SetUrlChat(category), true));
         }
     }
 }

@@ -40,6 +40,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
             return new FaqListFragment()
             {
                 list = new List<FaqElementDto>(),
+                _urlBack = ChatAlertTrigger.SetUrlChat(""),
             };
         }
 

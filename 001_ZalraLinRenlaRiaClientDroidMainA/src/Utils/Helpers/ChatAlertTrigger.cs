@@ -13,7 +13,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
     // Offers the chat after the user has been idle on a section; each touch restarts the wait, an open dialog stops it.
     public class ChatAlertTrigger : IDismissListener, IChatAlertView
     {
-        public static int IdleMilliseconds = 30000;
         private const string ChatUrl = "https://n1.vivocha.com/a/renlaria/api/static/js/mhtml/?sid=YOUR_VIVOCHA_SID&datacollection=";
 
         private DateTime lastTouch = DateTime.Now;
@@ -35,7 +34,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
         public void StartTimer()
         {
             timer?.Dispose();
-            timer = new Timer(_ => activity.RunOnUiThread(ShowChatAlert), null, IdleMilliseconds, Timeout.Infinite);
+            timer = new Timer(_ => activity.RunOnUiThread(ShowChatAlert), null, UserInfoLogic.Instance.TimerChatInMills, Timeout.Infinite);
         }
 
         public void ResetTimer()
@@ -50,12 +49,11 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
             timer = null;
         }
 
-        // The chat offer in place of the toolbar; the chat it opens knows the user and the section.
-        public void ShowChatAlert()
-        {
-            UserSimLogic.Instance.UrlChat = ChatUrl + WebUtility.UrlEncode(presenter.GenerateUrl(category));
-            (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(true, UserSimLogic.Instance.UrlChat, chatViewDisplayer);
-        }
+        // The chat page that every way into the chat opens: it knows the user and the section's category.
+        public static string SetUrlChat(string category) => UserSimLogic.Instance.UrlChat = ChatUrl + WebUtility.UrlEncode(VivoChatUtils.GenerateUrl(category));
+
+        // The chat offer in place of the toolbar.
+        public void ShowChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(true, SetUrlChat(category), chatViewDisplayer);
 
         public void DismissChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(false);
 

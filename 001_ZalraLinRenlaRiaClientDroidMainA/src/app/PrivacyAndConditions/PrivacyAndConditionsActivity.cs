@@ -96,7 +96,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.PrivacyAndConditions
 
         public void GoToChat()
         {
-            StartActivity(Chat.VivochaActivity.CreateIntentForSection(this, false, UserSimLogic.Instance.UrlChat));
+            StartActivity(Chat.VivochaActivity.CreateIntentForSection(this, false, Utils.Helpers.ChatAlertTrigger.SetUrlChat("")));
             Finish();
         }
 

@@ -285,7 +285,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.app.RegistrationVerifyCodeMVP
                 isBack = false;
             }
                
-            var intent = App.Chat.VivochaActivity.CreateIntentForSection(this, isBack, UserSimLogic.Instance.UrlChat);
+            var intent = App.Chat.VivochaActivity.CreateIntentForSection(this, isBack, ChatAlertTrigger.SetUrlChat(""));
             StartActivityForResult(intent, 20);
         }
     }

@@ -167,7 +167,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others
                         selectedSim = obj;
                         Activity.RunOnUiThread(() => tvMySimDropDown.Text = obj.NickName);
                     });
-                    SimFastSelectorDialog dlg = SimFastSelectorDialog.NewInstance(Activity, Resource.Style.AppThemeDialogSlide, selectedSim, action);
+                    SimFastSelectorDialog dlg = SimFastSelectorDialog.NewInstance(Activity, Resource.String.dialog_title_sim_selector, selectedSim, action);
 
                     dlg.SetDismissListener((Activity as MainActivity)?.chatAlertTrigger);
                     dlg.Show(FragmentManager, "SimFastSelectorDialog");
