@@ -1,5 +1,5 @@
 // Stand-in for the parts of Android, the support library and the sign-in SDKs (Facebook, Xamarin.Auth) that the
-// account screens call (issue 8): switches, progress dialogs, swipe layouts, text watchers, drawables, fingerprint (none on this device),
+// account screens call (issue 8): switches, progress dialogs, swipe layouts, text watchers, drawables, the fingerprint reader,
 // Facebook and Twitter sign-in (they answer cancelled).
 using System;
 using System.Collections.Generic;
@@ -36,12 +36,46 @@ namespace Android.App
 
 namespace Android.Support.V4.Hardware.Fingerprint
 {
-    // The host's device has no fingerprint reader.
+    // The host's device has a fingerprint reader with one enrolled finger (StandIn.Reader: the host's 'finger').
     public class FingerprintManagerCompat : Java.Lang.Object
     {
         public static FingerprintManagerCompat From(Context context) => new FingerprintManagerCompat();
-        public bool IsHardwareDetected => false;
-        public bool HasEnrolledFingerprints => false;
+        public bool IsHardwareDetected => true;
+        public bool HasEnrolledFingerprints => true;
+        public void Authenticate(CryptoObject crypto, int flags, Android.Support.V4.OS.CancellationSignal cancel, AuthenticationCallback callback, Android.OS.Handler handler) => StandIn.Reader.Listener = (cancel, callback);
+        public class CryptoObject : Java.Lang.Object { }
+        public class AuthenticationResult : Java.Lang.Object { }
+        public abstract class AuthenticationCallback : Java.Lang.Object
+        {
+            public virtual void OnAuthenticationSucceeded(AuthenticationResult result) { }
+            public virtual void OnAuthenticationFailed() { }
+        }
+    }
+}
+
+namespace Android.Support.V4.OS
+{
+    public class CancellationSignal : Java.Lang.Object
+    {
+        public bool IsCanceled { get; private set; }
+        public void Cancel() => IsCanceled = true;
+    }
+}
+
+namespace StandIn
+{
+    // The device's fingerprint reader: a touch answers the app that listens (until it cancels), as the enrolled finger or not.
+    public static class Reader
+    {
+        internal static (Android.Support.V4.OS.CancellationSignal cancel, Android.Support.V4.Hardware.Fingerprint.FingerprintManagerCompat.AuthenticationCallback callback) Listener;
+        public static void Touch(bool enrolled)
+        {
+            var (cancel, callback) = Listener;
+            if (callback == null || cancel?.IsCanceled == true) return;
+            if (!enrolled) { callback.OnAuthenticationFailed(); return; }
+            Listener = default;
+            callback.OnAuthenticationSucceeded(new Android.Support.V4.Hardware.Fingerprint.FingerprintManagerCompat.AuthenticationResult());
+        }
     }
 }
 

@@ -51,6 +51,9 @@ namespace AndroidHost
                 case "sms": // sms TEXT: an SMS reaches the phone
                     Sms.Deliver(command.Trim().Substring(3).Trim());
                     break;
+                case "finger": // finger [other]: the enrolled finger (or another) touches the reader
+                    Device.Post(() => Reader.Touch(parts.ElementAtOrDefault(1) != "other"));
+                    break;
                 case "open": // opens the latest notification
                     if (!Notifications.OpenLatest()) error = "no notification";
                     break;

@@ -50,6 +50,7 @@ namespace RenlaRia.Tests
             ToLogin().Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password);
             if (rememberMe) Run("tap cbRememberMe");
             Run("tap btLogin");
+            if (rememberMe) Run("tap button2"); // "Ricordami" offers the fingerprint sign-in: not now
             Assert.Contains("== MainActivity", Screen);
             // The dashboard's tour of a new device: its steps are dismissed as the user does, once; Screen keeps all they drew.
             var seen = Screen;

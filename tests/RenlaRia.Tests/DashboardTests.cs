@@ -180,7 +180,7 @@ namespace RenlaRia.Tests
         {
             ZalraLin.RenlaRia.Common.BusinessLogic.UserSimLogic.Instance.SetSelectedSim(null);
             var app = new App().ToLogin();
-            app.Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password, "tap cbRememberMe", "tap btLogin");
+            app.Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password, "tap cbRememberMe", "tap btLogin", "tap button2");
             Assert.Contains("tvTourGuideDescription TextView \"Ricarica la tua SIM da qui\"", app.Screen);
             Assert.Contains("tvTourGuideDescription TextView \"Scorri per vedere i tuoi contatori e le tue offerte\"", app.Run("tap btTourGuideOk"));
             Assert.DoesNotContain("-- dialog", app.Run("tap btTourGuideOk"));

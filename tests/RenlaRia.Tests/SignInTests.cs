@@ -19,6 +19,30 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void Fingerprint_Switch_Turned_On_With_The_Enrolled_Finger_Signs_In_At_The_Next_Start()
+        {
+            var app = new App().SignedIn(rememberMe: true);
+            Assert.Contains("ivEnableFingeprintMenu Switch \"\" [x]", app.Run("tap menuSettings", "tap ivEnableFingeprintMenu", "finger"));
+
+            app.Screen = app.Host.Start();
+            Assert.Contains("Accedi con l'impronta digitale", app.Run("tap btTutorialSkip"));
+            Assert.Contains("== MainActivity", app.Run("finger"));
+        }
+
+        [Fact]
+        public void Fingerprint_Offered_After_Remember_Me_Turns_On_And_An_Unknown_Finger_At_The_Next_Start_Leads_To_Login()
+        {
+            var app = new App().ToLogin();
+            app.Run("type etUsername " + Backend.Username, "type etPassword " + Backend.Password, "tap cbRememberMe", "tap btLogin");
+            Assert.Contains("Impronta digitale attivata", app.Run("finger"));
+            Assert.Contains("== MainActivity", app.Run("tap button2"));
+
+            app.Screen = app.Host.Start();
+            Assert.Contains("Accedi con l'impronta digitale", app.Run("tap btTutorialSkip"));
+            Assert.Contains("== LoginActivity", app.Run("finger other"));
+        }
+
+        [Fact]
         public void Sign_In_Checks_Empty_Fields_And_Shows_The_Backend_Error_For_A_Wrong_Password()
         {
             var app = new App().ToLogin();

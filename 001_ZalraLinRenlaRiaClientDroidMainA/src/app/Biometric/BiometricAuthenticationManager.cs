@@ -1,5 +1,8 @@
 using System;
+using Android.Support.V4.Hardware.Fingerprint;
+using Android.Support.V4.OS;
 using AndroidX.Fragment.App;
+using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Biometric
 {
@@ -19,10 +22,35 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Biometric
             this.cancelAction = cancelAction;
         }
 
-        // The device has no fingerprint enrolled: the caller's fallback runs.
+        // Asks for the finger (Cancel stops): the enrolled one runs the success action, another the failed one.
         public void FingerprintAuthentication(string title)
         {
-            (notEnrolledAction ?? errorAction)?.Invoke();
+            var reader = FingerprintManagerCompat.From(fragment.Activity);
+            if (!reader.HasEnrolledFingerprints)
+            {
+                (notEnrolledAction ?? errorAction)?.Invoke();
+                return;
+            }
+            var cancel = new CancellationSignal();
+            var dialog = new AlertDialog.Builder(fragment.Activity).SetTitle(title).SetCancelable(false)
+                .SetNegativeButton(Resource.String.global_Cancel, (sender, e) => { cancel.Cancel(); (cancelAction ?? errorAction)?.Invoke(); }).Show();
+            reader.Authenticate(null, 0, cancel, new ReaderCallback(() => { dialog.Dismiss(); successAction?.Invoke(); },
+                () => { cancel.Cancel(); dialog.Dismiss(); failedAction?.Invoke(); }), null);
+        }
+
+        public class ReaderCallback : FingerprintManagerCompat.AuthenticationCallback
+        {
+            private readonly Action succeeded, failed;
+
+            public ReaderCallback(Action succeeded, Action failed)
+            {
+                this.succeeded = succeeded;
+                this.failed = failed;
+            }
+
+            public override void OnAuthenticationSucceeded(FingerprintManagerCompat.AuthenticationResult result) => succeeded();
+
+            public override void OnAuthenticationFailed() => failed();
         }
     }
 }

@@ -46,7 +46,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login
             etUsername.Text = CredentialHandler.GetUsername();
             cbRememberMe.Checked = PreferencesHandler.GetBoolean("login_remember_me");
             btLogin.Click += async (sender, e) => await Presenter.OnLoginButtonClicked();
-            SetupBiometric(() => SuccessBiometricLogin(), ContinueLogin, ContinueLogin, ContinueLogin);
+            SetupBiometric(SetSuccedeed, () => SuccessBiometricLogin(), () => SuccessBiometricLogin(), () => SuccessBiometricLogin());
         }
 
         public bool visibilityLabelAppSemplified
@@ -64,7 +64,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login
 
         public void GoToPasswordRecoveryView() => ToastHandler.ShowToast(Resource.String.login_change_password_required, ToastLength.Long);
 
-        public Task ShowBiometricsDialog() => Presenter.GoToDashboard();
+        // After a sign-in with "Ricordami" the fingerprint sign-in is offered while it is off; declined, the dashboard.
+        public async Task ShowBiometricsDialog()
+        {
+            if (cbRememberMe.Checked && !PreferencesHandler.GetBoolean("enable_fingerprint", false)) AlertFingerPrintEnable();
+            else await Presenter.GoToDashboard();
+        }
 
         // Deep links are kept for the dashboard by GoToDashboard.
         public void HandleDeeplink()
