@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Android.Content (Context, Intent, shared preferences kept as JSON files in the
 // device's data folder), Android.Content.PM and Android.Content.Res (strings and colours from the app's values).
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -148,19 +149,20 @@ namespace Android.Content
         void Apply();
     }
 
-    // A preferences file, kept as a JSON map of strings under the device's data folder.
+    // A preferences file, kept as a JSON map of strings under the device's data folder: one object per file, shared by all threads.
     class SharedPreferences : ISharedPreferences, ISharedPreferencesEditor
     {
+        static readonly ConcurrentDictionary<string, SharedPreferences> files = new ConcurrentDictionary<string, SharedPreferences>();
         readonly string path;
-        Dictionary<string, string> map;
+        readonly ConcurrentDictionary<string, string> map;
 
         SharedPreferences(string path)
         {
             this.path = path;
-            map = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
+            map = File.Exists(path) ? JsonSerializer.Deserialize<ConcurrentDictionary<string, string>>(File.ReadAllText(path)) : new ConcurrentDictionary<string, string>();
         }
 
-        public static SharedPreferences Open(string name) => new SharedPreferences(Path.Combine(Device.DataDir, "shared_prefs", name + ".json"));
+        public static SharedPreferences Open(string name) => files.GetOrAdd(Path.Combine(Device.DataDir, "shared_prefs", name + ".json"), p => new SharedPreferences(p));
 
         public bool GetBoolean(string key, bool defValue) => map.TryGetValue(key, out var v) ? bool.Parse(v) : defValue;
         public int GetInt(string key, int defValue) => map.TryGetValue(key, out var v) ? int.Parse(v) : defValue;
@@ -169,7 +171,7 @@ namespace Android.Content
         public ISharedPreferencesEditor Edit() => this;
         ISharedPreferencesEditor Put(string key, string value)
         {
-            if (value == null) map.Remove(key); else map[key] = value;
+            if (value == null) map.TryRemove(key, out _); else map[key] = value;
             return this;
         }
         public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value.ToString());
@@ -179,8 +181,11 @@ namespace Android.Content
         public ISharedPreferencesEditor Clear() { map.Clear(); return this; }
         public bool Commit()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, JsonSerializer.Serialize(map));
+            lock (map)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, JsonSerializer.Serialize(map));
+            }
             return true;
         }
         public void Apply() => Commit();
