@@ -1,5 +1,5 @@
 // Stand-in for the AndroidX libraries (Fragment, AppCompat, Core, DrawerLayout): fragments get their lifecycle
-// calls from their activity, transactions run when committed, dialog fragments show their dialog.
+// calls from their activity, committed transactions run on the UI thread's next pass, dialog fragments show their dialog.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -123,7 +123,8 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag = null) { steps.Add(() => manager.Add(containerViewId, fragment, tag, true)); return this; }
         public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag = null) { steps.Add(() => manager.Add(containerViewId, fragment, tag, false)); return this; }
         public FragmentTransaction Remove(Fragment fragment) { steps.Add(() => manager.Remove(fragment)); return this; }
-        public int Commit() { foreach (var s in steps) s(); return 0; }
+        // As on Android, the transaction runs on a later pass of the UI thread.
+        public int Commit() { Device.Post(() => { foreach (var s in steps) s(); }); return 0; }
         public int CommitAllowingStateLoss() => Commit();
         public FragmentTransaction AddToBackStack(string name) => this;
     }
