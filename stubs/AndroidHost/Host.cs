@@ -1,4 +1,4 @@
-// The device's part for the app: starts it on the Android stand-in, takes typed commands (tap ID, tap ID#N, type ID TEXT,
+// The device's part for the app: starts it on the Android stand-in, takes typed commands (tap ID, tap ID#N, tap "TEXT", type ID TEXT,
 // back, sms TEXT, screen, quit) and prints the screen after each. Tests can drive it in-process through Host.
 using System;
 using System.IO;
@@ -28,9 +28,10 @@ namespace AndroidHost
             string error = null;
             switch (parts.FirstOrDefault())
             {
-                case "tap":
-                    var view = parts.Length > 1 ? Find(parts[1]) : null;
-                    if (view == null) error = "no view " + parts.ElementAtOrDefault(1);
+                case "tap": // tap ID, tap ID#N, tap "TEXT"
+                    var target = command.Trim().Substring(3).Trim();
+                    var view = target.Length > 0 ? Find(target) : null;
+                    if (view == null) error = "no view " + target;
                     else Device.Post(() => view.PerformClick());
                     break;
                 case "type":
@@ -55,18 +56,18 @@ namespace AndroidHost
                     if (!Notifications.OpenLatest()) error = "no notification";
                     break;
                 case "screen": break;
-                default: error = "commands: tap ID, type ID TEXT, back, push ID ACTION TEXT, open, link URL, sms TEXT, screen, quit"; break;
+                default: error = "commands: tap ID, tap \"TEXT\", type ID TEXT, back, push ID ACTION TEXT, open, link URL, sms TEXT, screen, quit"; break;
             }
             Device.RunPending();
             return (error == null ? "" : error + "\n") + Screen();
         }
 
-        // "ID" is the first visible view with that id, "ID#N" the N-th (the rows of a list).
+        // "ID" is the first visible view with that id, "ID#N" the N-th (the rows of a list), "\"TEXT\"" the first with no id showing that text.
         static View Find(string id)
         {
             var roots = Device.Dialogs.Where(d => d.Context == Device.Top).Select(d => d.ContentView).Reverse().ToList();
             if (Device.Top != null) roots.Add(Device.Top.ContentView);
-            var parts = id.Split('#');
+            var parts = id.StartsWith('"') ? new[] { id } : id.Split('#');
             int n = parts.Length > 1 && int.TryParse(parts[1], out var k) ? k : 1;
             return roots.Select(r => Find(r, parts[0]).Skip(n - 1).FirstOrDefault()).FirstOrDefault(v => v != null);
         }
@@ -75,7 +76,7 @@ namespace AndroidHost
         {
             if (view.Visibility != ViewStates.Visible) return Enumerable.Empty<View>();
             var name = AppResources.Name(view.Id);
-            if (name == id || name == "android:" + id) return new[] { view };
+            if (name == id || name == "android:" + id || (name == null && view is TextView t && "\"" + t.Text + "\"" == id)) return new[] { view };
             return (view as ViewGroup)?.Children.ToList().SelectMany(c => Find(c, id)) ?? Enumerable.Empty<View>();
         }
 
