@@ -19,6 +19,20 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void Signing_In_Again_After_Signing_Out_Lands_On_The_Dashboard_With_The_Line_Credit()
+        {
+            var app = new App().SignedIn();
+            var first = app.Screen + app.Run("tap btLogout");
+            Assert.Contains("== LoginActivity", app.Screen);
+
+            var again = app.Run("type etUsername " + Backend.Username) + app.Run("type etPassword " + Backend.Password) + app.Run("tap btLogin");
+            while (app.Screen.Contains("btTourGuideOk")) again += app.Run("tap btTourGuideOk");
+            Assert.Contains("== MainActivity", app.Screen);
+            Assert.Matches("tvCredit TextView \"\\d+,\\d\\d €\"", again);
+            Assert.DoesNotContain("crash:", first + again);
+        }
+
+        [Fact]
         public void Sign_In_Checks_Empty_Fields_And_Shows_The_Backend_Error_For_A_Wrong_Password()
         {
             var app = new App().ToLogin();
