@@ -1,5 +1,5 @@
 // The device's part for the app: starts it on the Android stand-in, takes typed commands (tap ID, tap ID#N, tap "TEXT", type ID TEXT,
-// back, sms TEXT, screen, quit) and prints the screen after each. Tests can drive it in-process through Host.
+// back, sms TEXT, finger, screen, quit) and prints the screen after each. Tests can drive it in-process through Host.
 using System;
 using System.IO;
 using System.Linq;
@@ -59,7 +59,7 @@ namespace AndroidHost
                     if (!Notifications.OpenLatest()) error = "no notification";
                     break;
                 case "screen": break;
-                default: error = "commands: tap ID, tap \"TEXT\", type ID TEXT, back, push ID ACTION TEXT, open, link URL, sms TEXT, screen, quit"; break;
+                default: error = "commands: tap ID, tap \"TEXT\", type ID TEXT, back, push ID ACTION TEXT, open, link URL, sms TEXT, finger [other], screen, quit"; break;
             }
             Device.RunPending();
             return (error == null ? "" : error + "\n") + Screen();
