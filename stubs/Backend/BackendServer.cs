@@ -39,7 +39,8 @@ namespace RenlaRia.Backend
 
         public DateTime? DateArg(string name) => DateTime.TryParseExact(Arg(name), "dd/MM/yyyy HH:mm:ss", BackendState.It, System.Globalization.DateTimeStyles.None, out var d) ? d : (DateTime?)null;
 
-        public bool InRange(JsonNode entry) => BackendState.Date(entry["date"]) is var d && (DateArg("startDate") is not DateTime s || d >= s) && (DateArg("endDate") is not DateTime e || d <= e);
+        // The end date names a day: the whole of it is in the range.
+        public bool InRange(JsonNode entry) => BackendState.Date(entry["date"]) is var d && (DateArg("startDate") is not DateTime s || d >= s) && (DateArg("endDate") is not DateTime e || d < e.Date.AddDays(1));
     }
 
     public static partial class BackendServer

@@ -323,6 +323,23 @@ namespace RenlaRia.Backend
             .Where(x => x.Item2.Sum(a => a.Total) > 0)
             .Select(x => (x.ch, x.Item2.Sum(a => a.Total - a.Used), x.Item2.Sum(a => a.Total))).ToArray();
 
+        // The dashboard's footer row of a promotion that is suspended or ends at its renewal (null for one that goes on), with the dialog it opens.
+        private static JsonObject FooterStatus(Call c, JsonObject active)
+        {
+            var suspended = Bool(active["suspended"]);
+            if (!suspended && !Bool(active["scheduledDeactivation"]))
+            {
+                return null;
+            }
+            return new JsonObject
+            {
+                ["labelHome"] = suspended ? "Promozione sospesa: " : $"Scade il {Date(active["renewDate"]):dd/MM/yyyy}: ", ["detailSubtitle"] = Str(c.State.Promo(Str(active["id"]))["title"]),
+                ["labelLink"] = "Dettagli", ["showLink"] = true, ["detailTitle"] = suspended ? "Promozione sospesa" : "Promozione in scadenza",
+                ["detailBody"] = suspended ? Str(c.State.Data["suspendedPromoText"]) : "La promozione non si rinnoverà alla scadenza: scopri le altre offerte.",
+                ["detailButtonTitle"] = suspended ? "Ricarica" : "Scopri le offerte", ["detailButtonActionType"] = suspended ? "top_up" : "available_promotions",
+            };
+        }
+
         private static JsonObject Home(Call c)
         {
             var sim = c.Sim;
@@ -347,7 +364,7 @@ namespace RenlaRia.Backend
                             ["labelDx"] = "di " + Quantity(x.Channel, x.Total), ["value"] = (int)Math.Round(100 * x.Left / x.Total),
                         },
                     })),
-                    ["footerStatusObject"] = new JsonArray(),
+                    ["footerStatusObject"] = active != null && FooterStatus(c, active) is JsonObject footer ? new JsonArray(footer) : new JsonArray(),
                 };
             }
             return new JsonObject
@@ -378,7 +395,8 @@ namespace RenlaRia.Backend
             var sim = c.Sim;
             return new JsonObject
             {
-                ["sim"] = Str(sim["phone"]), ["nickname"] = Str(sim["nickName"]), ["balance"] = Amount(Num(sim["credit"])), ["footerStatusLabel"] = new JsonArray($"Aggiornato alle {DateTime.Now:HH:mm}"),
+                ["sim"] = Str(sim["phone"]), ["nickname"] = Str(sim["nickName"]), ["balance"] = Amount(Num(sim["credit"])), ["footerStatusLabel"] = new JsonArray($"Aggiornato alle {DateTime.Now:HH:mm}",
+                    List(sim, "promos").Select(p => FooterStatus(c, p.AsObject())).FirstOrDefault(f => f != null) is JsonObject f ? Str(f["labelHome"]) + Str(f["detailSubtitle"]) : "Linea attiva"),
                 ["counters"] = Array(Counters(c, sim).Select(x => new JsonObject
                 {
                     ["channelType"] = x.Channel, ["addOnAttivi"] = false, ["addOnAttivabili"] = true, ["counterDisabilitato"] = false,

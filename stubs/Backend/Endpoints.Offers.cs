@@ -45,7 +45,7 @@ namespace RenlaRia.Backend
             {
                 var sim = c.Sim;
                 var active = c.State.ActivePromo(sim, c.Arg("promoId")) ?? throw new ApiException(404, "La promozione non è attiva");
-                if (c.Arg("deactivationMode") == "SCHEDULATA")
+                if (c.Arg("deactivationMode") == "scheduled")
                 {
                     active["scheduledDeactivation"] = true;
                     return null;
@@ -372,7 +372,7 @@ namespace RenlaRia.Backend
             dto["expirationDate"] = scheduled ? dto["renewDate"].ToString() : null;
             dto["footerStatusLabel"] = new JsonArray(scheduled ? "Disattivazione programmata al prossimo rinnovo" : Num(sim["credit"]) < Num(promo["cost"]) ? "Credito insufficiente per il prossimo rinnovo" : "Attiva");
             dto["typeWalletSharing"] = false;
-            dto["deactivationTypes"] = new JsonObject { ["istant"] = new JsonObject { ["enabled"] = true, ["mode"] = "IMMEDIATA" }, ["scheduled"] = new JsonObject { ["enabled"] = !scheduled, ["mode"] = "SCHEDULATA" } };
+            dto["deactivationTypes"] = new JsonObject { ["istant"] = new JsonObject { ["enabled"] = true, ["mode"] = "IMMEDIATA" }, ["scheduled"] = new JsonObject { ["enabled"] = !scheduled, ["mode"] = "scheduled" } };
             dto["buttons"] = new JsonObject { ["showDeactivation"] = true, ["showAddOns"] = true, ["showRenews"] = Num(sim["credit"]) >= Num(promo["cost"]), ["showOthersPromo"] = true, ["showPromoDetail"] = true, ["showPersonalizza"] = false };
             dto["statoPromo"] = new JsonObject { ["attiva"] = true, ["attivaSospesa"] = Bool(active["suspended"]), ["attivabile"] = false };
             return dto;

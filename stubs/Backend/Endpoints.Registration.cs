@@ -54,6 +54,7 @@ namespace RenlaRia.Backend
                     ["defaultNumber"] = phone, ["sims"] = new JsonArray(sim), ["avatar"] = new JsonObject { ["url"] = $"{c.BaseUrl}/avatar/{uuid}.png", ["timestamp"] = DateTime.UtcNow.ToString("s") },
                     ["registry"] = new JsonArray(new JsonObject { ["key"] = "cf", ["label"] = "Codice fiscale", ["value"] = Str(sim["cf"]) }), ["contacts"] = new JsonArray(),
                     ["alerts"] = new JsonObject { ["sms"] = new JsonObject { ["enable"] = true, ["sim"] = phone }, ["mail"] = new JsonObject { ["enable"] = false } },
+                    ["social"] = Array(new[] { "standard", "facebook", "google", "twitter" }.Select(k => new JsonObject { ["key"] = k, ["enable"] = k == "standard", ["descrption"] = k == "standard" ? phone : "" })),
                     ["preferences"] = new JsonArray(new JsonObject { ["key"] = "privacy_marketing", ["type"] = "bool", ["value"] = Bool(c.Body?["privacy1"]) ? "1" : "0" }),
                 });
                 c.State.Data["registrations"].AsObject().Remove(c.Arg("token"));

@@ -40,6 +40,10 @@ namespace RenlaRia.Tests
             }
         }
 
+        // A view with no id, as the user finds it: by the text it shows.
+        private static Android.Views.View ByText(Android.Views.View view, string text) => (view as Android.Widget.TextView)?.Text == text ? view
+            : (view as Android.Views.ViewGroup)?.Children.Select(c => ByText(c, text)).FirstOrDefault(v => v != null);
+
         [Fact]
         public void J4_Dashboard_Shows_Line_Credit_Counters_And_Promotions_And_The_Credit_Detail()
         {
@@ -65,6 +69,10 @@ namespace RenlaRia.Tests
             Assert.Contains($"tvNickname TextView \"{nickname}\"", app.Run("tap contact_layout#2"));
             app.Run("tap btnClose");
             Assert.Contains("tv_title TextView \"Giga 100\"", Until(app, "Giga 100"));
+            // J4: the suspended promotion's footer row opens the expired-promotion dialog.
+            StandIn.Device.Post(() => ByText(StandIn.Device.Top.ContentView, "Promozione sospesa: Giga 100").PerformClick());
+            Assert.Matches("tvTitle TextView \"Promozione sospesa\"[\\s\\S]*confirmation_dialog_btn_continue Button \"Ricarica\"", app.Run("screen"));
+            app.Run("tap ivClose");
 
             app.Run("tap ivDropDown", "tap btnEditNickname", "type editTextNickname  ");
             Assert.Contains("toast: Inserisci un nome per la SIM", app.Run("tap button_confirm"));
@@ -144,6 +152,7 @@ namespace RenlaRia.Tests
             var screen = Until(Home(), "lv_counters\\[0\\]");
             Assert.Matches("widget: CountersSmallWidget widget_counters_small\\s+tv_balance_label \"Il tuo credito\"\\s+tv_balance_value \"\\d+,\\d\\d €\"", screen);
             Assert.Contains("widget: CountersLargeWidget widget_counters_large", screen);
+            Assert.Contains("tv_widget_status \"Linea attiva\"", screen);
             Assert.Matches("lv_counters\\[0\\] widget_counter_item tv_counter_channel \"voce\" tv_counter_value \"\\d+ min di 1000 min\"", screen);
         }
 

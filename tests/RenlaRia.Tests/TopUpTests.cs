@@ -124,10 +124,10 @@ namespace RenlaRia.Tests
         {
             var app = Recharge();
             app.Run("tap tabs#3", "tap rechargeInCassa_btn_pin", "type rechargePin_et_pin 5555666677778888", "tap rechargePin_btn_confirm");
-            // The traffic and costs summary opens it so: the number and the period in the intent.
+            // The traffic and costs summary opens it so: the number and the period in the intent, ending today (the whole day).
             var main = Device.Top;
             Device.Post(() => main.StartActivity(new Android.Content.Intent(main, main.GetType().Assembly.GetTypes().First(t => t.Name == "RechargeHistoryActivity"))
-                .PutExtra("phone_number", Backend.Sim1).PutExtra("start_date", System.DateTime.Today.AddDays(-60).Ticks).PutExtra("end_date", System.DateTime.Now.AddMinutes(1).Ticks)));
+                .PutExtra("phone_number", Backend.Sim1).PutExtra("start_date", System.DateTime.Today.AddDays(-60).Ticks).PutExtra("end_date", System.DateTime.Today.Ticks)));
             var screen = app.Run("screen");
             Assert.Contains("== RechargeHistoryActivity", screen);
             Assert.Contains("25,00€", screen);
