@@ -40,10 +40,6 @@ namespace RenlaRia.Tests
             }
         }
 
-        // A view with no id, as the user finds it: by the text it shows.
-        private static Android.Views.View ByText(Android.Views.View view, string text) => (view as Android.Widget.TextView)?.Text == text ? view
-            : (view as Android.Views.ViewGroup)?.Children.Select(c => ByText(c, text)).FirstOrDefault(v => v != null);
-
         [Fact]
         public void J4_Dashboard_Shows_Line_Credit_Counters_And_Promotions_And_The_Credit_Detail()
         {
@@ -70,8 +66,7 @@ namespace RenlaRia.Tests
             app.Run("tap btnClose");
             Assert.Contains("tv_title TextView \"Giga 100\"", Until(app, "Giga 100"));
             // J4: the suspended promotion's footer row opens the expired-promotion dialog.
-            StandIn.Device.Post(() => ByText(StandIn.Device.Top.ContentView, "Promozione sospesa: Giga 100").PerformClick());
-            Assert.Matches("tvTitle TextView \"Promozione sospesa\"[\\s\\S]*confirmation_dialog_btn_continue Button \"Ricarica\"", app.Run("screen"));
+            Assert.Matches("tvTitle TextView \"Promozione sospesa\"[\\s\\S]*confirmation_dialog_btn_continue Button \"Ricarica\"", app.Run("tap \"Promozione sospesa: Giga 100\""));
             app.Run("tap ivClose");
 
             app.Run("tap ivDropDown", "tap btnEditNickname", "type editTextNickname  ");
@@ -165,10 +160,14 @@ namespace RenlaRia.Tests
             Until(app, () => Backend.State.Users.First()["pushTokens"]?.AsArray().Count > 0);
             Assert.NotEmpty(Backend.State.Users.First()["pushTokens"].AsArray());
 
-            Assert.Contains("notification: Promo rinnovata", app.Run("push N-1 active_promotions Promo rinnovata"));
+            Assert.Contains("notification: Promo rinnovata", app.Run("push N-1 " + notification["clickAction"] + " Promo rinnovata"));
             var screen = app.Run("open");
             Until(app, () => notification["read"].ToString() == "true");
             Assert.True(notification["read"].ToString() == "true", screen + app.Screen);
+            // Its action opens its section, and the dashboard's loader goes (issue 14).
+            screen = Until(app, "Le tue promozioni");
+            Assert.Contains("Le tue promozioni", screen);
+            Assert.DoesNotContain("-- dialog", app.Run("screen"));
         }
 
         [Fact]
