@@ -263,7 +263,9 @@ namespace AndroidX.DrawerLayout.Widget
     public class DrawerLayout : ViewGroup
     {
         public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public bool IsDrawerOpen(int gravity) => false;
-        public void CloseDrawers() { }
+        bool open;
+        public bool IsDrawerOpen(int gravity) => open;
+        public void OpenDrawer(int gravity) => open = true;
+        public void CloseDrawers() => open = false;
     }
 }

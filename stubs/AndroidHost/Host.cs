@@ -108,6 +108,7 @@ namespace AndroidHost
                 if (view is TextView t) s.Append(" \"").Append(t.Text).Append('"').Append(t.Hint != null && t.Text == "" ? " hint \"" + t.Hint + "\"" : "");
                 if (view is Android.Webkit.WebView w) s.Append(' ').Append(w.Url);
                 if (view is CompoundButton c) s.Append(c.Checked ? " [x]" : " [ ]");
+                if (view is AndroidX.DrawerLayout.Widget.DrawerLayout d && d.IsDrawerOpen(0)) s.Append(" (open)");
                 if (!view.Enabled) s.Append(" (disabled)");
                 s.AppendLine();
             }

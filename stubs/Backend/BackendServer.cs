@@ -68,7 +68,6 @@ namespace RenlaRia.Backend
             MapOffers(app);
             MapDashboard(app);
             MapTopUp(app);
-            MapFastTopUp(app);
             MapSocialAccounts(app);
             MapRegistration(app);
             app.StartAsync().GetAwaiter().GetResult();

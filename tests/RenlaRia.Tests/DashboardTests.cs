@@ -176,6 +176,25 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void An_Esim_Link_Opened_While_Signed_Out_On_A_Fresh_Install_Opens_The_Esim_Modal_After_Sign_In()
+        {
+            var app = new App();
+            app.Run("link https://www.renlaria.example/esim/ES7K2Q");
+            Assert.Contains("customDialogBottomButton_button Button \"Installa eSIM\"", app.SignedIn().Screen);
+        }
+
+        [Fact]
+        public void Back_From_A_Section_Returns_To_The_Dashboard_And_From_The_Dashboard_Leaves()
+        {
+            var app = new App().SignedIn();
+            app.Run("tap menuSettings");
+            var screen = app.Run("back");
+            Assert.Contains("toolbarTitle TextView \"Home\"", screen);
+            Assert.Contains("swipe_refresh_dashboard", screen);
+            Assert.Contains("== (the app is closed)", app.Run("back"));
+        }
+
+        [Fact]
         public void J30_The_Tour_Shows_Once_On_The_Dashboard_And_Again_Only_When_The_Settings_Switch_Is_On()
         {
             ZalraLin.RenlaRia.Common.BusinessLogic.UserSimLogic.Instance.SetSelectedSim(null);

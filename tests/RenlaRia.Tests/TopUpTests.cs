@@ -165,26 +165,5 @@ namespace RenlaRia.Tests
             Assert.Contains("3401112233", app.Run("tap button1", "type etPhoneNumber 3401112233", "tap rechargeSingle_btn_pay_card"));
             Assert.Contains("== RechargeWebviewRegisterActivity", app.Run("tap confirmation_dialog_btn_continue"));
         }
-
-        [Fact]
-        public void Fast_Top_Up_Is_Set_Up_With_The_Saved_Card_Tops_Up_In_One_Tap_Once_Paid_And_Is_Removed()
-        {
-            var app = new App().SignedIn();
-            app.Run("tap menuFastTopUp", "tap btnTopUpPreConfigConfigure");
-            Assert.Contains("Aggiungi una carta", app.Run("tap btnConfigure"));
-            app.Run("tap pageIndicator", "tap btnConfigure", "tap btnContinue");
-            Assert.NotNull(Backend.State.FindSim(Backend.Sim1)["fast"]);
-
-            var credit = Credit(Backend.Sim1);
-            Assert.Contains("Scegli l'importo", app.Run("tap btnTopUpDetailConfirm"));
-            Assert.Contains("Pagamento non completato", app.Run("tap llTopUpItemAmountContainer#2", "tap btnTopUpDetailConfirm", "tap confirmation_dialog_btn_continue"));
-            Assert.Equal(credit, Credit(Backend.Sim1));
-            Assert.True(Backend.State.MarkPaid(int.Parse(Backend.State.Seed("payments").Last()["id"].ToString())));
-            Assert.Equal(credit + 10, Credit(Backend.Sim1));
-
-            app.Run("tap success_btn_back_to_home", "tap menuFastTopUpSettings", "tap vRemoveContainer");
-            Assert.Contains("Non hai ancora configurato", app.Run("tap confirmation_dialog_btn_continue"));
-            Assert.Null(Backend.State.FindSim(Backend.Sim1)["fast"]);
-        }
     }
 }

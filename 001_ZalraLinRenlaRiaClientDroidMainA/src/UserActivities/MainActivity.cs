@@ -41,6 +41,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             FindViewById<Button>(Resource.Id.btLogout).Click += async (sender, e) =>
             {
                 await AuthLogic.Instance.ExecuteLogout();
+                GeneralTools.UpdateMyWidgets(this);
                 StartActivity(new Intent(this, typeof(LoginActivity)));
                 FinishAffinity();
             };
@@ -50,10 +51,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             FindViewById<Button>(Resource.Id.menuFaq).Click += (sender, e) => OpenSection(FaqListFragment.NewInstance(), Resource.String.faq_title);
             FindViewById(Resource.Id.menuUserInfo).Click += (sender, e) => OpenSection(UserInfoDetailFragment.NewInstance(), Resource.String.user_info_menu_item);
             FindViewById(Resource.Id.menuSettings).Click += (sender, e) => OpenSection(SettingsFragment.NewInstance(this), Resource.String.title_activity_settings);
-            FindViewById(Resource.Id.menuFastTopUp).Click += (sender, e) => OpenSection(TopUpFastFragment.NewInstance(), Resource.String.menu_fast_top_up);
-            FindViewById(Resource.Id.menuFastTopUpSettings).Click += (sender, e) => OpenSection(TopUpSettingsFastFragment.NewInstance(), Resource.String.menu_fast_top_up_settings);
             pushIntent = Intent;
             SetFragmentBy(Intent?.GetIntExtra(EXTRA_KEY_START_FRAGMENT_ID, FRAGMENT_DASHBOARD) ?? FRAGMENT_DASHBOARD);
+            if (PreferencesHandler.GetBoolean("start_with_menu", false))
+                mDrawerLayout.OpenDrawer(AndroidX.Core.View.GravityCompat.Start);
             if (CheckAutoNavigation() == DeepLinkTypeEnum.ESIM)
                 new EsimDialog().Show(SupportFragmentManager, EsimDialog.DialogTag);
         }
@@ -65,6 +66,16 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
             pushIntent = intent;
             GoToDashboard();
         }
+
+        // Back closes the open drawer, else goes from a section to the dashboard, else leaves.
+        public override void OnBackPressed()
+        {
+            if (mDrawerLayout.IsDrawerOpen(AndroidX.Core.View.GravityCompat.Start)) CloseDrawers();
+            else if (!IsDashboardOnScreen) GoToDashboard();
+            else base.OnBackPressed();
+        }
+
+        private bool IsDashboardOnScreen => SupportFragmentManager.FindFragmentById(Resource.Id.main_container) is DashboardFragment;
 
         // Shows a main section of the drawer in the main container.
         private void OpenSection(AndroidX.Fragment.App.Fragment section, int titleResId)
@@ -132,8 +143,11 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
         public void RefreshDataAfterChangeSim() => fragment?.RefreshBySelectedSimChange();
 
-        // The header shows the selected line in the toolbar's title.
-        public void RefreshHeader() => SetToolbarTitle(UserSimLogic.Instance.SelectedSim?.NickName ?? GetString(Resource.String.home_menu_item));
+        // The header shows the selected line in the toolbar's title where the dashboard is on screen; a section keeps its title.
+        public void RefreshHeader()
+        {
+            if (IsDashboardOnScreen) SetToolbarTitle(UserSimLogic.Instance.SelectedSim?.NickName ?? GetString(Resource.String.home_menu_item));
+        }
 
         public void CloseDrawers() => mDrawerLayout?.CloseDrawers();
 

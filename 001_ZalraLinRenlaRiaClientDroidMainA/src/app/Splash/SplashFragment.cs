@@ -79,6 +79,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Splash
 
         private void GoTo(Type activity)
         {
+            // A link opened while signed out is kept, as GoToDashboard keeps it, for the dashboard after sign-in.
+            if (!string.IsNullOrEmpty(_context.Intent.DataString)) PreferencesHandler.Set("SHARED_PREF_DEEPLINK", _context.Intent.DataString);
             _context.StartActivity(new Intent(_context, activity));
             _context.Finish();
         }
