@@ -14,8 +14,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Sync
                 new UserSimSync(activity),
                 new UserMeSync(activity),
                 new CreditCardsSync(activity),
-                new RechargeAutomaticConfigsSync(activity),
-                new TopUpFastConfigsSync(activity)
+                new RechargeAutomaticConfigsSync(activity)
             };
         }
 
