@@ -1,6 +1,6 @@
 // Stand-in for the parts of Android, the support library and the sign-in SDKs (Facebook, Xamarin.Auth) that the
 // account screens call (issue 8): switches, progress dialogs, swipe layouts, text watchers, drawables, fingerprint (none on this device),
-// Facebook and Twitter sign-in (they answer cancelled).
+// Facebook, Twitter and Google sign-in (they answer cancelled).
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -172,6 +172,26 @@ namespace Android.Text
         void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after);
         void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
     }
+}
+
+namespace Android.Gms.Auth.Api
+{
+    // Google sign-in: its page (Device.Launch) answers cancelled, so the result holds no account.
+    public static class Auth
+    {
+        public static GoogleSignInApi GoogleSignInApi { get; } = new GoogleSignInApi();
+    }
+    public class GoogleSignInApi
+    {
+        public const string Action = "com.google.android.gms.auth.GOOGLE_SIGN_IN";
+        public GoogleSignInResult GetSignInResultFromIntent(Intent data) => new GoogleSignInResult();
+    }
+    public class GoogleSignInResult
+    {
+        public GoogleSignInAccount SignInAccount { get; }
+        public bool IsSuccess => SignInAccount != null;
+    }
+    public class GoogleSignInAccount { public string IdToken { get; set; } public string Email { get; set; } }
 }
 
 namespace Android.Gms.Auth.Api.Phone

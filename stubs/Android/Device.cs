@@ -99,6 +99,7 @@ namespace StandIn
             if (intent.ComponentType == null || !typeof(Activity).IsAssignableFrom(intent.ComponentType))
             {
                 lock (Sent) Sent.Add(intent.ToString());
+                if (intent.Action == Android.Gms.Auth.Api.GoogleSignInApi.Action && from is Activity caller) Post(() => Run(() => caller.DeliverResult(requestCode, Result.Canceled, null)));
                 return;
             }
             Post(() =>

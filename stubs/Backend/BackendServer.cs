@@ -71,6 +71,7 @@ namespace RenlaRia.Backend
             MapFastTopUp(app);
             MapSocialAccounts(app);
             MapRegistration(app);
+            MapCredentials(app);
             app.StartAsync().GetAwaiter().GetResult();
             return app;
         }

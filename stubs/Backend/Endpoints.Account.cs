@@ -21,7 +21,7 @@ namespace RenlaRia.Backend
                     ["tokenAuthentication"] = token, ["tokenWidget"] = widgetToken, ["expiresIn"] = Num(c.State.Data["expiresIn"]),
                     ["defaultNumber"] = Str(user["defaultNumber"]), ["sim"] = Str(user["defaultNumber"]), ["uuid"] = Str(user["uuid"]),
                     ["numeriRegistrati"] = Array(List(user, "sims").Select(s => new JsonObject { ["numero"] = Str(s["phone"]), ["nickname"] = Str(s["nickName"]) })),
-                    ["changePasswordRequired"] = false, ["isLite"] = false, ["enableLiteLogin"] = false,
+                    ["changePasswordRequired"] = Bool(user["changePasswordRequired"]), ["isLite"] = false, ["enableLiteLogin"] = false,
                 };
             });
             Post(app, "logout", Auth.Bearer, c =>

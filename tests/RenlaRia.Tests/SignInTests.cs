@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace RenlaRia.Tests
@@ -28,6 +29,50 @@ namespace RenlaRia.Tests
             var screen = app.Run("type etPassword wrong", "tap btLogin");
             Assert.Contains("Username o password non corretti", screen);
             Assert.Contains("== LoginActivity", screen);
+        }
+
+        // The seeded user whose sign-in requires a new password, and the line of the account.
+        private const string Recovering = "anna.neri", Temporary = "Provvisoria1", Line = "3456667788";
+
+        private static App ToRecovery()
+        {
+            var app = new App().ToLogin();
+            Assert.Contains("== RetrieveCredentialsActivity", app.Run("type etUsername " + Recovering, "type etPassword " + Temporary, "tap btLogin"));
+            Assert.Contains("toast: Il numero non è associato", app.Run("type etPhoneNumber 3000000000", "tap btContinue"));
+            app.Run("type etPhoneNumber " + Line, "tap btContinue");
+            return app;
+        }
+
+        [Fact]
+        public void A_Sign_In_That_Requires_A_New_Password_Goes_Through_The_Recovery_To_The_Dashboard_And_The_New_Password_Signs_In()
+        {
+            var app = ToRecovery();
+            try
+            {
+                Assert.Contains("etVerificationCode EditText \"" + Backend.State.SmsCodeFor(Line), app.Run("sms RenlaRia: il tuo codice di verifica è " + Backend.State.SmsCodeFor(Line)));
+                app.Run("tap btConfirmCode");
+                Assert.Contains("La password deve avere almeno 8 caratteri", app.Run("type etNewPassword abc1", "type etConfirmPassword abc1", "tap btConfirmPassword"));
+                Assert.Contains("== MainActivity", app.Run("type etNewPassword Anna2024!", "type etConfirmPassword Anna2024!", "tap btConfirmPassword"));
+                while (app.Screen.Contains("btTourGuideOk")) app.Run("tap btTourGuideOk");
+                app.Run("tap btLogout", "type etUsername " + Recovering, "type etPassword Anna2024!");
+                Assert.Contains("== MainActivity", app.Run("tap btLogin"));
+            }
+            finally
+            {
+                var user = Backend.State.Users.First(u => u["username"].ToString() == Recovering);
+                user["password"] = Temporary;
+                user["changePasswordRequired"] = true;
+            }
+        }
+
+        [Fact]
+        public void The_Recovery_Refuses_A_Wrong_Code_And_A_Code_That_A_New_One_Replaced()
+        {
+            var app = ToRecovery();
+            Assert.Contains("toast: Codice di verifica non valido", app.Run("type etVerificationCode 000000", "tap btConfirmCode"));
+            var old = Backend.State.SmsCodeFor(Line);
+            app.Run("tap btResendCode");
+            Assert.Contains("toast: Codice di verifica non valido", app.Run("type etVerificationCode " + old, "tap btConfirmCode"));
         }
     }
 }

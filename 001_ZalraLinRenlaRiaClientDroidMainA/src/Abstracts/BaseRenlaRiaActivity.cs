@@ -135,6 +135,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
         protected override void OnActivityResult(int requestCode, Android.App.Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
+            if (requestCode == RQS_GOOGLE_SIGN_IN)
+            {
+                var result = Android.Gms.Auth.Api.Auth.GoogleSignInApi.GetSignInResultFromIntent(data);
+                if (result.IsSuccess) GoogleSigniCompletion(result.SignInAccount.IdToken, "google", result.SignInAccount.Email);
+                else ShowSigniInError();
+            }
         }
 
         protected override void OnCreate(Bundle savedInstanceState)

@@ -62,7 +62,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login
 
         public void CallSaveForm(LoginInfo response) => SaveForm(response, usernameForm, passwordForm, cbRememberMe.Checked);
 
-        public void GoToPasswordRecoveryView() => ToastHandler.ShowToast(Resource.String.login_change_password_required, ToastLength.Long);
+        public void GoToPasswordRecoveryView() => StartActivity(new Android.Content.Intent(Activity, typeof(PublicActivities.RetrieveCredentialsActivity)));
 
         public Task ShowBiometricsDialog() => Presenter.GoToDashboard();
 
