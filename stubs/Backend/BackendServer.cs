@@ -71,6 +71,7 @@ namespace RenlaRia.Backend
             MapTopUp(app);
             MapSocialAccounts(app);
             MapRegistration(app);
+            MapCredentials(app);
             app.StartAsync().GetAwaiter().GetResult();
             return app;
         }

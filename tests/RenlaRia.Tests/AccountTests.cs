@@ -92,6 +92,7 @@ namespace RenlaRia.Tests
             screen = app.Run("tap socialButtonTwitter");
             Assert.Contains("intent: android.intent.action.VIEW https://api.twitter.com/oauth/authorize", screen);
             Assert.Contains("Errore nell'autenticazione Twitter", screen);
+            Assert.Contains("Errore nell'autenticazione Google", app.Run("tap socialButtonGoogle"));
         }
 
         [Fact]

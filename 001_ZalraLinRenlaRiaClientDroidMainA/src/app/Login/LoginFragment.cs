@@ -62,7 +62,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Login
 
         public void CallSaveForm(LoginInfo response) => SaveForm(response, usernameForm, passwordForm, cbRememberMe.Checked);
 
-        public void GoToPasswordRecoveryView() => ToastHandler.ShowToast(Resource.String.login_change_password_required, ToastLength.Long);
+        public void GoToPasswordRecoveryView() => StartActivity(new Android.Content.Intent(Activity, typeof(PublicActivities.RetrieveCredentialsActivity)));
 
         // After a sign-in with "Ricordami" the fingerprint sign-in is offered while it is off; declined, the dashboard.
         public async Task ShowBiometricsDialog()
