@@ -41,7 +41,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities
 
         public void GoToDashboard() => StartActivity(new Intent(this, typeof(MainActivity)).AddFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask));
 
-        public void OpenAssistance() => StartActivity(VivochaActivity.CreateIntentForSection(this, false, Common.BusinessLogic.UserSimLogic.Instance.UrlChat));
+        public void OpenAssistance() => StartActivity(VivochaActivity.CreateIntentForSection(this, false, Utils.Helpers.ChatAlertTrigger.SetUrlChat("")));
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
