@@ -1,4 +1,3 @@
-using System;
 using System.Net;
 using System.Threading;
 using Android.App;
@@ -11,14 +10,12 @@ using ZalraLin.RenlaRia.Common.Functionality.ChatAlert;
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
 {
     // Offers the chat after the user has been idle on a section; each touch restarts the wait, an open dialog stops it.
-    public class ChatAlertTrigger : IDismissListener, IChatAlertView
+    public class ChatAlertTrigger : IDismissListener
     {
         private const string ChatUrl = "https://n1.vivocha.com/a/renlaria/api/static/js/mhtml/?sid=YOUR_VIVOCHA_SID&datacollection=";
 
-        private DateTime lastTouch = DateTime.Now;
         private readonly string category;
         private readonly Activity activity;
-        private readonly ChatAlertPresenter presenter;
         private Timer timer;
 
         public IChatViewDisplayer chatViewDisplayer;
@@ -27,7 +24,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
         {
             this.category = category;
             this.activity = activity;
-            presenter = new ChatAlertPresenter(this);
             StartTimer();
         }
 
@@ -39,7 +35,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
 
         public void ResetTimer()
         {
-            lastTouch = DateTime.Now;
             if (timer != null) StartTimer();
         }
 
@@ -56,8 +51,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers
         public void ShowChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(true, SetUrlChat(category), chatViewDisplayer);
 
         public void DismissChatAlert() => (activity as BaseRenlaRiaActivity)?.ShowChatToolbar(false);
-
-        public void OpenWebView(string url) => chatViewDisplayer?.DisplayChatWebview();
 
         public void DismissDialogEvent() => StartTimer();
 
