@@ -9,20 +9,23 @@ namespace RenlaRia.Backend
 {
     public static partial class BackendServer
     {
+        // The answer that signs an account in (login, a linked social account, a credential reset).
+        private static JsonObject LoginAnswer(Call c, JsonObject user, string token, string widgetToken) => new JsonObject
+        {
+            ["cf"] = Str(user["cf"]), ["screenName"] = Str(user["screenName"]), ["foundSelfCareUser"] = true, ["impersonificazione"] = false,
+            ["tokenAuthentication"] = token, ["tokenWidget"] = widgetToken, ["expiresIn"] = Num(c.State.Data["expiresIn"]),
+            ["defaultNumber"] = Str(user["defaultNumber"]), ["sim"] = Str(user["defaultNumber"]), ["uuid"] = Str(user["uuid"]),
+            ["numeriRegistrati"] = Array(List(user, "sims").Select(s => new JsonObject { ["numero"] = Str(s["phone"]), ["nickname"] = Str(s["nickName"]) })),
+            ["changePasswordRequired"] = Bool(user["changePasswordRequired"]), ["isLite"] = false, ["enableLiteLogin"] = false,
+        };
+
         private static void MapAccount(WebApplication app)
         {
             // Login and content before login
             Post(app, "login", Auth.None, c =>
             {
                 var (user, token, widgetToken) = c.State.Login(c.Arg("username"), c.Arg("password"));
-                return new JsonObject
-                {
-                    ["cf"] = Str(user["cf"]), ["screenName"] = Str(user["screenName"]), ["foundSelfCareUser"] = true, ["impersonificazione"] = false,
-                    ["tokenAuthentication"] = token, ["tokenWidget"] = widgetToken, ["expiresIn"] = Num(c.State.Data["expiresIn"]),
-                    ["defaultNumber"] = Str(user["defaultNumber"]), ["sim"] = Str(user["defaultNumber"]), ["uuid"] = Str(user["uuid"]),
-                    ["numeriRegistrati"] = Array(List(user, "sims").Select(s => new JsonObject { ["numero"] = Str(s["phone"]), ["nickname"] = Str(s["nickName"]) })),
-                    ["changePasswordRequired"] = Bool(user["changePasswordRequired"]), ["isLite"] = false, ["enableLiteLogin"] = false,
-                };
+                return LoginAnswer(c, user, token, widgetToken);
             });
             Post(app, "logout", Auth.Bearer, c =>
             {

@@ -61,12 +61,9 @@ namespace RenlaRia.Backend
                 var (user, token, widgetToken) = c.State.Login(Str(owner["username"]), Str(owner["password"]));
                 c.State.Data["recoveries"].AsObject().Remove(c.Arg("uidVerifyCode"));
                 c.State.Data["passwordReset"] = Str(user["username"]);
-                return new JsonObject
-                {
-                    ["cf"] = Str(user["cf"]), ["screenName"] = Str(user["screenName"]), ["foundSelfCareUser"] = true, ["tokenAuthentication"] = token, ["tokenWidget"] = widgetToken,
-                    ["expiresIn"] = Num(c.State.Data["expiresIn"]), ["defaultNumber"] = Str(user["defaultNumber"]), ["uuid"] = Str(user["uuid"]), ["changePasswordRequired"] = true,
-                    ["numeriRegistrati"] = Array(List(user, "sims").Select(s => new JsonObject { ["numero"] = Str(s["phone"]), ["nickname"] = Str(s["nickName"]) })),
-                };
+                var answer = LoginAnswer(c, user, token, widgetToken);
+                answer["changePasswordRequired"] = true;
+                return answer;
             });
             // The request names no account (it goes without a token): the password is the one of the account whose reset came last.
             Post(app, "credentials/passwordChange", Auth.None, c =>

@@ -42,12 +42,9 @@ namespace RenlaRia.Backend
             if (user == null || string.IsNullOrEmpty(c.Arg("token")))
                 throw new ApiException(404, "Numero non associato a un account");
             var (_, token, widgetToken) = c.State.Login(Str(user["username"]), c.Arg("password"));
-            return new JsonObject
-            {
-                ["cf"] = Str(user["cf"]), ["screenName"] = Str(user["screenName"]), ["foundSelfCareUser"] = true, ["tokenAuthentication"] = token, ["tokenWidget"] = widgetToken,
-                ["expiresIn"] = Num(c.State.Data["expiresIn"]), ["defaultNumber"] = Str(user["defaultNumber"]), ["sim"] = Str(sim["phone"]), ["uuid"] = Str(user["uuid"]),
-                ["numeriRegistrati"] = Array(List(user, "sims").Select(s => new JsonObject { ["numero"] = Str(s["phone"]), ["nickname"] = Str(s["nickName"]) })),
-            };
+            var answer = LoginAnswer(c, user, token, widgetToken);
+            answer["sim"] = Str(sim["phone"]);
+            return answer;
         });
 
         private static JsonObject Social(Call c, string key) =>
