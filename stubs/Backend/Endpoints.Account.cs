@@ -66,7 +66,9 @@ namespace RenlaRia.Backend
                 {
                     ["sim"] = Str(sim["phone"]), ["simPrincipale"] = secondaries > 0, ["simSecondaria"] = isSecondary, ["visualizzazioneStandard"] = secondaries == 0 && !isSecondary, ["simSecondarieAssociate"] = secondaries,
                     ["popupFiglia"] = isSecondary ? "Questa SIM usa il credito condiviso della SIM principale" : null,
-                    ["listCrediti"] = new JsonArray(new JsonObject { ["type"] = "CREDITO", ["label"] = "Credito residuo", ["value"] = Amount(Num(sim["credit"])) }),
+                    // The total first, then the parts that make it up: here the main credit alone.
+                    ["listCrediti"] = new JsonArray(new JsonObject { ["type"] = "CREDITO", ["label"] = "Credito residuo", ["value"] = Amount(Num(sim["credit"])) },
+                        new JsonObject { ["type"] = "PRINCIPALE", ["label"] = "Credito principale", ["value"] = Amount(Num(sim["credit"])) }),
                 };
             });
             Get(app, "widget/counters", Auth.Widget, Widget);

@@ -181,6 +181,16 @@ namespace RenlaRia.Tests
             Assert.Contains("customDialogBottomButton_button Button \"Installa eSIM\"", Until(app, "customDialogBottomButton_button"));
             app.Run("tap customDialogBottomButton_button");
             Assert.Contains("intent: euicc download LPA:1$smdp.renlaria.example$K2Q-7731-0045", Until(app, "intent: euicc"));
+            Assert.DoesNotContain("customDialogBottomButton_button", app.Run("screen"));
+        }
+
+        [Fact]
+        public void An_Unknown_Esim_Code_Shows_The_Esim_Error()
+        {
+            var app = new App();
+            app.Run("link https://www.renlaria.example/esim/ZZ0000");
+            app.SignedIn().Run("tap customDialogBottomButton_button");
+            Assert.Contains("[eSIM_037]", Until(app, "eSIM_037"));
         }
 
         [Fact]

@@ -138,8 +138,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
             if (requestCode == RQS_GOOGLE_SIGN_IN)
             {
                 var result = Android.Gms.Auth.Api.Auth.GoogleSignInApi.GetSignInResultFromIntent(data);
-                if (result.IsSuccess) GoogleSigniCompletion(result.SignInAccount.IdToken, "google", result.SignInAccount.Email);
-                else ShowSigniInError();
+                if (result.IsSuccess)
+                {
+                    GoogleSigniCompletion(result.SignInAccount.IdToken, "google", result.SignInAccount.Email);
+                }
+                else
+                {
+                    ShowSigniInError();
+                }
             }
         }
 

@@ -3,9 +3,8 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Views;
-using AndroidX.Fragment.App;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
-using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Components;
 using static ZalraLin.RenlaRia.Common.Proxies.Dtos.RetrieveCredentials.RetrieveCredentialsSendOTP.Response;
@@ -17,8 +16,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities
     [Activity(Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class RetrieveCredentialsActivity : BasePublicActivity
     {
-        public const int PAGE_NEW_PASSWORD = 2, PAGE_NOTIFY_SOCIAL = 3;
-
         private NonSwipeableViewPager viewPager;
 
         public string PhoneNumber { get; set; }
@@ -34,7 +31,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities
             InitToolbarComponents();
             AddBackToolbarIcon();
             viewPager = FindViewById<NonSwipeableViewPager>(Resource.Id.retrieveCredentialsActivity_viewPager);
-            viewPager.Adapter = new PagerAdapter(SupportFragmentManager);
+            viewPager.Adapter = new RetrieveCredentialsPagerAdapter(SupportFragmentManager);
         }
 
         public void GoToPage(int page) => viewPager.SetCurrentItem(page, false);
@@ -53,19 +50,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities
         // Back from a later page starts again from the number: a code is good for one check only.
         public override void OnBackPressed()
         {
-            if (viewPager.CurrentItem > 0) GoToPage(0);
-            else base.OnBackPressed();
-        }
-
-        private class PagerAdapter : FragmentPagerAdapter
-        {
-            public PagerAdapter(FragmentManager fm) : base(fm) { }
-
-            public override int Count => 4;
-
-            public override Fragment GetItem(int position) => position == 0 ? new RetrieveCredentialsInsertUserFragment()
-                : position == 1 ? new RetrieveCredentialsOTPFragment()
-                : position == PAGE_NEW_PASSWORD ? new RetrieveCredentialsNewPasswordFragment() : (Fragment)new RetrieveCredentialsNotifySocialFragment();
+            if (viewPager.CurrentItem > RetrieveCredentialsPagerAdapter.TAB_INSERT_USER)
+            {
+                GoToPage(RetrieveCredentialsPagerAdapter.TAB_INSERT_USER);
+            }
+            else
+            {
+                base.OnBackPressed();
+            }
         }
     }
 }

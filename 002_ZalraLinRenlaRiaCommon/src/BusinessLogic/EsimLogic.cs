@@ -1,5 +1,7 @@
 using System;
 using System.Threading.Tasks;
+using ZalraLin.RenlaRia.Common.Enumerators;
+using ZalraLin.RenlaRia.Common.Exceptions;
 using ZalraLin.RenlaRia.Common.Proxies.Dtos.eSim;
 using ZalraLin.RenlaRia.Common.Utils.eSim.ESimInfo;
 
@@ -14,10 +16,23 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
 
         /// <summary>
         /// Reads the activation parameters of the eSIM named by the short link.
+        /// A link that the backend can't solve (404), or any other failure of the call, is an ESimServiceException.
         /// </summary>
         public async Task<EsimInfo> ParameterEsim(string shortLink)
         {
-            var response = await RemoteDataService.GetEsimParam(ESimDto.Request.Create(shortLink));
+            ESimDto.Response response;
+            try
+            {
+                response = await RemoteDataService.GetEsimParam(ESimDto.Request.Create(shortLink));
+            }
+            catch (RenlaRiaServicesException<ESimDto.Response> e) when (e.StatusCode == 404)
+            {
+                throw new ESimServiceException(ESimErrorsEnum.BE_ShortLinkNotSolved);
+            }
+            catch (Exception)
+            {
+                throw new ESimServiceException(ESimErrorsEnum.BE_GenericError);
+            }
             if (response == null)
                 return null;
 

@@ -1,6 +1,7 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments.Abstracts;
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials;
 using ZalraLin.RenlaRia.Common.Functionality.RetrieveCredentials.MVP;
@@ -31,6 +32,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments
 
         public void SetUIDCode(string uidCode) => Activity.UidVerifyCode = uidCode;
 
-        public void OnSendUsernameOK() => Activity.GoToPage(1);
+        public void OnSendUsernameOK() => Activity.GoToPage(RetrieveCredentialsPagerAdapter.TAB_OTP);
     }
 }

@@ -1,6 +1,7 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Adapters;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments.Abstracts;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Helpers;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Receivers;
@@ -61,12 +62,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments
 
         public void UpdateUIDVerifyCode(string UIDVerifyCode) => Activity.UidVerifyCode = UIDVerifyCode;
 
-        public void OTPVerified() => Activity.GoToPage(RetrieveCredentialsActivity.PAGE_NEW_PASSWORD);
+        public void OTPVerified() => Activity.GoToPage(RetrieveCredentialsPagerAdapter.TAB_NEW_PASSWORD);
 
         public void NotifyLoginSocial()
         {
             Activity.LoginSocial = presenter.RetrieveLoginSocial();
-            Activity.GoToPage(RetrieveCredentialsActivity.PAGE_NOTIFY_SOCIAL);
+            Activity.GoToPage(RetrieveCredentialsPagerAdapter.TAB_NOTIFY_SOCIAL);
         }
     }
 }

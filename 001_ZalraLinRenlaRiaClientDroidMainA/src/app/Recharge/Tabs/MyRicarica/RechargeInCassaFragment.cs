@@ -42,8 +42,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.MyRicarica
                 try
                 {
                     var code = await RechargeAmountLogic.Instance.CreateCashDeskBarCode(amountsFragment.GetSelected().Value, phoneNumber);
-                    tvBarCode.Text = $"{code.LabelDescrizione}\n{code.Url}\n{code.LabelScadenza}\n{code.LabelNote}";
-                    tvBarCode.Visibility = ViewStates.Visible;
+                    tvBarCode.Text = code == null ? "" : $"{code.LabelDescrizione}\n{code.Url}\n{code.LabelScadenza}\n{code.LabelNote}";
+                    tvBarCode.Visibility = code == null ? ViewStates.Gone : ViewStates.Visible;
                 }
                 catch (Exception ex)
                 {
