@@ -49,6 +49,7 @@ namespace Android.Support.V4.Hardware.Fingerprint
         {
             public virtual void OnAuthenticationSucceeded(AuthenticationResult result) { }
             public virtual void OnAuthenticationFailed() { }
+            public virtual void OnAuthenticationError(int errMsgId, Java.Lang.ICharSequence errString) { }
         }
     }
 }
@@ -234,6 +235,7 @@ namespace Android.Gms.Auth.Api.Phone
     public static class SmsRetriever
     {
         public const string ExtraStatus = "com.google.android.gms.auth.api.phone.EXTRA_STATUS", ExtraSmsMessage = "com.google.android.gms.auth.api.phone.EXTRA_SMS_MESSAGE";
+        public const string SendPermission = "com.google.android.gms.auth.api.phone.permission.SEND";
         public static SmsRetrieverClient GetClient(Context context) => new SmsRetrieverClient();
     }
     public class SmsRetrieverClient : Java.Lang.Object

@@ -24,6 +24,7 @@ namespace AndroidX.Fragment.App
         public Context Context => Activity;
         public View View { get; internal set; }
         public Bundle Arguments { get; set; }
+        public bool RetainInstance { get; set; }
         public string Tag { get; internal set; }
         public bool IsDetached => Activity == null;
         public bool IsAdded => Activity != null;
@@ -133,6 +134,7 @@ namespace AndroidX.Fragment.App
     {
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
+        public bool ShowsDialog { get; set; } = true;
         public const int StyleNormal = 0, StyleNoTitle = 1;
         public void SetStyle(int style, int theme) { }
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);

@@ -17,6 +17,14 @@ namespace Java.Lang
         public void Dispose() { }
         public static implicit operator Object(string s) => new String(s);
         public static explicit operator string(Object o) => o?.ToString();
+        public static implicit operator Object(int value) => new Integer(value);
+        public static explicit operator int(Object o) => ((Integer)o).Value;
+    }
+
+    public class Integer : Object
+    {
+        public Integer(int value) { Value = value; }
+        public int Value { get; }
     }
 
     public class String : Object, ICharSequence

@@ -34,10 +34,12 @@ namespace Android.Content
         public void SendBroadcast(Intent intent) => Broadcasts.Send(this, intent);
         public const string EuiccService = "euicc";
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Broadcasts.Register(receiver, filter); return null; }
+        // Only Play services send SMS_RETRIEVED here, and they hold the permission.
+        public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, string broadcastPermission, Android.OS.Handler scheduler) => RegisterReceiver(receiver, filter);
         public void UnregisterReceiver(BroadcastReceiver receiver) => Broadcasts.Unregister(receiver);
-        public const string InputMethodService = "input_method";
+        public const string InputMethodService = "input_method", NotificationService = "notification";
         public Java.Lang.Object GetSystemService(string name) => name == InputMethodService ? new Android.Views.InputMethods.InputMethodManager()
-            : name == EuiccService ? new Android.Telephony.Euicc.EuiccManager() : null;
+            : name == EuiccService ? new Android.Telephony.Euicc.EuiccManager() : name == NotificationService ? new Android.App.NotificationManager() : null;
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
     }
 

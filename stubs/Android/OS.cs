@@ -17,7 +17,10 @@ namespace Android.OS
         public void PutString(string key, string value) => Put(key, value);
         public void PutInt(string key, int value) => Put(key, value);
         public void PutBoolean(string key, bool value) => Put(key, value);
-        public string GetString(string key) => Get<string>(key, null);
+        public void PutLong(string key, long value) => Put(key, value);
+        public void PutStringArray(string key, string[] value) => Put(key, value);
+        public string GetString(string key, string defaultValue = null) => Get(key, defaultValue);
+        public string[] GetStringArray(string key) => Get<string[]>(key, null);
         public int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
         public bool GetBoolean(string key, bool defaultValue = false) => Get(key, defaultValue);
         public long GetLong(string key, long defaultValue = 0) => Get(key, defaultValue);

@@ -33,6 +33,11 @@ namespace Android.App
         public void StopSelf() { }
     }
 
+    // The host keeps no notification settings: a channel is only its id.
+    public enum NotificationImportance { Low = 2, Default = 3, High = 4 }
+    public class NotificationChannel : Java.Lang.Object { public NotificationChannel(string id, string name, NotificationImportance importance) { } }
+    public class NotificationManager : Java.Lang.Object { public void CreateNotificationChannel(NotificationChannel channel) { } }
+
     [Flags] public enum PendingIntentFlags { UpdateCurrent = 0x8000000, Immutable = 0x4000000, CancelCurrent = 0x10000000 }
 
     // An intent to start later: opening a notification, or a widget's button.
