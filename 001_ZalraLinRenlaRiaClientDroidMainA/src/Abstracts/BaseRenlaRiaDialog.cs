@@ -121,7 +121,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
             {
                 int width = DisplayHelper.GetDisplayWidth(Context as BaseRenlaRiaActivity);
                 int height = DisplayHelper.GetDisplayHeight(Context as BaseRenlaRiaActivity);
-                background = ImageHelper.GetBackgroundBy(context, Resource.Drawable.app_background, width, height);
+                background = ImageHelper.GetBackgroundBy(context ?? Context, Resource.Drawable.app_background, width, height);
             }
             Dialog.Window.SetBackgroundDrawable(background);
         }
@@ -138,7 +138,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts
 
         protected void SetToolbarColor(int resId)
         {
-            vHeaderContainer.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(context, resId)));
+            vHeaderContainer.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(context ?? Context, resId)));
         }
 
         protected void SetCloseIcon(int resId)
