@@ -69,6 +69,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest
             }
             catch (Exception)
             {
+                ShowProgressLoader(false, true);
+                throw;
             }
 
         }
