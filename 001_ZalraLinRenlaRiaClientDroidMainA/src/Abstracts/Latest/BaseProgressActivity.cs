@@ -64,7 +64,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts.Latest
         {
             onActionBarUpClick = () =>
             {
-                viewPager.SetCurrentItem(viewPager.CurrentItem - 1, false);
+                if (viewPager.CurrentItem > 0)
+                {
+                    viewPager.SetCurrentItem(viewPager.CurrentItem - 1, false);
+                }
+                else
+                {
+                    Finish();
+                }
             };
         }
 

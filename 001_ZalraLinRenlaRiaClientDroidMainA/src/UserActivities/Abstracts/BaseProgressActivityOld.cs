@@ -34,6 +34,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Abstracts
 
         protected void SetProgressBarIndicator() => progressBar.Progress = 100 / viewPager.Adapter.Count * (viewPager.CurrentItem + 1);
 
-        protected void SetDefaultActionBarUpClick() => onActionBarUpClick = () => viewPager.SetCurrentItem(viewPager.CurrentItem - 1, false);
+        protected void SetDefaultActionBarUpClick() => onActionBarUpClick = () => { if (viewPager.CurrentItem > 0) viewPager.SetCurrentItem(viewPager.CurrentItem - 1, false); else Finish(); };
     }
 }
