@@ -23,13 +23,16 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs.Adapters
             var item = Items[position];
             var label = holder.ItemView.FindViewById<TextView>(Resource.Id.itemExternalLink_tv_label);
             label.Text = item.Label;
-            label.Click += (sender, e) => Utility.OpenWebUrl(item.Url);
+            ((ExternalLinkHolder)holder).Item = item;
         }
 
         class ExternalLinkHolder : RecyclerView.ViewHolder
         {
+            public GenericPopUpDto.ExternalLink Item;
+
             public ExternalLinkHolder(View itemView) : base(itemView)
             {
+                itemView.FindViewById<TextView>(Resource.Id.itemExternalLink_tv_label).Click += (sender, e) => Utility.OpenWebUrl(Item.Url);
             }
         }
     }
