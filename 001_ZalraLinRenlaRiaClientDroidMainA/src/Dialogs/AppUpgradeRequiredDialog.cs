@@ -25,7 +25,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                 context = context,
                 inputMessage = inputMessage
         };
+            var args = new Bundle();
+            args.PutString(nameof(inputMessage), inputMessage);
+            fragment.Arguments = args;
             return fragment;
+        }
+
+        public AppUpgradeRequiredDialog()
+        {
         }
 
         private AppUpgradeRequiredDialog(Activity context)
@@ -35,6 +42,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
+            context = context ?? Activity;
+            inputMessage = Arguments?.GetString(nameof(inputMessage)) ?? inputMessage;
             var builder = new AlertDialog.Builder(context);
 
             var view = LayoutInflater.From(context).Inflate(Resource.Layout.subviews_recharge_bank_transfer_dropdown_menu, null);
