@@ -19,9 +19,16 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         private IDismissListener dismissListener;
 
+        private const string SelectedDateKey = "selectedDateTicks";
+
         public static DatePickerDialog NewInstance(DateTime selectedDate, Action<DateTime> onDateSelected)
         {
-            return new DatePickerDialog() { _dateSelectedHandler = onDateSelected, selectedDate = selectedDate };
+            var dialog = new DatePickerDialog() { _dateSelectedHandler = onDateSelected, selectedDate = selectedDate };
+            var args = new Bundle();
+            args.PutLong(SelectedDateKey, selectedDate.Ticks);
+            dialog.Arguments = args;
+            dialog.RetainInstance = true;
+            return dialog;
         }
 
         public static DatePickerDialog NewInstance(Action<DateTime> onDateSelected)
@@ -31,6 +38,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
+            if (Arguments != null && Arguments.ContainsKey(SelectedDateKey))
+            {
+                selectedDate = new DateTime(Arguments.GetLong(SelectedDateKey));
+            }
             return new Android.App.DatePickerDialog(Activity, Resource.Style.DialogTheme, this, selectedDate.Year, selectedDate.Month - 1, selectedDate.Day);
         }
 
