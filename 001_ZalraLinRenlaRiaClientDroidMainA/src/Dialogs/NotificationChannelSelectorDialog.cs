@@ -33,6 +33,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
             return fragment;
         }
 
+        public NotificationChannelSelectorDialog()
+        {
+        }
+
         private NotificationChannelSelectorDialog(Activity context)
         {
             this.mContext = context;
@@ -40,6 +44,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
+            if (mContext == null || mNotificationChannelTypes == null || mOnCompleted == null)
+            {
+                DismissAllowingStateLoss();
+                return base.OnCreateDialog(savedInstanceState);
+            }
+
             var builder = new AlertDialog.Builder(mContext);
 
             var view = LayoutInflater.From(Activity).Inflate(Resource.Layout.subviews_recharge_bank_transfer_dropdown_menu, null);
