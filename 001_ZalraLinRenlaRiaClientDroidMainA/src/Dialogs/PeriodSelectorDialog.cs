@@ -37,7 +37,17 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                 onCompleted = onCompleted
             };
 
+            var args = new Bundle();
+            args.PutStringArray(PeriodNamesKey, periodNames);
+            dialog.Arguments = args;
+
             return dialog;
+        }
+
+        const string PeriodNamesKey = "period_names";
+
+        public PeriodSelectorDialog()
+        {
         }
 
         private PeriodSelectorDialog(Activity context)
@@ -47,14 +57,17 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            AlertDialog.Builder builder = new AlertDialog.Builder(context);
+            if (periodNames == null)
+                periodNames = Arguments?.GetStringArray(PeriodNamesKey);
+
+            AlertDialog.Builder builder = new AlertDialog.Builder(context ?? Activity);
 
             View customTitleView = LayoutInflater.From(Activity).Inflate(Resource.Layout.fragment_promotion_available_title, null);
             customTitleView.FindViewById<TextView>(Resource.Id.tvTitle).SetText(Resource.String.period_selector_title);
 
             builder
                 .SetCustomTitle(customTitleView)
-                .SetItems(periodNames, (senser, e) => onCompleted(e.Which));
+                .SetItems(periodNames, (senser, e) => onCompleted?.Invoke(e.Which));
 
             return builder.Create();
         }
