@@ -51,6 +51,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
             };
         }
 
+        public SimFastSelectorDialog()
+        {
+        }
+
         private SimFastSelectorDialog(Activity context) 
         {
             this.context = context;
@@ -58,6 +62,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
+            if (simList == null || onCompleted == null)
+            {
+                DismissAllowingStateLoss();
+                return base.OnCreateDialog(savedInstanceState);
+            }
+
             AlertDialog.Builder builder = new AlertDialog.Builder(context);
             View view = LayoutInflater.From(Activity).Inflate(Resource.Layout.dialog_sim_fast_selector, null);
 
