@@ -35,7 +35,15 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                 onCompleted = onCompleted
 
             };
+            var args = new Bundle();
+            args.PutStringArray("amounts", amounts);
+            args.PutInt("resIdDescription", resIdDescription);
+            fragment.Arguments = args;
             return fragment;
+        }
+
+        public ThresholdSelectorDialog()
+        {
         }
 
         public ThresholdSelectorDialog(Activity context)
@@ -46,7 +54,13 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
       
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            var builder = new AlertDialog.Builder(context);
+            if (amounts == null && Arguments != null)
+            {
+                amounts = Arguments.GetStringArray("amounts");
+                resIdDescription = Arguments.GetInt("resIdDescription");
+            }
+
+            var builder = new AlertDialog.Builder(context ?? Activity);
 
             var view = LayoutInflater.From(Activity).Inflate(Resource.Layout.subviews_recharge_bank_transfer_dropdown_menu, null);
             view.FindViewById<TextView>(Resource.Id.tvTitle).SetText(resIdDescription);
@@ -57,7 +71,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                     (sender, e) =>
                     {
 
-                        onCompleted.Invoke(amounts.ElementAt(e.Which));
+                        onCompleted?.Invoke(amounts.ElementAt(e.Which));
                         tresholdSelected = amounts.ElementAt(e.Which);
 
                        
