@@ -224,6 +224,15 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
             StreetTypeLogic.Instance.GetAsync().ContinueWith(arg =>
             {
                 mStreetTypes = arg.Result;
+                if (mStreetTypes == null)
+                {
+                    Activity.RunOnUiThread(() =>
+                    {
+                        vStreetTypeLoader.Visibility = ViewStates.Gone;
+                        etStreetType.Visibility = ViewStates.Visible;
+                    });
+                    return;
+                }
 
                 if (mStreetType == null)
                 {
