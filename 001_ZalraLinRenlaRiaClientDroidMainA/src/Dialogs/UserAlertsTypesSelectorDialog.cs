@@ -29,7 +29,13 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
                 onCompleted = onCompleted
 
             };
+            fragment.Arguments = new Bundle();
+            fragment.Arguments.PutInt(nameof(resIdDescription), resIdDescription);
             return fragment;
+        }
+
+        public UserAlertsTypesSelectorDialog()
+        {
         }
 
         private UserAlertsTypesSelectorDialog(Activity context)
@@ -39,10 +45,13 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            var builder = new AlertDialog.Builder(context, Resource.Style.AlertDialogTheme);
+            if (Arguments != null)
+                resIdDescription = Arguments.GetInt(nameof(resIdDescription), resIdDescription);
+            var builder = new AlertDialog.Builder(Activity, Resource.Style.AlertDialogTheme);
 
             var view = LayoutInflater.From(Activity).Inflate(Resource.Layout.subviews_recharge_bank_transfer_dropdown_menu, null);
             view.FindViewById<TextView>(Resource.Id.tvTitle).SetText(resIdDescription);
+            builder.SetView(view);
 
             return builder.Create();
         }
