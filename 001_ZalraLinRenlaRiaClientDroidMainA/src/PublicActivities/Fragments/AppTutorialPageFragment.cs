@@ -11,13 +11,19 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments
     {
         AppCarouselItem item;
 
-        public static AppTutorialPageFragment NewInstance(AppCarouselItem item) => new AppTutorialPageFragment { item = item };
+        public static AppTutorialPageFragment NewInstance(AppCarouselItem item)
+        {
+            var args = new Bundle();
+            args.PutString("title", item.Title);
+            args.PutString("description", item.Description);
+            return new AppTutorialPageFragment { item = item, Arguments = args };
+        }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var view = inflater.Inflate(Resource.Layout.fragment_app_tutorial_page, container, false);
-            view.FindViewById<TextView>(Resource.Id.tvTutorialTitle).Text = item.Title;
-            view.FindViewById<TextView>(Resource.Id.tvTutorialDescription).Text = item.Description;
+            view.FindViewById<TextView>(Resource.Id.tvTutorialTitle).Text = item?.Title ?? Arguments?.GetString("title");
+            view.FindViewById<TextView>(Resource.Id.tvTutorialDescription).Text = item?.Description ?? Arguments?.GetString("description");
             return view;
         }
     }
