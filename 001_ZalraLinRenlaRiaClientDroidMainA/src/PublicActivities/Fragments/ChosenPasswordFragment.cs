@@ -12,14 +12,23 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments
         private int titleId;
         private Action<BaseRenlaRiaActivity, string> setPassword;
 
-        public static ChosenPasswordFragment NewInstance(int titleId, Action<BaseRenlaRiaActivity, string> setPassword) =>
-            new ChosenPasswordFragment { titleId = titleId, setPassword = setPassword };
+        private const string TitleIdKey = "titleId";
+
+        public static ChosenPasswordFragment NewInstance(int titleId, Action<BaseRenlaRiaActivity, string> setPassword)
+        {
+            var fragment = new ChosenPasswordFragment { titleId = titleId, setPassword = setPassword };
+            fragment.Arguments = new Bundle();
+            fragment.Arguments.PutInt(TitleIdKey, titleId);
+            return fragment;
+        }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var view = inflater.Inflate(Resource.Layout.fragment_chosen_password, container, false);
             var etPassword = view.FindViewById<EditText>(Resource.Id.etNewPassword);
             var etConfirmPassword = view.FindViewById<EditText>(Resource.Id.etConfirmPassword);
+            if (Arguments != null)
+                titleId = Arguments.GetInt(TitleIdKey, titleId);
             view.FindViewById<TextView>(Resource.Id.tvTitle).SetText(titleId);
             view.FindViewById(Resource.Id.btConfirmPassword).Click += (sender, e) =>
             {
@@ -28,7 +37,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.PublicActivities.Fragments
                 else if (etPassword.Text != etConfirmPassword.Text)
                     Toast.MakeText(Context, Resource.String.password_change_not_matching, ToastLength.Short).Show();
                 else
-                    setPassword(Activity, etPassword.Text);
+                    setPassword?.Invoke(Activity, etPassword.Text);
             };
             return view;
         }
