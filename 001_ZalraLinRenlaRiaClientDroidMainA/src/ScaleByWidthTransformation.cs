@@ -37,7 +37,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp
             return result;
         }
 
-        public string Key => "promotionRounded()";
+        public string Key => "scaleByWidth(" + width + ")";
         private int GetHeight(int width, Bitmap bmp)
         {
             if (width == 0)
