@@ -231,7 +231,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters
 
             View view = convertView;
             if (view == null)
+            {
                 view = activity.LayoutInflater.Inflate(Resource.Layout.FaqItemRow, null);
+                view.Click += (sender, e) => itemClickAction(items[(int)((View)sender).Tag]);
+            }
 
             FaqElementDto item = items[position];
             int index = position + 1;
@@ -244,7 +247,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters
 
             LinearLayout mainView = view.FindViewById<LinearLayout>(Resource.Id.faq_child_container);
             AddChildren(mainView, item.Children);
-            view.Click += (sender, e) => itemClickAction(item);
+            view.Tag = position;
 
             return view;
         }
