@@ -43,13 +43,17 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters
             card.Description.TextFormatted = GeneralTools.FromHtml(promotion.Description);
             card.Cost.Text = promotion.Cost == null ? "" : promotion.Cost.Value + promotion.Cost.Currency;
             card.Activate.Text = mButtonText;
-            card.Activate.Click += (sender, e) => mOnClick?.Invoke(promotion, mPhoneNumber);
+            if (card.ActivateHandler != null)
+                card.Activate.Click -= card.ActivateHandler;
+            card.ActivateHandler = (sender, e) => mOnClick?.Invoke(promotion, mPhoneNumber);
+            card.Activate.Click += card.ActivateHandler;
         }
 
         class PromotionCardHolder : RecyclerView.ViewHolder
         {
             public readonly TextView Title, Description, Cost;
             public readonly Button Activate;
+            public EventHandler ActivateHandler;
 
             public PromotionCardHolder(View itemView) : base(itemView)
             {
