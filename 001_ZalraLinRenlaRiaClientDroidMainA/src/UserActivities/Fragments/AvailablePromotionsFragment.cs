@@ -184,6 +184,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
         {
             base.RefreshBySelectedSimChange();
 
+            mUserSim = SelectedSim;
             RefreshDataWithLoader(REFRESH_STANDARD);
         }
         public void StartTimer()
