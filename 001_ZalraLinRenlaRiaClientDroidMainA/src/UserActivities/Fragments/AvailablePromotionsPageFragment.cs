@@ -150,7 +150,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
                             this.tvSimSelectorNickname.Text = obj.NickName;
                         });
 
-                        this.mOnUserSimChange.Invoke(obj);
+                        this.mOnUserSimChange?.Invoke(obj);
                     }
                 });
 				dialog.SetDismissListener((this.Activity as MainActivity).chatAlertTrigger);
