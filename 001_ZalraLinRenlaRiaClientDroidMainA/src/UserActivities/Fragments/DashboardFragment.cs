@@ -220,6 +220,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
                         })
                         .Execute();
                 }
+                else
+                {
+                    llBannerContainer.Visibility = ViewStates.Gone;
+                }
 
                 RefreshAdapter(data);
 
