@@ -141,6 +141,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
     public class FaqDetailGenericFragment : BaseRenlaRiaFragment
     {
+        const string SAVED_INSTANCE_STATE_DATA = "data";
+
         FaqContentDetailDto data;
         TextView tvText;
 
@@ -154,6 +156,11 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
         public override void OnCreate(Bundle savedInstanceState)
         {
+            if (savedInstanceState != null)
+            {
+                data = savedInstanceState.GetObj<FaqContentDetailDto>(SAVED_INSTANCE_STATE_DATA);
+            }
+
             base.OnCreate(savedInstanceState);
         }
 
@@ -165,6 +172,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
             tvText.TextFormatted = GeneralTools.FromHtml(data.Text);
 
             return view;
+        }
+
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            outState.PutObj(SAVED_INSTANCE_STATE_DATA, data);
+            base.OnSaveInstanceState(outState);
         }
     }
 
