@@ -247,9 +247,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
         private async Task RefreshAddons()
         {
-            vAddonsLoader.Visibility = ViewStates.Visible;
-            lvAddons.Visibility = ViewStates.Gone;
-            btnDeactivePackage.Enabled = false;
+            Activity.RunOnUiThread(() =>
+            {
+                vAddonsLoader.Visibility = ViewStates.Visible;
+                lvAddons.Visibility = ViewStates.Gone;
+                btnDeactivePackage.Enabled = false;
+            });
 
             var request = Request.Create(mPhoneNumber, mPromotion.Id);
             try
