@@ -26,6 +26,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 	{
 		private const string SAVED_INSTANCE_STATE_PROMOTION = "promotion";
 		private const string SAVED_INSTANCE_STATE_PHONE_NUMBER = "phone_number";
+		private const string SAVED_INSTANCE_STATE_CAN_ACTIVE = "can_active";
+		private const string SAVED_INSTANCE_STATE_SHOW_PICTURE = "show_picture";
 		protected override RenlaRiaThemeEnum Theme => RenlaRiaThemeEnum.Light;
 		private BaseRenlaRiaActivity mContext;
 		private PromotionActivationSectionFragment promotionActivationSectionFragment;
@@ -59,6 +61,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 				mPromotion = savedInstanceState.GetObj<AvailablePromotionDto>(SAVED_INSTANCE_STATE_PROMOTION);
 				string phoneNumber = savedInstanceState.GetString(SAVED_INSTANCE_STATE_PHONE_NUMBER);
 				mUserSim = UserSimLogic.Instance.GetByPhoneNumber(phoneNumber);
+				mCanActive = savedInstanceState.GetBoolean(SAVED_INSTANCE_STATE_CAN_ACTIVE);
+				mShowPicture = savedInstanceState.GetBoolean(SAVED_INSTANCE_STATE_SHOW_PICTURE);
 			}
 			if (Activity != null)
 			{
@@ -122,22 +126,35 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 					{
 						try
 						{
-							var headerBitmap = GetImageBitmapFromUrl(mPromotion.ImageInfo.Url);
-							ImageHelper.SaveBitmap(Activity, headerBitmap, "header" + mPromotion.Id);
-							Picasso.With(mContext)
-								.Load(ImageHelper.GetFileByBitmap(Activity, "header" + mPromotion.Id))
-								.MemoryPolicy(MemoryPolicy.NoCache, MemoryPolicy.NoStore)
-								.Placeholder(Resource.Drawable.image_placeholder)
-								.Transform(new ScaleByWidthTransformation(mContext, DisplayHelper.GetDisplayWidth(mContext)))
-								.Into(ivPicture, () =>
+							var promotion = mPromotion;
+							var activity = Activity;
+							var context = mContext;
+							System.Threading.Tasks.Task.Run(() =>
+							{
+								try
 								{
-									//Success
-									ivPicture.SetScaleType(ImageView.ScaleType.FitCenter);
-								}, () =>
-								{
-								//Error
-								ivPicture.SetScaleType(ImageView.ScaleType.CenterCrop);
-								});
+									var headerBitmap = GetImageBitmapFromUrl(promotion.ImageInfo.Url);
+									ImageHelper.SaveBitmap(activity, headerBitmap, "header" + promotion.Id);
+									context.RunOnUiThread(() =>
+									{
+										Picasso.With(context)
+											.Load(ImageHelper.GetFileByBitmap(activity, "header" + promotion.Id))
+											.MemoryPolicy(MemoryPolicy.NoCache, MemoryPolicy.NoStore)
+											.Placeholder(Resource.Drawable.image_placeholder)
+											.Transform(new ScaleByWidthTransformation(mContext, DisplayHelper.GetDisplayWidth(mContext)))
+											.Into(ivPicture, () =>
+											{
+												//Success
+												ivPicture.SetScaleType(ImageView.ScaleType.FitCenter);
+											}, () =>
+											{
+											//Error
+											ivPicture.SetScaleType(ImageView.ScaleType.CenterCrop);
+											});
+									});
+								}
+								catch (Exception) { }
+							});
 						}
 						catch (Exception) { }
 						vHeader.Visibility = ViewStates.Visible;
@@ -178,6 +195,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 		{
 			outState.PutObj<AvailablePromotionDto>(SAVED_INSTANCE_STATE_PROMOTION, mPromotion);
 			outState.PutString(SAVED_INSTANCE_STATE_PHONE_NUMBER, mUserSim?.PhoneNumber);
+			outState.PutBoolean(SAVED_INSTANCE_STATE_CAN_ACTIVE, mCanActive);
+			outState.PutBoolean(SAVED_INSTANCE_STATE_SHOW_PICTURE, mShowPicture);
 			base.OnSaveInstanceState(outState);
 		}
 	}
