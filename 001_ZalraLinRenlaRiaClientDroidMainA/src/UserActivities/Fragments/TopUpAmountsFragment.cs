@@ -250,7 +250,19 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
             Task.Run(async () =>
             {
-                 await RefreshAmounts();
+                try
+                {
+                    await RefreshAmounts();
+                }
+                catch (Exception ex)
+                {
+                    Android.Util.Log.Error(nameof(TopUpAmountsFragment), ex.ToString());
+
+                    Activity?.RunOnUiThread(() =>
+                    {
+                        mLoader.Visibility = ViewStates.Gone;
+                    });
+                }
             });
         }
 
