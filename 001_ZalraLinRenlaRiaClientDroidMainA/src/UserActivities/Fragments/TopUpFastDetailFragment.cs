@@ -119,7 +119,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
                 {
                     try
                     {
-                        _progressDialog = MyProgressDialog.CreateSimple(Activity);
+                        Activity.RunOnUiThread(() => _progressDialog = MyProgressDialog.CreateSimple(Activity));
 
                         var result = arg.Result;
 
