@@ -53,12 +53,30 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
             f.mBasedOnChildList = basedOnChildList;
             f.mOnRefreshByDates = onRefreshByDates;
 
+            var args = new Bundle();
+            args.PutString("phone_number", phoneNumber);
+            args.PutBoolean("based_on_child_list", basedOnChildList);
+            f.Arguments = args;
+
             return f;
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+
+            if (Arguments != null)
+            {
+                phoneNumber = Arguments.GetString("phone_number");
+                mBasedOnChildList = Arguments.GetBoolean("based_on_child_list");
+            }
+
+            if (savedInstanceState != null)
+            {
+                phoneNumber = savedInstanceState.GetString("phone_number", phoneNumber);
+                startDate = new DateTime(savedInstanceState.GetLong("start_date", startDate.Ticks));
+                endDate = new DateTime(savedInstanceState.GetLong("end_date", endDate.Ticks));
+            }
 
             periodChoicesTitles = new string[] 
             {
@@ -93,7 +111,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
             SetupComponents();
 
-            if (savedInstanceState == null)
+            if (savedInstanceState == null || data == null)
             {
                 RefreshDataWithLoader();
                 RefreshUi(data);
@@ -101,6 +119,16 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
             return view;
         }
+
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString("phone_number", phoneNumber);
+            outState.PutLong("start_date", startDate.Ticks);
+            outState.PutLong("end_date", endDate.Ticks);
+        }
+
+        private int refreshGeneration;
 
         private void SetupComponents()
         {
@@ -254,11 +282,15 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
         private async Task RefreshData ()
         {
+            var generation = System.Threading.Interlocked.Increment(ref refreshGeneration);
             var myRequest = Request.Create((String.IsNullOrWhiteSpace (phoneNumber) ? SelectedPhoneNumber : phoneNumber), startDate, endDate);
 
             try
             {
-                data = await RenlaRiaServices.GetTrafficCostsSummary(myRequest);
+                var response = await RenlaRiaServices.GetTrafficCostsSummary(myRequest);
+                if (generation != System.Threading.Volatile.Read(ref refreshGeneration))
+                    return;
+                data = response;
                 RefreshUi(data);
             }
             catch (Exception ex)
@@ -273,6 +305,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
                 //Hide loader
                 Activity?.RunOnUiThread(() =>
                 {
+                    if (generation != System.Threading.Volatile.Read(ref refreshGeneration))
+                        return;
                     if (mLoader != null)
                         mLoader.Visibility = ViewStates.Gone;
                     if (mListContainer != null)
