@@ -408,6 +408,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 
                 Console.WriteLine("LoginFormView Twitter Autentichated " + eventArgs.IsAuthenticated.ToString());
 
+                try
+                {
                 var request = new OAuth1Request("GET", new Uri("https://api.twitter.com/1.1/account/verify_credentials.json"), parameters, eventArgs.Account);
                 var response = await request.GetResponseAsync();
                 var responseTxt = response.GetResponseText();
@@ -415,6 +417,11 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
                 var user = JsonConvert.DeserializeObject<TwitterUser>(responseTxt);
 
                 CallAuthenticate(oauthToken, "twitter", oauthTokenSecret);
+                }
+                catch (Exception exp)
+                {
+                    Common.Exceptions.ExceptionProvider.Instance.ProcessServerExpection(exp, null);
+                }
             }
             else
             {
