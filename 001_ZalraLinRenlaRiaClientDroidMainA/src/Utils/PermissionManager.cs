@@ -76,6 +76,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils
             RequestPermissionForCamera();
             if (!ContainsKey(CAMERA_RC))
                 callbacks.Add(CAMERA_RC, action);
+            else
+                callbacks[CAMERA_RC] = action;
         }
 
         public void AskContactsPermission(Action action)
@@ -83,6 +85,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils
             RequestPermissionForContacts();
             if (!ContainsKey(READ_WRITE_CONTACTS_RC))
                 callbacks.Add(READ_WRITE_CONTACTS_RC, action);
+            else
+                callbacks[READ_WRITE_CONTACTS_RC] = action;
         }
 
         public bool CheckWriteEmbeddedPermission()
