@@ -54,7 +54,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Receivers
         {
             if (IsAbleToReceive() && !isAlreadyRegistered)
             {
-                activity.RegisterReceiver(smsReceiver, new IntentFilter(SMS_RETRIEVED));
+                activity.RegisterReceiver(smsReceiver, new IntentFilter(SMS_RETRIEVED), SmsRetriever.SendPermission, null);
                 isAlreadyRegistered = true;
 
             }
@@ -100,6 +100,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils.Receivers
         }
         public void OnSuccess(Java.Lang.Object result)
         {
+            smsRetrieverManager.UnregisterSMSReceiver();
              var receiver = new SMSBroadcastReceiver();
             smsRetrieverManager.smsReceiver = receiver;
             receiver.setListener(listener);
