@@ -149,7 +149,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils
 
         public static SpannableStringBuilder SetSpannedTextWithActions(string text, List<LinkClickableSpan> spanList)
         {
-            var regex = new Regex(@"(\{colored\}).*(\{\/colored\})");
+            var regex = new Regex(@"(\{colored\}).*?(\{\/colored\})");
             MatchCollection matches = regex.Matches(text);
 
             SpannableStringBuilder spannableStringBuilder = new(text);
