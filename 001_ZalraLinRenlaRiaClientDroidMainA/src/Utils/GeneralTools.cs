@@ -153,13 +153,13 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils
         {
             AppWidgetManager appWidgetManager = AppWidgetManager.GetInstance(context);
 
-            int[] ids = appWidgetManager.GetAppWidgetIds(new ComponentName(context, typeof(CountersLargeWidget).Name));
+            int[] ids = appWidgetManager.GetAppWidgetIds(new ComponentName(context, Java.Lang.Class.FromType(typeof(CountersLargeWidget)).Name));
             Intent intent = new Intent(context, typeof(CountersLargeWidget));
             intent.SetAction("android.appwidget.action.APPWIDGET_UPDATE");
             intent.PutExtra("l_mywidgetproviderwidgetids", ids);
             context.SendBroadcast(intent);
 
-            ids = appWidgetManager.GetAppWidgetIds(new ComponentName(context, typeof(CountersSmallWidget).Name));
+            ids = appWidgetManager.GetAppWidgetIds(new ComponentName(context, Java.Lang.Class.FromType(typeof(CountersSmallWidget)).Name));
             intent = new Intent(context, typeof(CountersSmallWidget));
             intent.SetAction("android.appwidget.action.APPWIDGET_UPDATE");
             intent.PutExtra("s_mywidgetproviderwidgetids", ids);

@@ -39,7 +39,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
         {
             RemoteViews updateViews = new RemoteViews(context.PackageName, Resource.Layout.widget_loading_error);
 
-            int[] ids = AppWidgetManager.GetInstance(context).GetAppWidgetIds(new ComponentName(context, WidgetProviderType.Name));
+            int[] ids = AppWidgetManager.GetInstance(context).GetAppWidgetIds(new ComponentName(context, Java.Lang.Class.FromType(WidgetProviderType).Name));
 
             var intentRefresh = new Intent(context, WidgetProviderType);
             intentRefresh.SetAction(AppWidgetManager.ActionAppwidgetUpdate);
