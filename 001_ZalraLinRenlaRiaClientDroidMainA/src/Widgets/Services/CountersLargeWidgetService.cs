@@ -57,7 +57,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
                     updateViews = new RemoteViews(context.PackageName, Resource.Layout.widget_counters_large);
 
                     var clickLaunchActivity = new Intent(context, typeof(MainActivity));
-                    var clickLaunchPendingIntent = PendingIntent.GetActivity(context, 0, clickLaunchActivity, PendingIntentFlags.UpdateCurrent);
+                    var clickLaunchPendingIntent = PendingIntent.GetActivity(context, 4, clickLaunchActivity, PendingIntentFlags.UpdateCurrent);
 
                     updateViews.SetPendingIntentTemplate(Resource.Id.lv_counters, clickLaunchPendingIntent);
 
@@ -122,7 +122,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
             var intentRefresh = new Intent(context, typeof(CountersLargeWidget));
             intentRefresh.SetAction(AppWidgetManager.ActionAppwidgetUpdate);
 
-            int[] ids = AppWidgetManager.GetInstance(context).GetAppWidgetIds(new ComponentName(context, nameof(CountersLargeWidget)));
+            int[] ids = AppWidgetManager.GetInstance(context).GetAppWidgetIds(new ComponentName(context, Java.Lang.Class.FromType(typeof(CountersLargeWidget)).Name));
             intentRefresh.PutExtra("mywidgetproviderwidgetids", ids);
 
             PendingIntent widgetRefreshPendingIntent = PendingIntent.GetBroadcast(context, 0, intentRefresh, PendingIntentFlags.UpdateCurrent);
