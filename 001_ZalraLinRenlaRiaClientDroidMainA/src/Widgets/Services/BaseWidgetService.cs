@@ -1,5 +1,7 @@
 using Android.App;
 using Android.Content;
+using Android.OS;
+using AndroidX.Core.App;
 using Android.Widget;
 using ZalraLin.RenlaRia.Common.Handlers;
 using ZalraLin.RenlaRia.Common.Proxies;
@@ -19,6 +21,17 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
         protected static IPreferencesHandler PreferencesHandler => InterfacesResolver.Resolve<IPreferencesHandler>();
         protected static ICredentialsHandler CredentialsHandler => InterfacesResolver.Resolve<ICredentialsHandler>();
         protected static string DefaultNumber => PreferencesHandler.GetString("default_number" + PreferencesHandler.GetString("user_last_cf"));
+
+        // From Android 8 a foreground service needs a notification with a channel.
+        protected Notification BuildForegroundNotification()
+        {
+            if (Build.VERSION.SdkInt < BuildVersionCodes.O)
+                return new Notification();
+            const string channelId = "counters_widget_update";
+            var manager = (NotificationManager)GetSystemService(NotificationService);
+            manager.CreateNotificationChannel(new NotificationChannel(channelId, "Widget", NotificationImportance.Low));
+            return new NotificationCompat.Builder(this, channelId).SetSmallIcon(Resource.Drawable.ic_stat_mobile).Build();
+        }
 
         public static RemoteViews GetLoadingView(Context context) => new RemoteViews(context.PackageName, Resource.Layout.widget_loading);
 

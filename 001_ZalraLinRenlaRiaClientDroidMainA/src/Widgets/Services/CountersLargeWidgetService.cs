@@ -145,7 +145,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
 
         public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
         {
-            StartForeground(1, new Notification());
+            StartForeground(1, BuildForegroundNotification());
             StopForeground(true);
             return base.OnStartCommand(intent, flags, startId);
         }

@@ -96,7 +96,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
             var intentRefresh = new Intent(context, typeof(CountersSmallWidget));
             intentRefresh.SetAction(AppWidgetManager.ActionAppwidgetUpdate);
 
-            int[] ids = AppWidgetManager.GetInstance(context).GetAppWidgetIds(new ComponentName(context, nameof(CountersSmallWidget)));
+            int[] ids = AppWidgetManager.GetInstance(context).GetAppWidgetIds(new ComponentName(context, Java.Lang.Class.FromType(typeof(CountersSmallWidget)).Name));
             intentRefresh.PutExtra("mywidgetproviderwidgetids", ids);
 
             PendingIntent widgetRefreshPendingIntent = PendingIntent.GetBroadcast(context, 0, intentRefresh, PendingIntentFlags.UpdateCurrent);
@@ -107,7 +107,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Widgets.Services
 
         public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
         {
-            StartForeground(2, new Notification());
+            StartForeground(2, BuildForegroundNotification());
             StopForeground(true);
             return base.OnStartCommand(intent, flags, startId);
         }
