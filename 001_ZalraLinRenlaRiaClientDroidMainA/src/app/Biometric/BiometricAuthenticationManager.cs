@@ -35,12 +35,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Biometric
             var dialog = new AlertDialog.Builder(fragment.Activity).SetTitle(title).SetCancelable(false)
                 .SetNegativeButton(Resource.String.global_Cancel, (sender, e) => { cancel.Cancel(); (cancelAction ?? errorAction)?.Invoke(); }).Show();
             reader.Authenticate(null, 0, cancel, new ReaderCallback(() => { dialog.Dismiss(); successAction?.Invoke(); },
-                () => { cancel.Cancel(); dialog.Dismiss(); failedAction?.Invoke(); }), null);
+                () => { cancel.Cancel(); dialog.Dismiss(); failedAction?.Invoke(); },
+                () => { if (!cancel.IsCanceled) { dialog.Dismiss(); errorAction?.Invoke(); } }), null);
         }
 
         public class ReaderCallback : FingerprintManagerCompat.AuthenticationCallback
         {
             private readonly Action succeeded, failed;
+            private readonly Action error;
 
             public ReaderCallback(Action succeeded, Action failed)
             {
@@ -48,9 +50,16 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Biometric
                 this.failed = failed;
             }
 
+            public ReaderCallback(Action succeeded, Action failed, Action error) : this(succeeded, failed)
+            {
+                this.error = error;
+            }
+
             public override void OnAuthenticationSucceeded(FingerprintManagerCompat.AuthenticationResult result) => succeeded();
 
             public override void OnAuthenticationFailed() => failed();
+
+            public override void OnAuthenticationError(int errMsgId, Java.Lang.ICharSequence errString) => error?.Invoke();
         }
     }
 }
