@@ -84,6 +84,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
 		public override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
+
+			if (mActivity == null)
+				mActivity = Activity as BaseRenlaRiaActivity;
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -413,6 +416,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
 				if (!mData.IsShowButtonRegalaGiga)
 				{
 					btnGigaGift.Visibility = ViewStates.Gone;
+				}
+				else
+				{
+					btnGigaGift.Visibility = ViewStates.Visible;
 				}
 			}
 		}
