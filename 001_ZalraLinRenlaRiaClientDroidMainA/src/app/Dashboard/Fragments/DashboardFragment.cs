@@ -430,7 +430,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
 
         public void RefreshUi(Response data)
         {
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
                 {
                     if (data == null)
                     {
@@ -586,7 +586,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Dashboard.Fragments
         {
             try
             {
-                CancellationToken token = ctsPagerRefresh.Token;
+                CancellationToken token = ctsPagerRefresh?.Token ?? CancellationToken.None;
 
                 // Were we already canceled?
                 token.ThrowIfCancellationRequested();
