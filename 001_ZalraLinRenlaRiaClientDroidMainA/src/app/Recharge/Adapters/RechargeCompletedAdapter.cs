@@ -30,16 +30,22 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Adapters
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             var item = items[position];
-            var view = convertView ?? LayoutInflater.From(context).Inflate(Resource.Layout.item_recharge_completed, parent, false);
+            var view = convertView;
+            if (view == null)
+            {
+                view = LayoutInflater.From(context).Inflate(Resource.Layout.item_recharge_completed, parent, false);
+                view.Click += (sender, e) =>
+                {
+                    var clickedItem = items[(int)((View)sender).Tag];
+                    if (isAutomaticRecharge)
+                        presenter.GoToAutomaticRecharge();
+                    else
+                        presenter.GoToOfferDetail(clickedItem);
+                };
+            }
+            view.Tag = position;
             view.FindViewById<TextView>(Resource.Id.itemRechargeCompleted_tv_title).Text = item?.Title;
             view.FindViewById<TextView>(Resource.Id.itemRechargeCompleted_tv_description).Text = item?.Description;
-            view.Click += (sender, e) =>
-            {
-                if (isAutomaticRecharge)
-                    presenter.GoToAutomaticRecharge();
-                else
-                    presenter.GoToOfferDetail(item);
-            };
             return view;
         }
     }
