@@ -39,6 +39,20 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Others.Amounts
             this.context = context;
         }
 
+        public RechargeAmountFastSelectorDialog()
+        {
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            if (amounts == null)
+            {
+                ShowsDialog = false;
+                DismissAllowingStateLoss();
+            }
+        }
+
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
             AlertDialog.Builder alertDialog = new AlertDialog.Builder(context);
