@@ -29,7 +29,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.Recharge.Tabs.Automatic
         {
             var view = inflater.Inflate(Resource.Layout.fragment_recharge_automatic_detail, container, false);
             var list = view.FindViewById<LinearLayout>(Resource.Id.rechargeAutomaticDetail_ll_list);
-            foreach (var config in configurations)
+            foreach (var config in configurations ?? Enumerable.Empty<RechargeAutomaticConfig>())
             {
                 var row = inflater.Inflate(Resource.Layout.item_recharge_automatic, list, false);
                 var card = RechargeAutomaticConfigLogic.Instance.CreditCardDto(config.ContractId);
