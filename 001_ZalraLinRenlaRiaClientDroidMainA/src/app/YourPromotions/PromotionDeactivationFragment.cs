@@ -272,9 +272,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
 
         private async Task RefreshAddons()
         {
-            vAddonsLoader.Visibility = ViewStates.Visible;
-            lvAddons.Visibility = ViewStates.Gone;
-            btnDeactivePackage.Enabled = false;
+            Activity.RunOnUiThread(() =>
+            {
+                vAddonsLoader.Visibility = ViewStates.Visible;
+                lvAddons.Visibility = ViewStates.Gone;
+                btnDeactivePackage.Enabled = false;
+            });
 
             Request request = Request.Create(mPhoneNumber, mPromotion.Id);
             try
@@ -297,7 +300,11 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
                     mContainerDeactivationAddons.Visibility = ViewStates.Visible;
                 });
                 
-                mAddonsAdapter.SetData(CreateAddonsAdapterItems(mAddons));
+                var items = CreateAddonsAdapterItems(mAddons);
+                Activity.RunOnUiThread(() =>
+                {
+                    mAddonsAdapter.SetData(items);
+                });
             
             }
             catch
