@@ -223,13 +223,24 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
                         ivHeader.SetScaleType(ImageView.ScaleType.CenterCrop);
                     });
 
-                    Android.Graphics.Bitmap? imageBitmap = GetImageBitmapFromUrl(promotion.ImageInfo.Url);
-                    ImageHelper.SaveBitmap(this.activity, imageBitmap, assetsCache.FileName);
-                    Square.Picasso.Picasso.With(context)
-                        .Load(ImageHelper.GetFileByBitmap(activity, assetsCache.FileName))
-                        .Placeholder(Resource.Mipmap.noimage)
-                        .Transform(new PromotionRoundedTransformation(activity, mCardWidth))
-                        .Into(myTarget);
+                    var imageUrl = promotion.ImageInfo.Url;
+                    var fileName = assetsCache.FileName;
+                    var fallbackName = "header" + promotion.Id;
+                    var target = myTarget;
+                    Task.Run(() =>
+                    {
+                        Android.Graphics.Bitmap? imageBitmap = GetImageBitmapFromUrl(imageUrl);
+                        ImageHelper.SaveBitmap(context, imageBitmap, fileName);
+                    }).ContinueWith(t => context.RunOnUiThread(() =>
+                    {
+                        if (target != myTarget)
+                            return;
+                        Square.Picasso.Picasso.With(context)
+                            .Load(ImageHelper.GetFileByBitmap(context, t.IsFaulted ? fallbackName : fileName))
+                            .Placeholder(Resource.Mipmap.noimage)
+                            .Transform(new PromotionRoundedTransformation(context, mCardWidth))
+                            .Into(target);
+                    }));
                 }
                 else
                 {
@@ -401,6 +412,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
                 btnPromotionSuspended.Visibility = ViewStates.Gone;
 
             lvFooterLabels.Visibility = ViewStates.Visible;
+            lvFooterLabels.RemoveAllViews();
 
             if (promotion.FooterStatusLabel != null &&
                     promotion.FooterStatusLabel.Length > 0)
