@@ -53,15 +53,18 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
         private void Refresh()
         {
             mUserSim = SelectedSim;
+            var sim = mUserSim;
             vLoader.Visibility = ViewStates.Visible;
             Task.Run(async () =>
             {
                 try
                 {
-                    var response = await RenlaRiaServices.GetActivePromotions(GetActivePromotions.Request.Create(mUserSim?.PhoneNumber ?? DefaultNumber));
+                    var response = await RenlaRiaServices.GetActivePromotions(GetActivePromotions.Request.Create(sim?.PhoneNumber ?? DefaultNumber));
                     Activity?.RunOnUiThread(() =>
                     {
-                        mAdapter.SetData(response.List, mUserSim ?? UserSimLogic.Instance.GetByPhoneNumber(DefaultNumber));
+                        if (!ReferenceEquals(sim, mUserSim))
+                            return;
+                        mAdapter.SetData(response.List, sim ?? UserSimLogic.Instance.GetByPhoneNumber(DefaultNumber));
                         mAdapter.NotifyDataSetChanged();
                         tvNoPromotions.Visibility = mAdapter.ItemCount == 0 ? ViewStates.Visible : ViewStates.Gone;
                     });
