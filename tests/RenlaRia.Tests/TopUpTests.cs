@@ -65,6 +65,14 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
+        public void Single_Top_Up_Lists_The_Online_Amounts_After_The_Automatic_Thresholds_Were_Shown()
+        {
+            var app = Recharge("GoToRechargeAuto");
+            app.Run("tap rechargeAutomaticDetail_btn_add", "tap rechargeAutomaticConfiguration_btn_threshold", "tap text1#1", "back", "tap tabs#1");
+            Assert.Contains("text1 TextView \"15,00€\"", app.Run("tap rechargeSingle_btn_amount"));
+        }
+
+        [Fact]
         public void Single_Top_Up_With_The_Saved_Card_Needs_An_Amount_And_Pays_At_Once()
         {
             const string friend = "3401112233";

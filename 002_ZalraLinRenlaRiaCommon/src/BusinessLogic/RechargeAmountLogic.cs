@@ -79,10 +79,12 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
                         case RechargeTypeEnum.Online:
                             dto = await RemoteDataService.GetRechargesOnlineAmounts();
                             _onlineAmountsCache = dto;
+                            isThresholdType = false;
                             break;
                         case RechargeTypeEnum.CashDesk:
                             dto = await RemoteDataService.GetCashDeskAmounts();
                             _cashDeskAmountsCache = dto;
+                            isThresholdType = false;
                             break;
 
                         case RechargeTypeEnum.Automatic:
