@@ -158,7 +158,7 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
                     userAvatar.Status = Enumerators.FileStatusEnum.SyncFromRemote;
                     AssetsCacheLogic.Instance.Save(userAvatar);
                 }
-                else
+                else if (userAvatar is null)
                 {
                     userAvatar = AssetsCache.Create("img_user_avatar", response.Avatar.Url, "img_user_avatar", Enumerators.FileTypeEnum.Image, response.Avatar.Timestamp);
                     AssetsCacheLogic.Instance.Add(userAvatar);
