@@ -19,7 +19,7 @@ namespace ZalraLin.RenlaRia.Common.Functionality.VideoTutorial{
             try
             {
                 var items = await AppCarouselItemLogic.Instance.GetCarouselItems();
-                if(items?.Count <= 0){
+                if(items == null || items.Count <= 0){
                     throw new System.Exception();
                 }
                 cnl.UpdateData(items);
