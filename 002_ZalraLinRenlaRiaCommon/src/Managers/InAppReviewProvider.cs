@@ -25,7 +25,7 @@ namespace ZalraLin.RenlaRia.Common.Managers
         {
             if (sessionLogin)
                 {
-                semaphoreSlim.WaitAsync();
+                semaphoreSlim.Wait();
                 try
                 {
                     listCallDashboard[key] = StatusServiceDictionary.START;
@@ -46,7 +46,7 @@ namespace ZalraLin.RenlaRia.Common.Managers
             bool isDone = false;
             if (sessionLogin)
             {
-                semaphoreSlim.WaitAsync();
+                semaphoreSlim.Wait();
                 try
                 {
                     listCallDashboard[key] = status;
