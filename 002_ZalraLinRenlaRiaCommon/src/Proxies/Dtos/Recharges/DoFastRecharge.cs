@@ -7,6 +7,8 @@ namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges
     {
         public class Request : BaseRequest
         {
+            [JsonProperty("contractId")]
+            public string ContractId { get; set; }
 
 
             [JsonProperty("amount")]
@@ -17,6 +19,7 @@ namespace ZalraLin.RenlaRia.Common.Proxies.Dtos.Recharges
                 return new Request()
                 {
                     PhoneNumber = phoneNumber.Replace(" ", string.Empty).Trim(),
+                    ContractId = contractId,
                     RechargeAmount = RechargeAmount
                 };
             }
