@@ -36,6 +36,7 @@ namespace ZalraLin.RenlaRia.Common.Utils
         {
             var textToFind = "/esim/";
             var indexOfpath = lastUrlEsim.IndexOf(textToFind);
+            if (indexOfpath < 0) return string.Empty;
             return lastUrlEsim.Substring(indexOfpath + textToFind.Length);
         }
 
