@@ -76,6 +76,9 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 
         public async Task SyncLocalData(GetNotificationsHistory.Response dto)
         {
+            var changedIds = PushNotification.Create(dto.List).Select(e => e.RemoteId).ToList();
+            foreach (var item in objList.Where(e => changedIds.Contains(e.RemoteId)).ToList())
+                objList.Remove(item);
             var result = PushNotification.Create(dto.List.Where(e => !e.IsRemoved));
             Add(result);
         }
