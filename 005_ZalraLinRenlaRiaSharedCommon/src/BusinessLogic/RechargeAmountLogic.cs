@@ -47,6 +47,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
                 lastThreshold = threshold;
                 lastPhoneNumber = phoneNumber;
                 lastRechargeType = rechargeType;
+                isThresholdType = false;
 
                 try
                 {
