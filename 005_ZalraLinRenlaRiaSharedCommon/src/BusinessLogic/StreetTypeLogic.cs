@@ -45,7 +45,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 
         public override IEnumerable<StreetType> Get()
         {
-            return GetAsync().Result;
+            return Task.Run(() => GetAsync()).Result;
         }
 
         public void SyncLocalData(GetStreetTypes.Response dto)
