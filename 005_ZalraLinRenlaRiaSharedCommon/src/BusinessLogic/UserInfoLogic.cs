@@ -140,7 +140,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.BusinessLogic
 					cache.Status = FileStatus.SyncFromRemote;
 					AssetsCacheLogic.Instance.Save(cache);
 				}
-				else
+				else if (cache == null)
 				{
 					cache = AssetsCache.Create(Strings.FILE_REFERENCE_USER_AVATAR, dto.Avatar.Url, Strings.FILE_REFERENCE_USER_AVATAR, FileType.Image, dto.Avatar.Timestamp);
 					AssetsCacheLogic.Instance.Add(cache);
