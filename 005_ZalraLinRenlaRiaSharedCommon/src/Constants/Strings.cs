@@ -63,7 +63,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.Constants
 		public const string SYNC_RECHARGES_FAST_AMOUNTS = "sync_recharges_fast_amounts";
 		public const string SYNC_RECHARGES_AUTOMATIC_AMOUNTS = "sync_recharges_automatic_amounts";
 		public const string SYNC_RECHARGES_AUTOMATIC_THRESHOLD = "sync_recharges_automatic_threshold";
-		public const string SYNC_USER_SIM_LIST = "sync_recharges_online_amounts";
+		public const string SYNC_USER_SIM_LIST = "sync_user_sim_list";
 		public const string SYNC_NOTIFICATIONS = "sync_notifications";
 
 		public const string FILE_REFERENCE_USER_AVATAR = "img_user_avatar";
