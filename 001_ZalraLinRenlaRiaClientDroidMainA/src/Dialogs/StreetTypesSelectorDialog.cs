@@ -42,6 +42,10 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
             return fragment;
         }
 
+        public StreetTypesSelectorDialog()
+        {
+        }
+
         private StreetTypesSelectorDialog(Activity context)
         {
             this.mContext = context;
@@ -49,6 +53,12 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
+            if (mStreetTypes == null || mOnCompleted == null)
+            {
+                DismissAllowingStateLoss();
+                return base.OnCreateDialog(savedInstanceState);
+            }
+
             var builder = new AlertDialog.Builder(mContext);
 
             var view = LayoutInflater.From(Activity).Inflate(Resource.Layout.subviews_recharge_bank_transfer_dropdown_menu, null);
