@@ -1,6 +1,6 @@
 namespace ZalraLin.RenlaRia.Client.Droid
 {
-    // Names the code gives to resources whose files aapt wants in lower case (issue 7).
+    // Names the code gives to resources whose files aapt wants in lower case.
     public partial class Resource
     {
         public static partial class Layout

@@ -1,5 +1,5 @@
 // Stand-in for the parts of Android, the support library and the sign-in SDKs (Facebook, Xamarin.Auth) that the
-// account screens call (issue 8): switches, progress dialogs, swipe layouts, text watchers, drawables, the fingerprint reader,
+// account screens call: switches, progress dialogs, swipe layouts, text watchers, drawables, the fingerprint reader,
 // Facebook, Twitter and Google sign-in (they answer cancelled).
 using System;
 using System.Collections.Generic;

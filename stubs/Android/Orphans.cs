@@ -1,4 +1,4 @@
-// Stand-ins for the Android and SDK parts that only the app's orphan classes use (issue 10): HockeyApp's crash
+// Stand-ins for the Android and SDK parts that only the app's orphan classes use: HockeyApp's crash
 // listener, Android.Views.Animations (an animation ends at once: its last frame is applied when it starts),
 // GradientDrawable, Android.Util.Base64, and Javax.Crypto's DES cipher over .NET's DES (ECB, PKCS#5 padding,
 // Java's "DES" default).

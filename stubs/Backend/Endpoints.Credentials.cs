@@ -1,4 +1,4 @@
-// Stand-in for the operator's backend: recovery of the credentials (issue 19). The number of a line with an account gets a ticket,
+// Stand-in for the operator's backend: recovery of the credentials. The number of a line with an account gets a ticket,
 // the code sent to it by SMS (or by e-mail) confirms it, the confirmed ticket signs the account in, and the new password replaces the old.
 using System;
 using System.Linq;

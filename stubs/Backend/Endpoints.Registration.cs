@@ -1,4 +1,4 @@
-// Stand-in for the operator's backend: sign-up of the holder of a line with no account (issue 8). The number gets a ticket,
+// Stand-in for the operator's backend: sign-up of the holder of a line with no account. The number gets a ticket,
 // the SMS code sent to it confirms it, and the password creates the account, whose username is the number.
 using System;
 using System.Linq;

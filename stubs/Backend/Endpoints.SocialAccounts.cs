@@ -1,4 +1,4 @@
-// Stand-in for the operator's backend: the social accounts linked to the user's sign-in (issue 8).
+// Stand-in for the operator's backend: the social accounts linked to the user's sign-in.
 using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace RenlaRia.Tests
 {
-    /// <summary>Issue 8 (account): personal data, settings, alerts, SIM association, sign-up and social accounts, through the app in the host.</summary>
+    /// <summary>Account: personal data, settings, alerts, SIM association, sign-up and social accounts, through the app in the host.</summary>
     [Collection("App")]
     public class AccountTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace RenlaRia.Tests
 {
-    /// <summary>Issue 5: the dashboard and what it opens, through the app in the host.</summary>
+    /// <summary>The dashboard and what it opens, through the app in the host.</summary>
     [Collection("App")]
     public class DashboardTests
     {
@@ -41,7 +41,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J4_Dashboard_Shows_Line_Credit_Counters_And_Promotions_And_The_Credit_Detail()
+        public void Dashboard_Shows_Line_Credit_Counters_And_Promotions_And_The_Credit_Detail()
         {
             var app = Home();
             var screen = Until(app, "tvPromotionTitle");
@@ -56,7 +56,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J5_Sim_Selector_Switches_The_Line_Renames_It_And_Sets_The_Default()
+        public void Sim_Selector_Switches_The_Line_Renames_It_And_Sets_The_Default()
         {
             var nickname = Backend.State.FindSim(Backend.Sim2)["nickName"].ToString();
             var app = Home();
@@ -65,7 +65,7 @@ namespace RenlaRia.Tests
             Assert.Contains($"tvNickname TextView \"{nickname}\"", app.Run("tap contact_layout#2"));
             app.Run("tap btnClose");
             Assert.Contains("tv_title TextView \"Giga 100\"", Until(app, "Giga 100"));
-            // J4: the suspended promotion's footer row opens the expired-promotion dialog.
+            // The suspended promotion's footer row opens the expired-promotion dialog.
             Assert.Matches("tvTitle TextView \"Promozione sospesa\"[\\s\\S]*confirmation_dialog_btn_continue Button \"Ricarica\"", app.Run("tap \"Promozione sospesa: Giga 100\""));
             app.Run("tap ivClose");
 
@@ -84,7 +84,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J15_Wallet_Sharing_From_The_Sim_Selector_Makes_The_Other_Line_Use_The_Credit()
+        public void Wallet_Sharing_From_The_Sim_Selector_Makes_The_Other_Line_Use_The_Credit()
         {
             var app = Home();
             app.Run("tap ivDropDown");
@@ -98,7 +98,7 @@ namespace RenlaRia.Tests
             var secondaries = Backend.State.FindSim(Backend.Sim1)["walletSecondaries"].AsArray();
             Assert.Equal(Backend.Sim2, Assert.Single(secondaries).ToString());
 
-            // J4: the other line's dashboard now shows the shared credit, and its info icon the wallet dialog.
+            // The other line's dashboard now shows the shared credit, and its info icon the wallet dialog.
             app.Run("tap contact_layout#2", "tap btnClose");
             Until(app, "IV_HeaderContainer_WalletSecondaryInfo");
             Assert.Contains("descriptionTextView TextView \"Questa SIM usa il credito condiviso della SIM principale\"", app.Run("tap IV_HeaderContainer_WalletSecondaryInfo"));
@@ -107,7 +107,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J16_GigaRegalo_Refuses_An_Invalid_Number_And_The_Gift_Lowers_The_Counter()
+        public void GigaRegalo_Refuses_An_Invalid_Number_And_The_Gift_Lowers_The_Counter()
         {
             var app = Home();
             var counter = Regex.Match(Until(app, "tvCounterLeft TextView \"\\d+ GB di 50 GB"), "tvCounterLeft TextView \"(\\d+) GB di 50 GB\"");
@@ -131,7 +131,7 @@ namespace RenlaRia.Tests
         }
     
         [Fact]
-        public void J28_The_Migration_Banner_Opens_The_Sim_Evolution_State_Of_Each_Line()
+        public void The_Migration_Banner_Opens_The_Sim_Evolution_State_Of_Each_Line()
         {
             var app = Home();
             Until(app, "IV_BannerImage");
@@ -142,7 +142,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J26_After_Sign_In_The_Widgets_Show_The_Default_Line_From_The_Widget_Counters()
+        public void After_Sign_In_The_Widgets_Show_The_Default_Line_From_The_Widget_Counters()
         {
             var screen = Until(Home(), "lv_counters\\[0\\]");
             Assert.Matches("widget: CountersSmallWidget widget_counters_small\\s+tv_balance_label \"Il tuo credito\"\\s+tv_balance_value \"\\d+,\\d\\d €\"", screen);
@@ -152,7 +152,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J27_Dashboard_Registers_The_Push_Token_And_An_Opened_Notification_Is_Confirmed_Read()
+        public void Dashboard_Registers_The_Push_Token_And_An_Opened_Notification_Is_Confirmed_Read()
         {
             var notification = Backend.State.Users.First()["notifications"].AsArray().First(n => n["id"].ToString() == "N-1");
             notification["read"] = false;
@@ -164,14 +164,14 @@ namespace RenlaRia.Tests
             var screen = app.Run("open");
             Until(app, () => notification["read"].ToString() == "true");
             Assert.True(notification["read"].ToString() == "true", screen + app.Screen);
-            // Its action opens its section, and the dashboard's loader goes (issue 14).
+            // Its action opens its section, and the dashboard's loader goes.
             screen = Until(app, "Le tue promozioni");
             Assert.Contains("Le tue promozioni", screen);
             Assert.DoesNotContain("-- dialog", app.Run("screen"));
         }
 
         [Fact]
-        public void J29_An_Esim_Link_Opens_The_Esim_Modal_Whose_Button_Downloads_The_Backend_Profile()
+        public void An_Esim_Link_Opens_The_Esim_Modal_Whose_Button_Downloads_The_Backend_Profile()
         {
             var app = new App().SignedIn(rememberMe: true);
             app.Screen = app.Host.Start();
@@ -213,7 +213,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J30_The_Tour_Shows_Once_On_The_Dashboard_And_Again_Only_When_The_Settings_Switch_Is_On()
+        public void The_Tour_Shows_Once_On_The_Dashboard_And_Again_Only_When_The_Settings_Switch_Is_On()
         {
             ZalraLin.RenlaRia.Common.BusinessLogic.UserSimLogic.Instance.SetSelectedSim(null);
             var app = new App().ToLogin();
@@ -234,7 +234,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J31_Upgrade_Required_Shows_The_Upgrade_Dialog_Whose_Button_Opens_The_Store()
+        public void Upgrade_Required_Shows_The_Upgrade_Dialog_Whose_Button_Opens_The_Store()
         {
             var app = new App().ToLogin();
             lock (Backend.State.Lock) Backend.State.Data["upgradeRequired"] = "Questa versione dell'app non è più supportata";

@@ -7,7 +7,7 @@ using ZalraLin.RenlaRia.Common.BusinessLogic;
 
 namespace RenlaRia.Tests
 {
-    /// <summary>J11-J14: offers, active promotions and renewal, deactivation, add-ons, through the app in the host.</summary>
+    /// <summary>Offers, active promotions and renewal, deactivation, add-ons, through the app in the host.</summary>
     [Collection("App")]
     public class PromotionsTests : IDisposable
     {
@@ -44,7 +44,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J11_Activating_An_Offer_Charges_The_Credit_And_Lists_It_Among_The_Active_Ones()
+        public void Activating_An_Offer_Charges_The_Credit_And_Lists_It_Among_The_Active_Ones()
         {
             var app = Open("GoToAvailablePromotions");
             Assert.Contains("\"Mini 10\"", app.Screen);
@@ -63,7 +63,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J11_Activation_Asks_For_The_Conditions_And_Shows_The_Refusal_When_The_Credit_Is_Too_Little()
+        public void Activation_Asks_For_The_Conditions_And_Shows_The_Refusal_When_The_Credit_Is_Too_Little()
         {
             var app = Open("GoToAvailablePromotions");
             Assert.Contains("toast: Per attivare l'offerta accetta le condizioni", app.Run("tap btnAvailablePromotionActivate#3", "tap btnConfirm"));
@@ -73,7 +73,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J12_Renewing_Early_Charges_The_Credit_And_Moves_The_Expiry_Share_Sends_The_Share_Intent()
+        public void Renewing_Early_Charges_The_Credit_And_Moves_The_Expiry_Share_Sends_The_Share_Intent()
         {
             var app = Open("GoToActivePromotions");
             Assert.Contains("tvPromotionTitle TextView \"Smart 50\"", app.Screen);
@@ -91,7 +91,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J12_A_Suspended_Promotion_Shows_The_Suspended_Promotion_Text()
+        public void A_Suspended_Promotion_Shows_The_Suspended_Promotion_Text()
         {
             var app = Open("GoToActivePromotions");
             Device.Post(() =>
@@ -108,7 +108,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J13_Deactivating_A_Promotion_Removes_It_From_The_Active_List()
+        public void Deactivating_A_Promotion_Removes_It_From_The_Active_List()
         {
             JsonArray promos = (JsonArray)Backend.State.FindSim(Backend.Sim1)["promos"];
             promos.Add(new JsonObject { ["id"] = "PR-WEEKEND", ["activationDate"] = DateTime.Today.ToString("s"), ["renewDate"] = DateTime.Today.AddDays(30).ToString("s"), ["used"] = new JsonObject() });
@@ -125,7 +125,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J14_Buying_An_AddOn_Charges_The_Credit_And_Shows_It_Among_The_Active_AddOns()
+        public void Buying_An_AddOn_Charges_The_Credit_And_Shows_It_Among_The_Active_AddOns()
         {
             var app = Open("GoToActivePromotions");
             app.Run("tap btnPromotionAddOns", "tap btnAddonsChannelInternet");
@@ -143,7 +143,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J13_Deactivating_An_AddOn_Asks_Which_One_And_Removes_It()
+        public void Deactivating_An_AddOn_Asks_Which_One_And_Removes_It()
         {
             var app = Open("GoToActivePromotions");
             Device.Post(() =>

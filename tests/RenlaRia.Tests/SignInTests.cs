@@ -3,7 +3,7 @@ using Xunit;
 
 namespace RenlaRia.Tests
 {
-    /// <summary>J1: sign in, sign out and autologin, through the app in the host.</summary>
+    /// <summary>Sign in, sign out and autologin, through the app in the host.</summary>
     [Collection("App")]
     public class SignInTests
     {

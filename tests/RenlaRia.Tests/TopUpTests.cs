@@ -5,7 +5,7 @@ using Xunit;
 
 namespace RenlaRia.Tests
 {
-    /// <summary>Issue 6 (TopUp): one-off and automatic top-up, saved cards and history, through the app in the host.</summary>
+    /// <summary>TopUp: one-off and automatic top-up, saved cards and history, through the app in the host.</summary>
     [Collection("App")]
     public class TopUpTests : System.IDisposable
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace RenlaRia.Tests
 {
-    /// <summary>Issue 9: traffic and costs, FAQ, chat, the partner app store, through the app in the host.</summary>
+    /// <summary>Traffic and costs, FAQ, chat, the partner app store, through the app in the host.</summary>
     [Collection("App")]
     public class TrafficTests
     {
@@ -18,7 +18,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J17_Traffic_Summary_By_Period_Opens_A_Channel_And_The_Cost_Details()
+        public void Traffic_Summary_By_Period_Opens_A_Channel_And_The_Cost_Details()
         {
             var app = OpenTraffic();
             Assert.Contains("toolbarTitle TextView \"Traffico e costi\"", app.Screen);
@@ -41,7 +41,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J17_A_Custom_Period_Ending_Before_Its_Start_Is_Refused()
+        public void A_Custom_Period_Ending_Before_Its_Start_Is_Refused()
         {
             var app = OpenTraffic();
             app.Run("tap trafficFilterEndDateBtn");
@@ -55,7 +55,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J25_App_Store_Lists_The_Partner_Apps_And_Sends_The_Store_Intent()
+        public void App_Store_Lists_The_Partner_Apps_And_Sends_The_Store_Intent()
         {
             var app = new App().SignedIn();
             var screen = app.Run("tap menuAppStore");
@@ -69,7 +69,7 @@ namespace RenlaRia.Tests
         }
     
         [Fact]
-        public void J23_Faq_Opens_Answers_By_Platform_And_External_Pages()
+        public void Faq_Opens_Answers_By_Platform_And_External_Pages()
         {
             var app = new App().SignedIn();
             Assert.Contains("cellTxtDescription TextView \"Configurare il telefono\"", app.Run("tap menuFaq"));
@@ -85,7 +85,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J24_Chat_Offered_After_Idle_Time_Opens_The_Chat_With_The_Users_Data()
+        public void Chat_Offered_After_Idle_Time_Opens_The_Chat_With_The_Users_Data()
         {
             Backend.State.Data["globalInfo"]["timerMillisecondiChat"] = 300;
             try
@@ -106,7 +106,7 @@ namespace RenlaRia.Tests
         }
 
         [Fact]
-        public void J24_Faq_Chat_Action_Opens_The_Chat_With_The_Users_Number()
+        public void Faq_Chat_Action_Opens_The_Chat_With_The_Users_Number()
         {
             var screen = new App().SignedIn().Run("tap menuFaq", "tap faq_child_row#4");
             Assert.Contains("== VivochaActivity", screen);
@@ -114,7 +114,7 @@ namespace RenlaRia.Tests
         }
     
         [Fact]
-        public void J30_Tutorial_Carousel_At_The_First_Start_After_Sign_In_Only()
+        public void Tutorial_Carousel_At_The_First_Start_After_Sign_In_Only()
         {
             var app = new App().SignedIn(rememberMe: true);
             app.Screen = app.Host.Start();

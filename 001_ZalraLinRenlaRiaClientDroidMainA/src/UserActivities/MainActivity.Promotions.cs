@@ -6,7 +6,7 @@ using ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments;
 
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities
 {
-    // The promotion sections of the main screen (issue 7): the dashboard's "other promotions" and the FAQ actions open them.
+    // The promotion sections of the main screen: the dashboard's "other promotions" and the FAQ actions open them.
     public partial class MainActivity
     {
         public void GoToAvailablePromotions() => ShowSection(3, AvailablePromotionsFragment.NewInstance);
