@@ -1,9 +1,0 @@
-namespace ZalraLin.RenlaRia.Common.Enumerators
-{
-    public enum WelcomeCountryTypeEnum
-    {
-        Usa,
-        Swiss,
-        Default
-    }
-}
