@@ -67,15 +67,15 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters
                 }
             };
             if (!cancellaLayout.HasOnClickListeners)
-                cancellaLayout.Click += (sender, e) => NewMethod(item);
+                cancellaLayout.Click += (sender, e) => AskToDeleteSim(item);
 
             ImageView imgCheckSelectedSim = view.FindViewById<ImageView>(Resource.Id.cellImgSelectSim);
             imgCheckSelectedSim.SetImageResource(item.IsDefault ? Resource.Drawable.ico_check_sim : Resource.Drawable.ico_sim_generic);
-            imgCheckSelectedSim.Click += async (sender, e) => await NewMethod1(item);
+            imgCheckSelectedSim.Click += async (sender, e) => await SetDefaultSim(item);
             return view;
         }
 
-        async Task NewMethod1(UserSim item)
+        async Task SetDefaultSim(UserSim item)
         {
             if (!item.IsDefault)
             {
@@ -101,7 +101,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Adapters
             }
         }
 
-        void NewMethod(UserSim item)
+        void AskToDeleteSim(UserSim item)
         {
             var confirmDialog = new Android.App.AlertDialog.Builder(activity);
 

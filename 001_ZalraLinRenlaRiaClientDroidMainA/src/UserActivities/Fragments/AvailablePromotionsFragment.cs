@@ -85,7 +85,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 
         public void RefreshDataWithLoader(int refreshType)
         {
-            vpAdapter = new AvailablePromotionsPagerAdapter(ChildFragmentManager, Activity, mUserSim, NewMethod());
+            vpAdapter = new AvailablePromotionsPagerAdapter(ChildFragmentManager, Activity, mUserSim, OnUserSimChange());
             vpAdapter.mainChild = this;
 
             Activity.RunOnUiThread(() =>
@@ -99,7 +99,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
             });
         }
 
-        private Action<UserSim> NewMethod()
+        private Action<UserSim> OnUserSimChange()
         {
             return new Action<UserSim>((sim) => {
                 if (mUserSim != null && sim != null && !mUserSim.Equals(sim))
