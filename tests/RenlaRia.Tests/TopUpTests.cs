@@ -5,7 +5,7 @@ using Xunit;
 
 namespace RenlaRia.Tests
 {
-    /// <summary>Issue 6 (TopUp): one-off and automatic top-up, saved cards and history, through the app in the host.</summary>
+    /// <summary>TopUp: one-off and automatic top-up, saved cards and history, through the app in the host.</summary>
     [Collection("App")]
     public class TopUpTests : System.IDisposable
     {
@@ -62,6 +62,14 @@ namespace RenlaRia.Tests
             Assert.Contains("text1 TextView \"Tablet  " + Backend.Sim2, app.Run("tap v_sim_dropDown"));
             Assert.Contains("tv_mySimDropDown TextView \"Tablet\"", app.Run("tap text1#2"));
             Assert.Contains("10,00€ sul numero " + Backend.Sim2, app.Run("tap rechargeSingle_btn_amount", "tap text1#2", "tap rechargeSingle_btn_pay_card"));
+        }
+
+        [Fact]
+        public void Single_Top_Up_Lists_The_Online_Amounts_After_The_Automatic_Thresholds_Were_Shown()
+        {
+            var app = Recharge("GoToRechargeAuto");
+            app.Run("tap rechargeAutomaticDetail_btn_add", "tap rechargeAutomaticConfiguration_btn_threshold", "tap text1#1", "back", "tap tabs#1");
+            Assert.Contains("text1 TextView \"15,00€\"", app.Run("tap rechargeSingle_btn_amount"));
         }
 
         [Fact]
