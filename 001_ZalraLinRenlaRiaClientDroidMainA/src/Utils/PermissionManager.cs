@@ -74,19 +74,13 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils
         public void AskCameraPermission(Action action)
         {
             RequestPermissionForCamera();
-            if (!ContainsKey(CAMERA_RC))
-                callbacks.Add(CAMERA_RC, action);
-            else
-                callbacks[CAMERA_RC] = action;
+            callbacks[CAMERA_RC] = action;
         }
 
         public void AskContactsPermission(Action action)
         {
             RequestPermissionForContacts();
-            if (!ContainsKey(READ_WRITE_CONTACTS_RC))
-                callbacks.Add(READ_WRITE_CONTACTS_RC, action);
-            else
-                callbacks[READ_WRITE_CONTACTS_RC] = action;
+            callbacks[READ_WRITE_CONTACTS_RC] = action;
         }
 
         public bool CheckWriteEmbeddedPermission()
@@ -100,8 +94,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Utils
                 }
             return false;
         }
-
-        private bool ContainsKey(int key) => callbacks.ContainsKey(key);
 
         public void OnPermissionResult(PermissionResult permissionResult)
         {
