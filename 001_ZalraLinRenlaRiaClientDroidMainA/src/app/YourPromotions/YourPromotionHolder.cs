@@ -499,7 +499,6 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.App.YourPromotions
 
         private void AddFooterStatusLabels(string[] footerLabels)
         {
-            lvFooterLabels.RemoveAllViews();
             foreach (string footerLabel in footerLabels)
             {
                 AddFooterStatusLabel(footerLabel);
