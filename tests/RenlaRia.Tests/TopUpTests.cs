@@ -120,6 +120,20 @@ namespace RenlaRia.Tests
             Assert.Contains("Sotto 2 ricarica 10,00", app.Screen);
             Assert.Contains("Sotto 2 ricarica 20,00", app.Run("tap itemRechargeAutomatic_btn_edit", "tap text1#4"));
             Assert.Equal("20", Backend.State.FindSim(Backend.Sim2)["automatic"]["taglio"].ToString());
+            // The operator withdraws the threshold meanwhile: its refusal is shown and the app goes on.
+            var thresholds = Backend.State.Seed("thresholds");
+            var withdrawn = thresholds[0];
+            thresholds.RemoveAt(0);
+            try
+            {
+                var refused = app.Run("tap itemRechargeAutomatic_btn_edit", "tap text1#1");
+                Assert.Contains("Taglio o soglia non disponibili", refused);
+                Assert.DoesNotContain("crash", refused);
+            }
+            finally
+            {
+                thresholds.Insert(0, withdrawn);
+            }
 
             var screen = app.Run("tap itemRechargeAutomatic_btn_remove", "tap button1");
             Assert.DoesNotContain("itemRechargeAutomatic", screen);

@@ -50,10 +50,17 @@ namespace ZalraLin.RenlaRia.Common.BusinessLogic
 
         public async Task SaveAndUpdate(RechargeAutomaticConfig entity)
         {
-            var querystring = UpdateAutomaticRecharge.QueryStringRequest.Create(entity.PhoneNumber);
-            var body = UpdateAutomaticRecharge.BodyRequest.Create(entity.PhoneNumber, entity.ContractId, entity.AmountValue, entity.Threshold.Replace("€", ""));
-            await RemoteDataService.UpdateAutomaticRecharge(querystring, body);
-            Save(entity);
+            try
+            {
+                var querystring = UpdateAutomaticRecharge.QueryStringRequest.Create(entity.PhoneNumber);
+                var body = UpdateAutomaticRecharge.BodyRequest.Create(entity.PhoneNumber, entity.ContractId, entity.AmountValue, entity.Threshold.Replace("€", ""));
+                await RemoteDataService.UpdateAutomaticRecharge(querystring, body);
+                Save(entity);
+            }
+            catch(Exception e)
+            {
+                Exceptions.ExceptionProvider.Instance.ProcessServerExpection(e);
+            }
         }
 
         public CreditCardDto CreditCardDto(string contractId)
