@@ -11,6 +11,8 @@ namespace RenlaRia.Tests
         public void Sign_In_Reaches_The_Dashboard_Logout_Returns_To_Login_And_Remember_Me_Autologs_In()
         {
             var app = new App().SignedIn(rememberMe: true);
+            // The remembered password is kept on the device only encrypted.
+            Assert.DoesNotContain(Backend.Password, System.IO.File.ReadAllText(System.IO.Path.Combine(StandIn.Device.DataDir, "shared_prefs", "RenlaRiaSecure.json")));
 
             app.Screen = app.Host.Start();
             if (app.Screen.Contains("btTutorialSkip")) app.Run("tap btTutorialSkip");
