@@ -29,7 +29,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Recharge.Activities
             var file = new Java.IO.File(activity.CacheDir, fileName);
             File.WriteAllBytes(file.AbsolutePath, pdf);
             var intent = new Intent(Intent.ActionView);
-            intent.SetDataAndType(Android.Net.Uri.FromFile(file), "application/pdf");
+            intent.SetDataAndType(AndroidX.Core.Content.FileProvider.GetUriForFile(activity, activity.PackageName + ".provider", file), "application/pdf");
+            intent.AddFlags(ActivityFlags.GrantReadUriPermission);
             activity.StartActivity(intent);
         }
     }
