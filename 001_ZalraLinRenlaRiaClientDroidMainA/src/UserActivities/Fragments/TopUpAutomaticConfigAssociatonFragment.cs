@@ -78,9 +78,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments {
             var loader = MyProgressDialog.CreateSimple(Activity);
             loader.Show();
 
-            IEnumerable<RechargeAmount> amounts = await RechargeAmountLogic.Instance.GetAsync(RechargeType.Automatic, _phoneNumber, "");
-
             try {
+                IEnumerable<RechargeAmount> amounts = await RechargeAmountLogic.Instance.GetAsync(RechargeType.Automatic, _phoneNumber, "");
+
                 thresholdAmounts = new string[amounts.Count()];
 
                 for (int i = 0; i < amounts.Count(); i++) {
@@ -99,9 +99,9 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments {
             var loader = MyProgressDialog.CreateSimple(Activity);
             loader.Show();
 
-            IEnumerable<RechargeAmount> amounts = await RechargeAmountLogic.Instance.GetAsync(RechargeType.Automatic, _phoneNumber, thresholdAmounts.ElementAt(0).Replace("€", ""));
-
             try {
+                IEnumerable<RechargeAmount> amounts = await RechargeAmountLogic.Instance.GetAsync(RechargeType.Automatic, _phoneNumber, thresholdAmounts.ElementAt(0).Replace("€", ""));
+
                 this.amounts = amounts;
                 listAmounts = new string[amounts.Count()];
 
