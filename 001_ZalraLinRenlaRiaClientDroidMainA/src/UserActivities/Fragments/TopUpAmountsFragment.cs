@@ -48,7 +48,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
             return fragment;
         }
 
-        private TopUpAmountsFragment()
+        public TopUpAmountsFragment()
         {
             mAmounts = new List<RechargeAmount>();
         }

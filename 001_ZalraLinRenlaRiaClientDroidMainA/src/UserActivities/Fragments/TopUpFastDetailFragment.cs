@@ -51,6 +51,8 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            mActivity = mActivity ?? Activity as BaseUserActivity;
+            list = list ?? RechargeFastConfigLogic.Instance.Get();
             amountsFragment = TopUpAmountsFragment.NewInstance(RechargeType, mActivity);
             selected = list.FirstOrDefault();
         }
