@@ -11,6 +11,7 @@ using AndroidX.Core.Content;
 
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs;
 using ZalraLin.RenlaRia.Client.Droid.MainApp.Abstracts;
+using ZalraLin.RenlaRia.Common.BusinessLogic;
 using ZalraLin.RenlaRia.Common.Enumerators;
 using ZalraLin.RenlaRia.Common.Models;
 
@@ -30,7 +31,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments {
             };
         }
 
-        TopUpNumberSelectorFragment() {
+        public TopUpNumberSelectorFragment() {
             this.currType = TopUpNumberSelectorType.FromMySim;
         }
 
@@ -62,6 +63,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments {
 
         public override void OnCreate(Bundle savedInstanceState) {
             base.OnCreate(savedInstanceState);
+            if (savedInstanceState != null) {
+                this.selectedSim = UserSimLogic.Instance.GetByPhoneNumber(savedInstanceState.GetString(nameof(selectedSim)));
+            }
+        }
+
+        public override void OnSaveInstanceState(Bundle outState) {
+            base.OnSaveInstanceState(outState);
+            outState.PutString(nameof(selectedSim), this.selectedSim?.PhoneNumber);
         }
 
         /// <summary>
