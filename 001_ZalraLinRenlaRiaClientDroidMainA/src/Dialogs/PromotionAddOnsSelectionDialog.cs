@@ -64,7 +64,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.Dialogs
         {
             ChildFragmentManager
                .BeginTransaction()
-               .Replace(Resource.Id.vContainerToAdd, PromotionAddOnsSelectionFragment.NewInstance(mUserSim, mPromotions, mChannelType))
+               .Replace(Resource.Id.vContainerToAdd, PromotionAddOnsSelectionFragment.NewInstance(mUserSim, mPromotions, mChannelType, mOnAddOnActive))
                .Commit();
         }
 

@@ -13,7 +13,7 @@ using ZalraLin.RenlaRia.Common.Proxies.Dtos.Shared;
 namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
 {
     // Chooses the active promotion (when there are more) and the channel whose add-ons to buy,
-    // then shows them in PromotionAddonsActivationFragment; reloads after a purchase.
+    // then shows them in PromotionAddonsActivationFragment; reloads after a purchase and tells its opener.
     public class PromotionAddOnsSelectionFragment : BaseRenlaRiaFragment
     {
         private static readonly (string Channel, int ButtonId)[] Channels =
@@ -24,13 +24,14 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
         private UserSim mUserSim;
         private ActivePromotionDto[] mPromotions;
         private string mChannelType;
+        private Action mOnAddOnActive;
         private ActivePromotionDto mPromotion;
         private GetAddOns.Response mAddOns;
         private View mView;
 
-        public static PromotionAddOnsSelectionFragment NewInstance(UserSim userSim, ActivePromotionDto[] promotions, string channelType)
+        public static PromotionAddOnsSelectionFragment NewInstance(UserSim userSim, ActivePromotionDto[] promotions, string channelType, Action onAddOnActive = null)
         {
-            return new PromotionAddOnsSelectionFragment { mUserSim = userSim, mPromotions = promotions ?? new ActivePromotionDto[0], mChannelType = channelType };
+            return new PromotionAddOnsSelectionFragment { mUserSim = userSim, mPromotions = promotions ?? new ActivePromotionDto[0], mChannelType = channelType, mOnAddOnActive = onAddOnActive };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -82,7 +83,7 @@ namespace ZalraLin.RenlaRia.Client.Droid.MainApp.UserActivities.Fragments
         private void ShowChannel(string channelType)
         {
             ChildFragmentManager.BeginTransaction()
-                .Replace(Resource.Id.flAddonsActivation, PromotionAddonsActivationFragment.NewInstance(mUserSim, mAddOns, channelType, () => SelectPromotion(mPromotion)), PromotionAddonsActivationFragment.FragmentTag)
+                .Replace(Resource.Id.flAddonsActivation, PromotionAddonsActivationFragment.NewInstance(mUserSim, mAddOns, channelType, () => { SelectPromotion(mPromotion); mOnAddOnActive?.Invoke(); }), PromotionAddonsActivationFragment.FragmentTag)
                 .Commit();
         }
     }
