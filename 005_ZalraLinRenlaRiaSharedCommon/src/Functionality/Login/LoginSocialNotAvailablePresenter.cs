@@ -2,7 +2,7 @@ namespace ZalraLin.RenlaRia.Shared.Common.Functionality.Login
 {
     using ZalraLin.RenlaRia.Shared.Common.Functionality.Login.MVP;
 
-    public class LoginSocialNotAvailablePresenter : ILoginSocialNotAvailablePresenter
+    public class LoginSocialNotAvailablePresenter : ZalraLin.RenlaRia.Common.Functionality.Login.MVP.ILoginSocialNotAvailablePresenter
     {
         private ILoginSocialNotAvailableView view;
 
