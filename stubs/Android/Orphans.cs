@@ -132,8 +132,9 @@ namespace Javax.Crypto
         {
             var path = KeyStore.PathOf(alias);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllBytes(path, RandomNumberGenerator.GetBytes(32));
-            return new SecretKey(File.ReadAllBytes(path));
+            var key = RandomNumberGenerator.GetBytes(32);
+            File.WriteAllBytes(path, key);
+            return new SecretKey(key);
         }
     }
 
